@@ -1,0 +1,436 @@
+// Stand-in for Unity's GameObject (UnityEngine); see README.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal Transform m_Transform;
+        internal readonly List<Component> m_Components = new List<Component>();
+        internal bool m_ActiveSelf = true;
+        /// <summary>False for asset objects (loaded by Resources.Load): no messages, not found by Find.</summary>
+        internal bool m_InScene;
+        internal bool m_DontDestroyOnLoad;
+        private string m_Tag = "Untagged";
+        private int m_Layer;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, true)
+        {
+        }
+
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (Type t in components)
+            {
+                AddComponent(t);
+            }
+        }
+
+        internal GameObject(string name, bool inScene)
+        {
+            base.SetObjectName(name ?? "");
+            m_InScene = inScene;
+            m_Transform = Transform.CreateInternal();
+            m_Transform.m_GameObject = this;
+            m_Components.Add(m_Transform);
+            if (inScene)
+            {
+                EngineHost.AddRoot(this);
+            }
+        }
+
+        public Transform transform { get { return m_Transform; } }
+
+        public GameObject gameObject { get { return this; } }
+
+        public string tag
+        {
+            get { return m_Tag; }
+            set { m_Tag = string.IsNullOrEmpty(value) ? "Untagged" : value; }
+        }
+
+        public bool CompareTag(string tag) { return m_Tag == tag; }
+
+        public int layer
+        {
+            get { return m_Layer; }
+            set { m_Layer = value; }
+        }
+
+        public bool activeSelf { get { return m_ActiveSelf; } }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                Transform t = m_Transform;
+                while (t != null)
+                {
+                    if (!t.m_GameObject.m_ActiveSelf)
+                    {
+                        return false;
+                    }
+                    t = t.m_Parent;
+                }
+                return true;
+            }
+        }
+
+        [Obsolete("GameObject.active is obsolete. Use GameObject.SetActive(), GameObject.activeSelf or GameObject.activeInHierarchy.")]
+        public bool active
+        {
+            get { return activeInHierarchy; }
+            set { SetActive(value); }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (m_ActiveSelf == value)
+            {
+                return;
+            }
+            m_ActiveSelf = value;
+            EngineHost.RefreshTree(this);
+        }
+
+        // ---- Find ----
+
+        /// <summary>Finds an active scene object by name, or by path "a/b" (a leading '/' anchors at a root).</summary>
+        public static GameObject Find(string name)
+        {
+            if (name == null)
+            {
+                return null;
+            }
+            bool rootOnly = name.StartsWith("/");
+            string[] parts = name.Trim('/').Split('/');
+            foreach (GameObject root in EngineHost.SceneRoots())
+            {
+                GameObject found = FindIn(root.m_Transform, parts, rootOnly);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static GameObject FindIn(Transform t, string[] parts, bool rootOnly)
+        {
+            GameObject go = t.m_GameObject;
+            if (go.m_Destroyed || !go.m_ActiveSelf)
+            {
+                return null;
+            }
+            if (go.name == parts[0])
+            {
+                Transform cur = t;
+                for (int i = 1; i < parts.Length && cur != null; i++)
+                {
+                    Transform next = null;
+                    foreach (Transform c in cur.m_Children)
+                    {
+                        if (c.m_GameObject.name == parts[i] && c.m_GameObject.m_ActiveSelf && !c.m_GameObject.m_Destroyed)
+                        {
+                            next = c;
+                            break;
+                        }
+                    }
+                    cur = next;
+                }
+                if (cur != null)
+                {
+                    return cur.m_GameObject;
+                }
+            }
+            if (rootOnly)
+            {
+                return null;
+            }
+            for (int i = 0; i < t.m_Children.Count; i++)
+            {
+                GameObject found = FindIn(t.m_Children[i], parts, false);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            GameObject[] all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            List<GameObject> result = new List<GameObject>();
+            foreach (GameObject go in FindObjectsOfType<GameObject>())
+            {
+                if (go.m_Tag == tag)
+                {
+                    result.Add(go);
+                }
+            }
+            return result.ToArray();
+        }
+
+        // ---- Components ----
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            return EngineHost.AddComponent(this, componentType);
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)GetComponent(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            for (int i = 0; i < m_Components.Count; i++)
+            {
+                Component c = m_Components[i];
+                if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public Component GetComponent(string type)
+        {
+            for (int i = 0; i < m_Components.Count; i++)
+            {
+                Component c = m_Components[i];
+                if (!c.m_Destroyed && c.GetType().Name == type)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> result = new List<T>();
+            CollectComponents(typeof(T), result);
+            return result.ToArray();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            List<Component> result = new List<Component>();
+            CollectComponents(type, result);
+            return result.ToArray();
+        }
+
+        internal void CollectComponents<T>(Type type, List<T> result)
+        {
+            for (int i = 0; i < m_Components.Count; i++)
+            {
+                Component c = m_Components[i];
+                if (!c.m_Destroyed && type.IsInstanceOfType(c))
+                {
+                    result.Add((T)(object)c);
+                }
+            }
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return (T)(object)GetComponentInChildren(typeof(T), false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+        }
+
+        public Component GetComponentInChildren(Type type)
+        {
+            return GetComponentInChildren(type, false);
+        }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy)
+            {
+                return null;
+            }
+            return FindInChildren(m_Transform, type, includeInactive);
+        }
+
+        private static Component FindInChildren(Transform t, Type type, bool includeInactive)
+        {
+            GameObject go = t.m_GameObject;
+            if (!includeInactive && !go.m_ActiveSelf)
+            {
+                return null;
+            }
+            Component c = go.GetComponent(type);
+            if (c != null)
+            {
+                return c;
+            }
+            for (int i = 0; i < t.m_Children.Count; i++)
+            {
+                c = FindInChildren(t.m_Children[i], type, includeInactive);
+                if (c != null)
+                {
+                    return c;
+                }
+            }
+            return null;
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            List<T> result = new List<T>();
+            if (includeInactive || activeInHierarchy)
+            {
+                CollectInChildren(m_Transform, typeof(T), includeInactive, result);
+            }
+            return result.ToArray();
+        }
+
+        public Component[] GetComponentsInChildren(Type type)
+        {
+            return GetComponentsInChildren(type, false);
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            List<Component> result = new List<Component>();
+            if (includeInactive || activeInHierarchy)
+            {
+                CollectInChildren(m_Transform, type, includeInactive, result);
+            }
+            return result.ToArray();
+        }
+
+        private static void CollectInChildren<T>(Transform t, Type type, bool includeInactive, List<T> result)
+        {
+            GameObject go = t.m_GameObject;
+            if (!includeInactive && !go.m_ActiveSelf)
+            {
+                return;
+            }
+            go.CollectComponents(type, result);
+            for (int i = 0; i < t.m_Children.Count; i++)
+            {
+                CollectInChildren(t.m_Children[i], type, includeInactive, result);
+            }
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return (T)(object)GetComponentInParent(typeof(T));
+        }
+
+        public Component GetComponentInParent(Type type)
+        {
+            Transform t = m_Transform;
+            while (t != null)
+            {
+                if (t.m_GameObject.activeInHierarchy)
+                {
+                    Component c = t.m_GameObject.GetComponent(type);
+                    if (c != null)
+                    {
+                        return c;
+                    }
+                }
+                t = t.m_Parent;
+            }
+            return null;
+        }
+
+        public T[] GetComponentsInParent<T>()
+        {
+            return GetComponentsInParent<T>(false);
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive)
+        {
+            List<T> result = new List<T>();
+            Transform t = m_Transform;
+            while (t != null)
+            {
+                if (includeInactive || t.m_GameObject.activeInHierarchy)
+                {
+                    t.m_GameObject.CollectComponents(typeof(T), result);
+                }
+                t = t.m_Parent;
+            }
+            return result.ToArray();
+        }
+
+        // ---- Messages ----
+
+        public void SendMessage(string methodName)
+        {
+            EngineHost.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            EngineHost.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            EngineHost.SendMessage(this, methodName, null, false, options);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            EngineHost.SendMessage(this, methodName, value, true, options);
+        }
+
+        public void BroadcastMessage(string methodName)
+        {
+            EngineHost.BroadcastMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter)
+        {
+            EngineHost.BroadcastMessage(this, methodName, parameter, true, SendMessageOptions.RequireReceiver);
+        }
+
+        public void BroadcastMessage(string methodName, SendMessageOptions options)
+        {
+            EngineHost.BroadcastMessage(this, methodName, null, false, options);
+        }
+
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            EngineHost.BroadcastMessage(this, methodName, parameter, true, options);
+        }
+    }
+
+    public enum SendMessageOptions
+    {
+        RequireReceiver = 0,
+        DontRequireReceiver = 1
+    }
+}
