@@ -1,0 +1,55 @@
+// Stand-in for Unity's AndroidJavaObject and AndroidJavaClass (UnityEngine); see README.
+// There is no Java VM here: calls do nothing and return default values.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        private readonly string m_ClassName;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_ClassName = className;
+        }
+
+        public void Call(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType Call<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public void CallStatic(string methodName, params object[] args)
+        {
+        }
+
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args)
+        {
+            return default(ReturnType);
+        }
+
+        public FieldType Get<FieldType>(string fieldName)
+        {
+            return default(FieldType);
+        }
+
+        public FieldType GetStatic<FieldType>(string fieldName)
+        {
+            return default(FieldType);
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
+    }
+}
