@@ -125,8 +125,28 @@ namespace UnityEngine
             {
                 e = e.InnerException;
             }
-            Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace);
+            Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + Environment.NewLine + GameStackTrace(e));
             s_Errors.Add(e);
+        }
+
+        /// <summary>The exception's stack without the reflection frames the engine's own call adds.</summary>
+        private static string GameStackTrace(Exception e)
+        {
+            if (e.StackTrace == null)
+            {
+                return "";
+            }
+            List<string> lines = new List<string>();
+            foreach (string line in e.StackTrace.Split('\n'))
+            {
+                string l = line.TrimEnd('\r');
+                if (l.Contains(" System.Reflection.") || l.Contains(" UnityEngine.EngineHost.InvokeMethod("))
+                {
+                    continue;
+                }
+                lines.Add(l);
+            }
+            return string.Join(Environment.NewLine, lines);
         }
 
         // ---------------------------------------------------------------- scene roots
