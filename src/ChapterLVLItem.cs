@@ -1,4 +1,3 @@
-using Communicating;
 using KEngine;
 using LocalModels.Bean;
 using System;

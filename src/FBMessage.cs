@@ -1,8 +1,5 @@
 using UnityEngine;
 using Facebook.Unity;
-using Facebook.MiniJSON;
-using UnityEngine.SceneManagement;
-using UnityEngine.Events;
 
 public class FBMessage : MonoBehaviour {
 	public static FBMessage instance = null;

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Facebook.Unity;
-using Facebook.MiniJSON;
 using System.Linq;
 using System;
-using UnityEngine.SceneManagement;
-using UnityEngine.Events;
 
 public class FBRanking : MonoBehaviour {
 

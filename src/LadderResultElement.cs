@@ -1,5 +1,4 @@
 using LocalModels.Bean;
-using UMeng;
 using UnityEngine;
 
 

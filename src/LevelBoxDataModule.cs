@@ -8,7 +8,6 @@ using System.Linq;
 using UnityEngine;
 using LocalModels.Bean;
 using LocalModels;
-using JSTimer;
 
 public class LevelBoxDataModule : IZDataInterface, ZEventExecute
 {

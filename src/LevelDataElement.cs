@@ -1,7 +1,5 @@
 using LocalModels.Bean;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using UMeng;
 
 /// <summary>
 /// One level's config, split map lists and best score saved under "Chapter_ID_{ID}_Data".

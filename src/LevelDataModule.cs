@@ -1,4 +1,3 @@
-using JSTimer;
 using LitJson;
 using LocalModels.Bean;
 using System.Collections.Generic;

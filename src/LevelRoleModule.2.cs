@@ -1,4 +1,3 @@
-using AssetLoader;
 using UnityEngine;
 using static LocalModels.Bean.Z_Role;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Script.ZDataSystem.Bean;
 using System;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using LocalModels.Bean;
 using LocalModels;
 using System.Linq;
-using JSTimer;
 
 /// <summary>
 /// Prop config, the shop list, owned stock, the selected props and per-game purchase counts.

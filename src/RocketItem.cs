@@ -1,5 +1,4 @@
 using KEngine;
-using KEngine.Event;
 using UnityEngine;
 
 /// <summary>

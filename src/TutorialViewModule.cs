@@ -1,4 +1,3 @@
-using KEngine.Asyncs;
 
 /// <summary>
 /// Overlay that walks through a tutorial item's steps. Each step lifts one named target above the

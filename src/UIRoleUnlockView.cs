@@ -1,9 +1,6 @@
 using System;
 using Facebook.Unity;
-using FrameWork.View;
 using LitJson;
-using Stores;
-using Tenjin;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using AssetLoader;
-using NewResourcesLoader;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZFrame;
 
 /// <summary>
 /// Drives the gameplay camera through two delegates. m_onSize runs every frame. m_onUpdate runs
