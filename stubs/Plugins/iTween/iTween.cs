@@ -1,0 +1,421 @@
+// Stand-in for iTween (the Unity tweening library by Bob Berkebile, global class iTween): MoveTo,
+// ShakePosition and ColorTo run over game time on the frame loop. See README.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Each tween is an iTween component added to the object it moves. It runs in its Update over game
+/// time (Time.deltaTime), then sends "oncomplete" and removes itself. A new tween of the same kind on
+/// the same object replaces the running one. Hash keys are read without regard to case, as iTween
+/// does ("easeType" = "easetype").
+/// </summary>
+public class iTween : MonoBehaviour
+{
+    public enum EaseType
+    {
+        easeInQuad,
+        easeOutQuad,
+        easeInOutQuad,
+        easeInCubic,
+        easeOutCubic,
+        easeInOutCubic,
+        easeInQuart,
+        easeOutQuart,
+        easeInOutQuart,
+        easeInQuint,
+        easeOutQuint,
+        easeInOutQuint,
+        easeInSine,
+        easeOutSine,
+        easeInOutSine,
+        easeInExpo,
+        easeOutExpo,
+        easeInOutExpo,
+        easeInCirc,
+        easeOutCirc,
+        easeInOutCirc,
+        linear
+    }
+
+    private enum Kind
+    {
+        Move,
+        Shake,
+        Color
+    }
+
+    // iTween's defaults when a tween names no time or ease.
+    private const float DefaultTime = 1f;
+    private const EaseType DefaultEase = EaseType.easeOutExpo;
+
+    private Kind m_kind;
+    private Hashtable m_args;
+    private float m_time;
+    private float m_delay;
+    private EaseType m_ease;
+    private bool m_isLocal;
+    private bool m_started;
+    private bool m_stopped;
+    private float m_elapsed;
+
+    // Move: the points passed through, from the start position to the target.
+    private Vector3[] m_points;
+    // Shake: where the object was, and the largest offset on each axis.
+    private Vector3 m_origin;
+    private Vector3 m_amount;
+    // Color: the colours from and to, on the object's Renderer material or else its Camera's background.
+    private Color m_colorFrom;
+    private Color m_colorTo;
+    private Renderer m_renderer;
+    private Camera m_camera;
+
+    /// <summary>Builds the argument table from pairs of key and value.</summary>
+    public static Hashtable Hash(params object[] args)
+    {
+        if (args.Length % 2 != 0)
+        {
+            Debug.LogError("Tween Error: Hash requires an even number of arguments!");
+            return null;
+        }
+        Hashtable table = new Hashtable(args.Length / 2);
+        for (int i = 0; i < args.Length; i += 2)
+        {
+            table.Add(args[i], args[i + 1]);
+        }
+        return table;
+    }
+
+    /// <summary>
+    /// Moves the object to "position" (a Vector3 or a Transform; or "x"/"y"/"z" for single axes), or
+    /// along "path" (Transform[] or Vector3[], from the current position when "movetopath" is true,
+    /// the default). Keys: time, delay, easetype, islocal, oncomplete, oncompletetarget, oncompleteparams.
+    /// </summary>
+    public static void MoveTo(GameObject target, Hashtable args)
+    {
+        Launch(target, Kind.Move, args);
+    }
+
+    /// <summary>
+    /// Shakes the object by up to "amount" (Vector3) on each axis, less and less over "time", and then
+    /// puts it back where it was. Keys as MoveTo's besides the position ones.
+    /// </summary>
+    public static void ShakePosition(GameObject target, Hashtable args)
+    {
+        Launch(target, Kind.Shake, args);
+    }
+
+    /// <summary>
+    /// Changes the colour of the object's Renderer material (or, without one, of its Camera's
+    /// background) to the colour over the time; the value ends at the colour.
+    /// </summary>
+    public static void ColorTo(GameObject target, Color color, float time)
+    {
+        Launch(target, Kind.Color, Hash("color", color, "time", time));
+    }
+
+    private static void Launch(GameObject target, Kind kind, Hashtable args)
+    {
+        Hashtable clean = new Hashtable(args.Count);
+        foreach (DictionaryEntry entry in args)
+        {
+            clean[entry.Key.ToString().ToLowerInvariant()] = entry.Value;
+        }
+
+        foreach (iTween running in target.GetComponents<iTween>())
+        {
+            if (running.m_kind == kind && !running.m_stopped)
+            {
+                running.Stop();
+            }
+        }
+
+        iTween tween = target.AddComponent<iTween>();
+        tween.m_kind = kind;
+        tween.m_args = clean;
+        tween.m_time = clean.Contains("time") ? Convert.ToSingle(clean["time"]) : DefaultTime;
+        tween.m_delay = clean.Contains("delay") ? Convert.ToSingle(clean["delay"]) : 0f;
+        tween.m_ease = clean.Contains("easetype") ? (EaseType)clean["easetype"] : DefaultEase;
+        tween.m_isLocal = clean.Contains("islocal") && (bool)clean["islocal"];
+    }
+
+    void Update()
+    {
+        if (m_stopped)
+        {
+            return;
+        }
+        if (m_delay > 0f)
+        {
+            m_delay -= Time.deltaTime;
+            if (m_delay > 0f)
+            {
+                return;
+            }
+        }
+        if (!m_started)
+        {
+            m_started = true;
+            Begin();
+        }
+        else
+        {
+            m_elapsed += Time.deltaTime;
+        }
+
+        float t = m_time > 0f ? Math.Min(1f, Math.Max(0f, m_elapsed / m_time)) : 1f;
+        Apply(t);
+        if (t >= 1f)
+        {
+            Complete();
+        }
+    }
+
+    private void Begin()
+    {
+        switch (m_kind)
+        {
+            case Kind.Move:
+                m_points = MovePoints();
+                break;
+            case Kind.Shake:
+                m_origin = GetPosition();
+                m_amount = (Vector3)m_args["amount"];
+                break;
+            case Kind.Color:
+                m_colorTo = (Color)m_args["color"];
+                m_renderer = GetComponent<Renderer>();
+                if (m_renderer != null)
+                {
+                    m_colorFrom = m_renderer.material.color;
+                }
+                else
+                {
+                    m_camera = GetComponent<Camera>();
+                    m_colorFrom = m_camera.backgroundColor;
+                }
+                break;
+        }
+    }
+
+    private Vector3[] MovePoints()
+    {
+        Vector3 current = GetPosition();
+        if (m_args.Contains("path"))
+        {
+            List<Vector3> points = new List<Vector3>();
+            if (m_args["path"] is Transform[] transforms)
+            {
+                foreach (Transform point in transforms)
+                {
+                    points.Add(m_isLocal ? point.localPosition : point.position);
+                }
+            }
+            else
+            {
+                points.AddRange((Vector3[])m_args["path"]);
+            }
+            bool moveToPath = !m_args.Contains("movetopath") || (bool)m_args["movetopath"];
+            if (moveToPath)
+            {
+                points.Insert(0, current);
+            }
+            return points.ToArray();
+        }
+
+        Vector3 target = current;
+        if (m_args.Contains("position"))
+        {
+            if (m_args["position"] is Transform targetTransform)
+            {
+                target = m_isLocal ? targetTransform.localPosition : targetTransform.position;
+            }
+            else
+            {
+                target = (Vector3)m_args["position"];
+            }
+        }
+        else
+        {
+            if (m_args.Contains("x"))
+            {
+                target.x = Convert.ToSingle(m_args["x"]);
+            }
+            if (m_args.Contains("y"))
+            {
+                target.y = Convert.ToSingle(m_args["y"]);
+            }
+            if (m_args.Contains("z"))
+            {
+                target.z = Convert.ToSingle(m_args["z"]);
+            }
+        }
+        return new Vector3[] { current, target };
+    }
+
+    private void Apply(float t)
+    {
+        switch (m_kind)
+        {
+            case Kind.Move:
+                SetPosition(PointAlong(m_points, Ease(m_ease, t)));
+                break;
+            case Kind.Shake:
+                if (t >= 1f)
+                {
+                    SetPosition(m_origin);
+                }
+                else
+                {
+                    float left = 1f - Ease(m_ease, t);
+                    SetPosition(m_origin + new Vector3(
+                        UnityEngine.Random.Range(-m_amount.x, m_amount.x) * left,
+                        UnityEngine.Random.Range(-m_amount.y, m_amount.y) * left,
+                        UnityEngine.Random.Range(-m_amount.z, m_amount.z) * left));
+                }
+                break;
+            case Kind.Color:
+                float e = t >= 1f ? 1f : Ease(m_ease, t);
+                Color c = new Color(
+                    m_colorFrom.r + (m_colorTo.r - m_colorFrom.r) * e,
+                    m_colorFrom.g + (m_colorTo.g - m_colorFrom.g) * e,
+                    m_colorFrom.b + (m_colorTo.b - m_colorFrom.b) * e,
+                    m_colorFrom.a + (m_colorTo.a - m_colorFrom.a) * e);
+                if (m_renderer != null)
+                {
+                    m_renderer.material.color = c;
+                }
+                else
+                {
+                    m_camera.backgroundColor = c;
+                }
+                break;
+        }
+    }
+
+    private void Complete()
+    {
+        m_stopped = true;
+        Destroy(this);
+
+        if (m_args.Contains("oncomplete"))
+        {
+            GameObject receiver = m_args.Contains("oncompletetarget") ? (GameObject)m_args["oncompletetarget"] : gameObject;
+            string method = (string)m_args["oncomplete"];
+            if (m_args.Contains("oncompleteparams"))
+            {
+                receiver.SendMessage(method, m_args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
+            }
+            else
+            {
+                receiver.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+    }
+
+    /// <summary>Ends a tween that a newer one of the same kind replaces; a shake first puts the object back.</summary>
+    private void Stop()
+    {
+        if (m_kind == Kind.Shake && m_started)
+        {
+            SetPosition(m_origin);
+        }
+        m_stopped = true;
+        Destroy(this);
+    }
+
+    private Vector3 GetPosition()
+    {
+        return m_isLocal ? transform.localPosition : transform.position;
+    }
+
+    private void SetPosition(Vector3 position)
+    {
+        if (m_isLocal)
+        {
+            transform.localPosition = position;
+        }
+        else
+        {
+            transform.position = position;
+        }
+    }
+
+    /// <summary>The point at this fraction of the whole length of the line through the points.</summary>
+    private static Vector3 PointAlong(Vector3[] points, float fraction)
+    {
+        float total = 0f;
+        for (int i = 1; i < points.Length; i++)
+        {
+            total += (points[i] - points[i - 1]).magnitude;
+        }
+        if (total <= 0f || fraction >= 1f)
+        {
+            return points[points.Length - 1];
+        }
+        float distance = fraction * total;
+        for (int i = 1; i < points.Length; i++)
+        {
+            float length = (points[i] - points[i - 1]).magnitude;
+            if (distance <= length && length > 0f)
+            {
+                return points[i - 1] + (points[i] - points[i - 1]) * (distance / length);
+            }
+            distance -= length;
+        }
+        return points[points.Length - 1];
+    }
+
+    private static float Ease(EaseType ease, float t)
+    {
+        switch (ease)
+        {
+            case EaseType.easeInQuad: return EaseIn(t, 2f);
+            case EaseType.easeOutQuad: return EaseOut(t, 2f);
+            case EaseType.easeInOutQuad: return EaseInOut(t, 2f);
+            case EaseType.easeInCubic: return EaseIn(t, 3f);
+            case EaseType.easeOutCubic: return EaseOut(t, 3f);
+            case EaseType.easeInOutCubic: return EaseInOut(t, 3f);
+            case EaseType.easeInQuart: return EaseIn(t, 4f);
+            case EaseType.easeOutQuart: return EaseOut(t, 4f);
+            case EaseType.easeInOutQuart: return EaseInOut(t, 4f);
+            case EaseType.easeInQuint: return EaseIn(t, 5f);
+            case EaseType.easeOutQuint: return EaseOut(t, 5f);
+            case EaseType.easeInOutQuint: return EaseInOut(t, 5f);
+            case EaseType.easeInSine: return 1f - MathF.Cos(t * MathF.PI / 2f);
+            case EaseType.easeOutSine: return MathF.Sin(t * MathF.PI / 2f);
+            case EaseType.easeInOutSine: return (1f - MathF.Cos(t * MathF.PI)) / 2f;
+            case EaseType.easeInExpo: return t <= 0f ? 0f : MathF.Pow(2f, 10f * (t - 1f));
+            case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - MathF.Pow(2f, -10f * t);
+            case EaseType.easeInOutExpo:
+                if (t <= 0f || t >= 1f)
+                {
+                    return t;
+                }
+                return t < 0.5f ? MathF.Pow(2f, 20f * t - 10f) / 2f : (2f - MathF.Pow(2f, -20f * t + 10f)) / 2f;
+            case EaseType.easeInCirc: return 1f - MathF.Sqrt(1f - t * t);
+            case EaseType.easeOutCirc: return MathF.Sqrt(1f - (t - 1f) * (t - 1f));
+            case EaseType.easeInOutCirc:
+                return t < 0.5f
+                    ? (1f - MathF.Sqrt(1f - 4f * t * t)) / 2f
+                    : (MathF.Sqrt(1f - (2f * t - 2f) * (2f * t - 2f)) + 1f) / 2f;
+            default: return t;
+        }
+    }
+
+    private static float EaseIn(float t, float power)
+    {
+        return MathF.Pow(t, power);
+    }
+
+    private static float EaseOut(float t, float power)
+    {
+        return 1f - MathF.Pow(1f - t, power);
+    }
+
+    private static float EaseInOut(float t, float power)
+    {
+        return t < 0.5f ? MathF.Pow(2f * t, power) / 2f : 1f - MathF.Pow(2f - 2f * t, power) / 2f;
+    }
+}
