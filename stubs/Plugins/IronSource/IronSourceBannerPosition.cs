@@ -1,0 +1,6 @@
+// Stand-in for the IronSource mediation SDK's IronSourceBannerPosition (global). See README.
+public enum IronSourceBannerPosition
+{
+    TOP = 1,
+    BOTTOM = 2
+}
