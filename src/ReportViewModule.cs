@@ -1666,7 +1666,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		{
 			return;
 		}
-		ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).SetActiveLogo(flag: false);
+		ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).SetActiveLogo(active: false);
 		ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).CanNextChapter();
 		ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(13, CameraSizeType.START));
 		ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/anniu");

@@ -202,7 +202,7 @@ public class RoleItemModule
         {
             // Redraw waits 0.9 seconds and re-reads the role by _id then, so it shows the star
             // count at that time.
-            KAsync.Start()
+            KEngine.KAsync.Start()
                .WaitForSeconds(0.9f)
              .Then(() =>
              {

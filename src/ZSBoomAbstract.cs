@@ -424,7 +424,7 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
     System.Collections.IEnumerator OpenGuide()
     {
         yield return new WaitForSeconds(0.3f);
-        ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<PlayViewModule>(ViewNames.PLAY_VIEW).OpenCannonRotateGuide(this);
+        ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<PlayViewModule>(ViewNames.PLAY_VIEW).OpenCannonRotateGuide(this,m_index);
     }
 
     public void SetStorageCapacity(bool storageCapacity)

@@ -1,0 +1,7 @@
+/// <summary>
+/// ZEventManager id of the language change (LanguageType).
+/// </summary>
+public enum EventDefine
+{
+    LanguageChange = 24,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// ZEventManager id of the camera size (EventID.UPDATE_CAMERASIZE).
+/// </summary>
+public enum EventKeys
+{
+    OnChangeCameraSize = 13,
+}
