@@ -14,5 +14,4 @@ public class DataNames
     public static string TurntableDataModule = "TurntableDataModule";
     public static string ExcelDataModule = "ExcelDataModule";
     public static string RoleDataModule = "RoleDataModule";
-    public static string LadderDataModule = "LadderDataModule";
 }

@@ -20,7 +20,8 @@ public class ZModuleManager
 
     public static LadderDataModule GetLadderDataModule()
     {
-        return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<LadderDataModule>(DataNames.LadderDataModule);
+        // The league data is no registered data module: it is one shared instance.
+        return ZEntity<LadderDataModule>.GetEntity();
     }
 
     public static TurntableDataModule GetTurntableDataModule()
