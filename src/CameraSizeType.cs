@@ -1,0 +1,12 @@
+/// <summary>
+/// Camera zoom states.
+/// </summary>
+public enum CameraSizeType
+{
+    START,
+    ENLARGE_Player,
+    NARROW_Player,
+    ENLARGE,
+    NARROW,
+    OVER
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kind of map element.
+/// </summary>
+public enum ElementObjectType
+{
+    Cannon
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// What a flying reward effect shows.
+/// </summary>
+public enum FlyEffType
+{
+    Star,
+    Diamon
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Phase of a run.
+/// </summary>
+public enum GameType
+{
+    LOAD,
+    STARUP,
+    RESPAWN,
+    ENDING,
+    OVER
+}
