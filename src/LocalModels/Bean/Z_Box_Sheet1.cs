@@ -1,0 +1,15 @@
+namespace LocalModels.Bean
+{
+    /// <summary>
+    /// Row of the Box table: one kind of treasure box.
+    /// </summary>
+    public class Z_Box_Sheet1
+    {
+        public string icon;
+        public int time;
+        public int openCost;
+        public int nameIndex;
+        public int starMin;
+        public int totalNum;
+    }
+}

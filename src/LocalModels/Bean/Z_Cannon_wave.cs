@@ -1,0 +1,10 @@
+namespace LocalModels.Bean
+{
+    /// <summary>
+    /// Row of the Cannon table, wave sheet: one wave of map sections for an endless run.
+    /// </summary>
+    public class Z_Cannon_wave
+    {
+        public int ID;
+    }
+}

@@ -1,0 +1,16 @@
+namespace LocalModels.Bean
+{
+    /// <summary>
+    /// Row of the Theme table: one map theme.
+    /// </summary>
+    public class Z_Theme_sheet
+    {
+        public int nameIndex;
+        public int unlockCost;
+        public string icon;
+        public string bgAtlas;
+        public string bgName;
+        public string effName;
+        public string effNameScene;
+    }
+}

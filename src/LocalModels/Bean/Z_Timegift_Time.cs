@@ -1,0 +1,10 @@
+namespace LocalModels.Bean
+{
+    /// <summary>
+    /// Row of the Timegift table, Time sheet: one timed star package.
+    /// </summary>
+    public class Z_Timegift_Time
+    {
+        public int NeedStar;
+    }
+}

@@ -1,0 +1,13 @@
+namespace LocalModels.Bean
+{
+    /// <summary>
+    /// Row of the Turntable table: one prize of the wheel.
+    /// </summary>
+    public class Z_Turntable_table
+    {
+        public int type;
+        public int num;
+        public string icon;
+        public string weightPiece;
+    }
+}
