@@ -1,0 +1,41 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// A scrolled grid of pages that reuses a few child items: setItem fills the items with the pages
+/// that come into view.
+/// </summary>
+public class ScrollGrid : MonoBehaviour
+{
+    /// <summary>
+    /// Sets up count pages; setItem(items, start, end) fills items with pages start to end.
+    /// </summary>
+    public void SetGrid(int count, Action<Transform[], int, int> setItem)
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    /// <summary>
+    /// Jumps to page index.
+    /// </summary>
+    public void GotoIndex(int index)
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    /// <summary>
+    /// Scrolls to page index.
+    /// </summary>
+    public void GoToIndexNew(int index)
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    /// <summary>
+    /// Removes the grid's items.
+    /// </summary>
+    public void ClearChild()
+    {
+        throw new NotImplementedException("issue 11");
+    }
+}

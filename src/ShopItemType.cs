@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of shop entries asked for by ShopDataModule.GetShopConfigs.
+/// </summary>
+public enum ShopItemType
+{
+    Props
+}

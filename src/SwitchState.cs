@@ -1,0 +1,8 @@
+/// <summary>
+/// State of a SwitchTrigger.
+/// </summary>
+public enum SwitchState
+{
+    OFF,
+    ON
+}

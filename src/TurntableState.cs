@@ -1,0 +1,8 @@
+/// <summary>
+/// State of the wheel in TurntableViewModule.
+/// </summary>
+public enum TurntableState
+{
+    idle,
+    turnning
+}

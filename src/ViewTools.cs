@@ -1,0 +1,317 @@
+using System;
+using System.Collections.Generic;
+using LocalModels.Bean;
+using UnityEngine;
+
+/// <summary>
+/// Helpers shared by the views: spending and awarding currency, tips and prompts, icon and name
+/// lookups, button wiring, tweens and fly effects.
+/// </summary>
+public class ViewTools
+{
+    #region Currency and rewards
+
+    /// <summary>
+    /// Adds num of type (a negative num spends). callBack gets whether it went through: spending
+    /// more than the player has fails. id names the role for CurrencyType.Role.
+    /// </summary>
+    public static void DoConsumption(int num, CurrencyType type, Action<bool> callBack = null, int id = 0)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Whether the player has enough of type to add num (a negative num spends).
+    /// </summary>
+    public static bool IsenoughConsumption(CurrencyType type, int num, int id)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Gives num of award type; id names the role for role pieces.
+    /// </summary>
+    public static void DoAward(AwardType type, int num, int id = 0)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Keeps box boxID as a won box.
+    /// </summary>
+    public static void SaveBoxData(int boxID)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Records which view started a purchase, so that only that view reacts to its result.
+    /// </summary>
+    public static void SetFlyForType(Type viewType)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    public static Type GetLastFlyForType()
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    #endregion
+
+    #region Prompts and tips
+
+    /// <summary>
+    /// Shows text as a short prompt.
+    /// </summary>
+    public static void ShowPromptText(string text)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Without a network connection, shows the tip that one is needed and returns true.
+    /// </summary>
+    public static bool ShowConnectTips()
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Shows text as a floating tip and returns the tip.
+    /// </summary>
+    public static Transform Tips_NormalTxt(string text, bool flag)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    public static Transform Tips_NormalTxt_Effect1(string text)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Flies the icon of ladder rank ladder from from to to.
+    /// </summary>
+    public static void Tips_StarLadder(Z_Ladder_Ladder ladder, Vector3 from, Vector3 to)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    public static void Tips_StarLadder2(Z_Ladder_Ladder ladder, Vector3 from, Vector3 to)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    public static void Tips_StarLadder_Effect(Z_Ladder_Ladder ladder, Vector3 from, Vector3 to, string effectName)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Shows ladder task step step with text after delay seconds; callBack gets the player's
+    /// answer.
+    /// </summary>
+    public static void Ladder_TaskStep(string text, int step, float delay, Action<bool> callBack)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    #endregion
+
+    #region Names and icons
+
+    public static string GetAwardTypeName(AwardType type)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Sprite name of the currency of award type.
+    /// </summary>
+    public static string currencyIcon(AwardType type)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Sprite name of award type.
+    /// </summary>
+    public static string AwardIcon(AwardType type)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    public static string GetPropName(PropsDataModule.PropType type)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    public static string GetPropIconName(PropsDataModule.PropType type)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// How many of prop type a video gives.
+    /// </summary>
+    public static int GetAddPropOnVideo(PropsDataModule.PropType type)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Sprite name of the arrow of a ladder result.
+    /// </summary>
+    public static string GetLadderTypeIcon(LadderReportType type)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    /// <summary>
+    /// Text of a ladder ranking, as "1st", "2nd", ...
+    /// </summary>
+    public static string GetLadderThInfo(int ranking)
+    {
+        throw new NotImplementedException("issue 6");
+    }
+
+    #endregion
+
+    #region Objects and buttons
+
+    /// <summary>
+    /// Every object under gameobject (itself included), by name.
+    /// </summary>
+    public static Dictionary<string, GameObject> collectAllGameObjects(GameObject gameobject)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    public static void setGameObjectActive(GameObject gameObject, bool show)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Runs callBack when the button on go is clicked.
+    /// </summary>
+    public static void subscribeButtonEvent(GameObject go, EventDelegate callBack)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Calls action with obj when go is tapped.
+    /// </summary>
+    public static void SetBtnFun(GameObject go, Action<object> action, object obj = null)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    #endregion
+
+    #region Boxes
+
+    /// <summary>
+    /// Shows box boxID on texture, rendered by renderTex under parent.
+    /// </summary>
+    public static void ShowBox(UITexture texture, Transform parent, int boxID, Camera_RenderTex renderTex)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Opens the box opening view on box boxID.
+    /// </summary>
+    public static void OpenBoxView(bool flag, int boxID)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Opens the box window with text.
+    /// </summary>
+    public static void OpenBoxWindUI(string text)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    #endregion
+
+    #region Widgets, tweens and fly effects
+
+    /// <summary>
+    /// Resizes texture from size from to size to over duration seconds after delay seconds.
+    /// </summary>
+    public static void ChangeWidget(UITexture texture, Vector2 from, Vector2 to, bool flag, float duration, float delay)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Fades sprite from alpha from to alpha to over duration seconds.
+    /// </summary>
+    public static void ChangeAlpha(UISprite sprite, float from, float to, bool flag, float duration, int index)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Counts label up from from to to.
+    /// </summary>
+    public static void ShowChangeProcess(UILabel label, int from, int to)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Flies the icons of effect type from from to to.
+    /// </summary>
+    public static void CreateFlyEffect(Vector3 from, Vector3 to, FlyEffType type, FlyEffNumType num = FlyEffNumType.Normal)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Plays the tweens of transform of trigger type and group (tween is made from transform when
+    /// null) and returns them.
+    /// </summary>
+    public static TweenElement PlayTweenElement(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// As PlayTweenElement, from the start and once.
+    /// </summary>
+    public static TweenElement PlayTweenElement_Once(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    public static TweenElement PlayForwardAsType(TweenElement tween, Transform transform, TweentriggerType type, int group)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    /// <summary>
+    /// Puts the tweens of transform of trigger type and group back to their start.
+    /// </summary>
+    public static TweenElement ResetTweenElement(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    public static TweenElement ClearTweenElement(TweenElement tween, Transform transform, TweentriggerType type, int group)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    public static TweenElement StopTween(TweenElement tween, Transform transform, TweentriggerType type, int group)
+    {
+        throw new NotImplementedException("issue 8");
+    }
+
+    #endregion
+}

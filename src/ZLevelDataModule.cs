@@ -1,0 +1,6 @@
+/// <summary>
+/// The level data module the run's obstacles cast ZModuleManager.GetLevelDataModule() to.
+/// </summary>
+public class ZLevelDataModule : LevelDataModule
+{
+}
