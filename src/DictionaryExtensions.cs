@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Extension methods on dictionaries (RoleViewModule lists RoleDataModule.dicRole with KToList).
+/// </summary>
+public static class DictionaryExtensions
+{
+    /// <summary>
+    /// The entries of dictionary as a list, in the dictionary's order.
+    /// </summary>
+    public static List<KeyValuePair<TKey, TValue>> KToList<TKey, TValue>(this Dictionary<TKey, TValue> dictionary)
+    {
+        throw new NotImplementedException("issue 13");
+    }
+}
