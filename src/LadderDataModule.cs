@@ -3,9 +3,9 @@ using LocalModels.Bean;
 
 /// <summary>
 /// The league (ladder): the player's tier, ranking and score, the season result waiting to be
-/// claimed, and the league tutorial steps. Returned by ZModuleManager.GetLadderDataModule().
+/// claimed, and the league tutorial steps. Registered under DataNames.LadderDataModule.
 /// </summary>
-public class LadderDataModule
+public class LadderDataModule : IZDataInterface, ZEventExecute
 {
     /// <summary>
     /// The ranking list of the season.
@@ -15,6 +15,21 @@ public class LadderDataModule
     /// Saved result of each tier, by tier id.
     /// </summary>
     public Dictionary<int, LadderResultElement> dicLadderResult;
+
+    public string GetName()
+    {
+        return DataNames.LadderDataModule;
+    }
+
+    public void OperateEvent(ZEventData eventObject)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
+
+    public void RegisterEvents(ZEventManager eventSystem)
+    {
+        throw new System.NotImplementedException("issue 7");
+    }
 
     /// <summary>
     /// The player's current tier.
