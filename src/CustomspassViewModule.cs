@@ -1,9 +1,11 @@
 using System;
+using UnityEngine;
 
 /// <summary>
-/// The level entry view where props are picked before a level (ViewNames.CustomspassUI).
+/// The level entry view where props are picked before a level. A view module under
+/// ViewNames.CustomspassUI: CustomspassItem gets it with GetViewModule and closes it with CloseView.
 /// </summary>
-public class CustomspassViewModule
+public class CustomspassViewModule : IZViewInterface
 {
     /// <summary>
     /// Props may be bought with stars straight from their slot.
@@ -22,6 +24,41 @@ public class CustomspassViewModule
     /// Shows the name of the prop picked; a cancelled pick passes "" and true.
     /// </summary>
     public void SetItemName(string varName, bool isCancel)
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    public string GetName()
+    {
+        return ViewNames.CustomspassUI;
+    }
+
+    public GameObject ViewInit()
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    public void ViewOpen()
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    public void ViewClose()
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    public void ViewDestory()
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    public void RegisterEvents(ZEventManager eventSystem)
+    {
+        throw new NotImplementedException("issue 11");
+    }
+
+    public void OperateEvent(ZEventData eventObject)
     {
         throw new NotImplementedException("issue 11");
     }
