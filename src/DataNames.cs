@@ -14,4 +14,5 @@ public class DataNames
     public static string TurntableDataModule = "TurntableDataModule";
     public static string ExcelDataModule = "ExcelDataModule";
     public static string RoleDataModule = "RoleDataModule";
+    public static string LadderDataModule = "LadderDataModule";
 }

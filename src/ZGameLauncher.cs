@@ -97,7 +97,12 @@ public class ZGameLauncher : MonoBehaviour
         dataSystem.RegisterData(new LevelBoxDataModule());
         dataSystem.RegisterData(new PropsDataModule());
         dataSystem.RegisterData(new HomepageGiftDataModule());
+        dataSystem.RegisterData(new RoleDataModule());
+        dataSystem.RegisterData(new LadderDataModule());
         dataSystem.RegisterData(new BoxDataModule());
+        dataSystem.RegisterData(new ShopDataModule());
+        dataSystem.RegisterData(new TurntableDataModule());
+        dataSystem.RegisterData(new ReadExcelDataModule());
 
         viewSystem.RegisterView(new GameStartViewModule());
         viewSystem.RegisterView(new LevelViewModule());
@@ -121,6 +126,9 @@ public class ZGameLauncher : MonoBehaviour
         viewSystem.RegisterView(new UIRoleUnlockViewStarModule());
         viewSystem.RegisterView(new UIRoleUnlockViewVideoModule());
         viewSystem.RegisterView(new UIRoleUnlockViewLimitModule());
+        viewSystem.RegisterView(new CustomspassViewModule());
+        viewSystem.RegisterView(new WarningViewModule());
+        viewSystem.RegisterView(new RankingViewModule());
 
         // The game state before the main menu: its view reads the game controller, and the
         // controller must hear On_EnterChapterLvl before the main menu does.

@@ -20,8 +20,7 @@ public class ZModuleManager
 
     public static LadderDataModule GetLadderDataModule()
     {
-        // The league data is no registered data module: it is one shared instance.
-        return ZEntity<LadderDataModule>.GetEntity();
+        return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<LadderDataModule>(DataNames.LadderDataModule);
     }
 
     public static TurntableDataModule GetTurntableDataModule()
