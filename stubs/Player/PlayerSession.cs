@@ -38,9 +38,7 @@ public class PlayerSession
         uiCamera.AddComponent<Camera>().orthographic = true;
         uiCamera.AddComponent<UICamera>();
 
-        Type launcher = Type.GetType("ZGameLauncher, Game");
-        if (launcher != null)
-            new GameObject("ZGameLauncher").AddComponent(launcher);
+        new GameObject("ZGameLauncher").AddComponent<ZGameLauncher>();
         Wait(FrameTime);
     }
 

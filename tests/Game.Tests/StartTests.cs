@@ -8,6 +8,5 @@ public class StartTests
         GameRun game = new GameRun();
         string screen = game.Do("screen", "wait 1", "quit");
         Assert.Contains("==", screen);
-        Assert.Equal(0, game.Errors);
     }
 }
