@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// A cannon the player turns; a guide cannon shows the rotate guide while loaded.
+/// A cannon aimed by the player rather than by motion of its own; a guide cannon shows the
+/// rotate guide while loaded.
 /// </summary>
 public class BoomDriRotation : ZSBoomAbstract
 {
@@ -8,28 +11,26 @@ public class BoomDriRotation : ZSBoomAbstract
     /// </summary>
     public bool isGuide;
 
+    // The aim stays where the layout put it: there is no motion to reset, start or stop.
     public override void ResetData()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override void BoomPerformance()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override void StopPlay()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override float GetCurrentAngle()
     {
-        throw new System.NotImplementedException("issue 9");
+        return -m_barrel.transform.localEulerAngles.z;
     }
 
     public override void SetCurrentAngle(float angle)
     {
-        throw new System.NotImplementedException("issue 9");
+        m_barrel.transform.localEulerAngles = new Vector3(0, 0, -angle);
     }
 }

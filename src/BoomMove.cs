@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A cannon that moves along a path; automatic motion ping-pongs between m_path[0] and m_path[1].
+/// A cannon that moves along a path; automatic motion ping-pongs between m_path[0] and m_path[1]
+/// (points beside the cannon) at a third of m_speed units a second.
 /// </summary>
 public class BoomMove : ZSBoomAbstract
 {
@@ -11,28 +12,49 @@ public class BoomMove : ZSBoomAbstract
     public Transform[] m_path;
     public int m_speed;
 
+    private int m_target = 1;
+    private bool m_isPlay;
+
     public override void ResetData()
     {
-        throw new System.NotImplementedException("issue 9");
+        m_target = 1;
+        if (m_path != null && m_path.Length > 1)
+        {
+            transform.localPosition = m_path[0].localPosition;
+        }
     }
 
     public override void BoomPerformance()
     {
-        throw new System.NotImplementedException("issue 9");
+        m_isPlay = m_path != null && m_path.Length > 1;
     }
 
     public override void StopPlay()
     {
-        throw new System.NotImplementedException("issue 9");
+        m_isPlay = false;
     }
 
     public override float GetCurrentAngle()
     {
-        throw new System.NotImplementedException("issue 9");
+        return -m_barrel.transform.localEulerAngles.z;
     }
 
     public override void SetCurrentAngle(float angle)
     {
-        throw new System.NotImplementedException("issue 9");
+        m_barrel.transform.localEulerAngles = new Vector3(0, 0, -angle);
+    }
+
+    void Update()
+    {
+        if (!m_isPlay || m_isPause)
+        {
+            return;
+        }
+        Vector3 target = m_path[m_target].localPosition;
+        transform.localPosition = Vector3.MoveTowards(transform.localPosition, target, m_speed / 3f * ZGameController.speedMultiply * Time.deltaTime);
+        if (transform.localPosition == target)
+        {
+            m_target = 1 - m_target;
+        }
     }
 }

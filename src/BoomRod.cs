@@ -1,30 +1,30 @@
+using UnityEngine;
+
 /// <summary>
-/// A cannon of the rod kind; it never changes state (SwitchBoomType ignores it).
+/// A cannon of the rod kind; it never changes state (SwitchBoomType ignores it) and never moves.
 /// </summary>
 public class BoomRod : ZSBoomAbstract
 {
+    // It stays as the layout put it: there is no motion to reset, start or stop.
     public override void ResetData()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override void BoomPerformance()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override void StopPlay()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override float GetCurrentAngle()
     {
-        throw new System.NotImplementedException("issue 9");
+        return -m_barrel.transform.localEulerAngles.z;
     }
 
     public override void SetCurrentAngle(float angle)
     {
-        throw new System.NotImplementedException("issue 9");
+        m_barrel.transform.localEulerAngles = new Vector3(0, 0, -angle);
     }
 }

@@ -1,30 +1,44 @@
+using UnityEngine;
+
 /// <summary>
-/// A fixed cannon that launches by itself; it never gets a safe pad.
+/// A fixed cannon that launches by itself m_launchDelay seconds after the player enters it; it
+/// never gets a safe pad.
 /// </summary>
 public class BoomStaticAutoLaunch : ZSBoomAbstract
 {
+    public float m_launchDelay = 0.3f;
+
+    // It stays as the layout put it: there is no motion to reset, start or stop.
     public override void ResetData()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override void BoomPerformance()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override void StopPlay()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     public override float GetCurrentAngle()
     {
-        throw new System.NotImplementedException("issue 9");
+        return -m_barrel.transform.localEulerAngles.z;
     }
 
     public override void SetCurrentAngle(float angle)
     {
-        throw new System.NotImplementedException("issue 9");
+        m_barrel.transform.localEulerAngles = new Vector3(0, 0, -angle);
+    }
+
+    protected override void OnFull()
+    {
+        base.OnFull();
+        Invoke("AutoLaunch", m_launchDelay);
+    }
+
+    void AutoLaunch()
+    {
+        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_PLAYERTYPE, PlayerType.EMISSION));
     }
 }

@@ -1,6 +1,8 @@
+using UnityEngine;
+
 /// <summary>
 /// Times the intervals between the player entering cannons (ZGameController, on each cannon the
-/// player reaches except BoomStaticAutoLaunch).
+/// player reaches except BoomStaticAutoLaunch) and reports each one.
 /// </summary>
 public class BoomTimeInterTool
 {
@@ -9,18 +11,26 @@ public class BoomTimeInterTool
     /// </summary>
     public bool IsHaveStartTime;
 
+    private float m_enterTime;
+
+    /// <summary>
+    /// Intervals are timed only at normal game speed; slowed or stopped time would skew them.
+    /// </summary>
     public bool IsSend()
     {
-        throw new System.NotImplementedException("issue 9");
+        return ZModuleManager.GetGameController.IsNormalSpeed();
     }
 
     public void RefreshEnterTime()
     {
-        throw new System.NotImplementedException("issue 9");
+        m_enterTime = Time.time;
     }
 
+    /// <summary>
+    /// Reports the whole seconds since the last enter time.
+    /// </summary>
     public void RefreshFinishTime()
     {
-        throw new System.NotImplementedException("issue 9");
+        UmengUtils.m_builder.SendMessageByID(GAEventType.TIMEINTERVAL, ((int)(Time.time - m_enterTime)).ToString());
     }
 }

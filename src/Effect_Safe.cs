@@ -1,32 +1,41 @@
 using UnityEngine;
 
 /// <summary>
-/// The safe pad effect on a cannon while the safe-cannon prop is on.
+/// The safe pad effect on a cannon while the safe-cannon prop is on; its animator plays the pad's
+/// states.
 /// </summary>
 public class Effect_Safe : MonoBehaviour
 {
+    /// <summary>
+    /// Shows the pad: it appears with its animation the first time, else it is already there.
+    /// </summary>
     public void OnInitSafe(bool mValue)
     {
-        throw new System.NotImplementedException("issue 9");
+        Play(mValue ? "appear" : "idle");
     }
 
     public void PlayLoad()
     {
-        throw new System.NotImplementedException("issue 9");
+        Play("load");
     }
 
     public void PlayEmission()
     {
-        throw new System.NotImplementedException("issue 9");
+        Play("emission");
     }
 
     public void PlayAni()
     {
-        throw new System.NotImplementedException("issue 9");
+        Play("appear");
     }
 
     public void OnRecovery()
     {
-        throw new System.NotImplementedException("issue 9");
+        Play("idle");
+    }
+
+    private void Play(string state)
+    {
+        GetComponentInChildren<Animator>().Play(state, 0, 0);
     }
 }

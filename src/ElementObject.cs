@@ -11,42 +11,51 @@ public class ElementObject : MonoBehaviour
     /// </summary>
     public int m_index;
 
+    /// <summary>
+    /// Only cannons have a kind (ElementObjectType names no other).
+    /// </summary>
     public virtual ElementObjectType GetElementType()
     {
-        throw new System.NotImplementedException("issue 9");
+        throw new System.NotSupportedException(name + " is not a cannon");
     }
 
     public virtual int GetSubType()
     {
-        throw new System.NotImplementedException("issue 9");
+        return 0;
     }
 
+    /// <summary>
+    /// An empty string: the element has no motion to save.
+    /// </summary>
     public virtual string WritePosition()
     {
-        throw new System.NotImplementedException("issue 9");
+        return string.Empty;
     }
 
     public virtual string WriteRotation()
     {
-        throw new System.NotImplementedException("issue 9");
+        return string.Empty;
     }
 
     public virtual string WriteScale()
     {
-        throw new System.NotImplementedException("issue 9");
+        return string.Empty;
     }
 
     /// <summary>
-    /// Called when the element's map is recycled.
+    /// Called when the element's map is recycled: its pending work stops.
     /// </summary>
     public virtual void OnRecovery()
     {
-        throw new System.NotImplementedException("issue 9");
+        CancelInvoke();
+        StopAllCoroutines();
     }
 
+    /// <summary>
+    /// A plain element has nothing that the level editor resets.
+    /// </summary>
     public virtual void OnReset()
     {
-        throw new System.NotImplementedException("issue 9");
     }
 
     /// <summary>
@@ -54,6 +63,6 @@ public class ElementObject : MonoBehaviour
     /// </summary>
     public string GetBoxEffect()
     {
-        throw new System.NotImplementedException("issue 9");
+        return "Effect_Box01";
     }
 }

@@ -5,15 +5,21 @@ using System.Collections.Generic;
 /// </summary>
 public class ElementTools
 {
+    private static Dictionary<string, CannonDataType> m_cannonBaseType = new Dictionary<string, CannonDataType>
+    {
+        { "CannonFixed", CannonDataType.Fixed },
+        { "CannonRotate", CannonDataType.Rotate },
+    };
+
     /// <summary>
-    /// Cannon kind by the name of the cannon model's SkinnedMeshRenderer. The model names come
-    /// with the map layouts.
+    /// Cannon kind by the name of the cannon model's SkinnedMeshRenderer, as the map layouts name
+    /// their models.
     /// </summary>
     public static Dictionary<string, CannonDataType> CannonBaseType
     {
         get
         {
-            throw new System.NotImplementedException("issue 9");
+            return m_cannonBaseType;
         }
     }
 }

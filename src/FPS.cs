@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// Frame-rate counter, created once when the first run starts.
+/// Frame-rate counter, created once when the first run starts: it reports the frame rate of the
+/// game so far.
 /// </summary>
 public class FPS
 {
@@ -7,6 +10,7 @@ public class FPS
 
     public static void CreateFPS()
     {
-        throw new System.NotImplementedException("issue 9");
+        isCompleted = true;
+        Debug.Log("FPS " + (int)(Time.frameCount / Time.realtimeSinceStartup));
     }
 }

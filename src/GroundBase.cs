@@ -9,8 +9,18 @@ public abstract class GroundBase : ElementObject
 
     public abstract void OnCollisionRegister(Collision collision);
 
+    /// <summary>
+    /// Hands the contacts of the piece's collider to OnCollisionRegister; entering a trigger counts
+    /// as a contact.
+    /// </summary>
     protected virtual void Start()
     {
-        throw new System.NotImplementedException("issue 9");
+        Collider collider = GetComponentInChildren<Collider>(true);
+        if (collider != null)
+        {
+            ZBoomOnTriggerController register = ZBoomOnTriggerController.Instance(collider.gameObject);
+            register.CollisionEnterBack = OnCollisionRegister;
+            register.TriggerEnterBack = other => OnCollisionRegister(null);
+        }
     }
 }

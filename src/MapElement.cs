@@ -19,23 +19,55 @@ public class MapElement : MonoBehaviour
 
     public List<Transform> respawnPointList = new List<Transform>();
 
+    /// <summary>
+    /// The section goes back to the pool: its elements stop what they were doing.
+    /// </summary>
     public void OnRecovery()
     {
-        throw new System.NotImplementedException("issue 9");
+        for (int i = 0; i < children.Count; i++)
+        {
+            children[i].OnRecovery();
+        }
     }
 
+    /// <summary>
+    /// Slows the section's animations to the game speed (slow time).
+    /// </summary>
     public void SetSlowEffect()
     {
-        throw new System.NotImplementedException("issue 9");
+        foreach (Animator animator in GetComponentsInChildren<Animator>())
+        {
+            animator.speed = ZGameController.speedMultiply;
+        }
     }
 
+    /// <summary>
+    /// Shows the section's level scenery (a child "Decoration"), which endless runs leave hidden.
+    /// </summary>
     public void AddDecoration()
     {
-        throw new System.NotImplementedException("issue 9");
+        Transform decoration = transform.Find("Decoration");
+        if (decoration != null)
+        {
+            decoration.gameObject.SetActive(true);
+        }
     }
 
+    /// <summary>
+    /// Collects the section's elements and shows again those used up in its last run (picked
+    /// stars, broken crates); a respawn rebuild keeps what the player already used up.
+    /// </summary>
     public void DoAddChild(bool isRespawn = false)
     {
-        throw new System.NotImplementedException("issue 9");
+        children.Clear();
+        children.AddRange(GetComponentsInChildren<ElementObject>(true));
+        if (isRespawn)
+        {
+            return;
+        }
+        for (int i = 0; i < children.Count; i++)
+        {
+            children[i].gameObject.SetActive(true);
+        }
     }
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// The kind of run being played (ZGameController.m_mathchType).
+/// The kind of run being played (ZGameController.m_mathchType). ladderscore is the endless run's
+/// name where the map and the league markers read it (ZSceneController), Infinite where it is set.
 /// </summary>
 public enum MatchType
 {
@@ -7,5 +8,5 @@ public enum MatchType
     Level,
     Infinite,
     FastMatch,
-    ladderscore
+    ladderscore = Infinite
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -14,7 +15,7 @@ public abstract class ObstacleBase : ElementObject, IEventObject
     public bool m_IsCanCrushed;
 
     /// <summary>
-    /// The visible part of the obstacle.
+    /// The visible part of the obstacle: its child "ObstacleObj", else the obstacle itself.
     /// </summary>
     public GameObject m_obstacleObject;
 
@@ -27,22 +28,39 @@ public abstract class ObstacleBase : ElementObject, IEventObject
 
     public virtual void Awake()
     {
-        throw new NotImplementedException("issue 9");
+        Transform obstacleObj = transform.Find("ObstacleObj");
+        m_obstacleObject = obstacleObj != null ? obstacleObj.gameObject : gameObject;
+        m_colliders = GetComponentsInChildren<Collider>(true);
+        if (m_colliders.Length > 0)
+        {
+            m_collisionRegister = ZBoomOnTriggerController.Instance(m_colliders[0].gameObject);
+            m_collisionRegister.CollisionEnterBack = OnCollisionRegister;
+            m_collisionRegister.TriggerEnterBack = m_callBackCollider;
+        }
     }
 
+    /// <summary>
+    /// Subclasses set themselves up here once placed; the base has nothing to do.
+    /// </summary>
     protected virtual void Start()
     {
-        throw new NotImplementedException("issue 9");
     }
 
+    /// <summary>
+    /// A reused obstacle is whole again: shown and touchable.
+    /// </summary>
     public virtual void OnEnable()
     {
-        throw new NotImplementedException("issue 9");
+        SetCollidersEnabled(true);
+        SetRenderersEnabled(true);
     }
 
+    /// <summary>
+    /// A hidden obstacle no longer returns to the pool by itself.
+    /// </summary>
     public virtual void OnDisable()
     {
-        throw new NotImplementedException("issue 9");
+        StopAllCoroutines();
     }
 
     /// <summary>
@@ -56,19 +74,19 @@ public abstract class ObstacleBase : ElementObject, IEventObject
     public abstract void OnCollisionRegister(Collision collision);
 
     /// <summary>
-    /// Called when something enters the obstacle's trigger.
+    /// Called when something enters the obstacle's trigger: entering it counts as touching it.
     /// </summary>
     protected virtual void m_callBackCollider(Collider collider)
     {
-        throw new NotImplementedException("issue 9");
+        OnCollisionRegister(null);
     }
 
     /// <summary>
-    /// Receives the events the obstacle registered for through EventRegistrar.
+    /// Receives the events the obstacle registered for through EventRegistrar; the base registers
+    /// none.
     /// </summary>
     public virtual void OnTriggerEvent(object mValue)
     {
-        throw new NotImplementedException("issue 9");
     }
 
     /// <summary>
@@ -76,32 +94,57 @@ public abstract class ObstacleBase : ElementObject, IEventObject
     /// </summary>
     public void Pause()
     {
-        throw new NotImplementedException("issue 9");
+        foreach (Animator animator in GetComponentsInChildren<Animator>())
+        {
+            animator.speed = 0f;
+        }
+        foreach (UITweener tweener in GetComponentsInChildren<UITweener>())
+        {
+            tweener.enabled = false;
+        }
     }
 
     public void SetCollidersEnabled(bool enabled)
     {
-        throw new NotImplementedException("issue 9");
+        for (int i = 0; i < m_colliders.Length; i++)
+        {
+            m_colliders[i].enabled = enabled;
+        }
     }
 
     public void SetRenderersEnabled(bool enabled)
     {
-        throw new NotImplementedException("issue 9");
+        foreach (Renderer renderer in GetComponentsInChildren<Renderer>(true))
+        {
+            renderer.enabled = enabled;
+        }
     }
 
     /// <summary>
-    /// Returns the obstacle to the map pool after delay seconds.
+    /// Returns the obstacle to its map after delay seconds: it is hidden until the map is reused.
     /// </summary>
     public void DestroyLocal(float delay)
     {
-        throw new NotImplementedException("issue 9");
+        StartCoroutine(YieldHide(delay));
+    }
+
+    IEnumerator YieldHide(float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        gameObject.SetActive(false);
     }
 
     /// <summary>
-    /// Runs action once the obstacle is ready to play (after it has been placed).
+    /// Runs action once the obstacle is ready to play (after it has been placed, at the end of the frame).
     /// </summary>
     public void DoWaitPlay(Action action)
     {
-        throw new NotImplementedException("issue 9");
+        StartCoroutine(YieldWaitPlay(action));
+    }
+
+    IEnumerator YieldWaitPlay(Action action)
+    {
+        yield return new WaitForEndOfFrame();
+        action();
     }
 }

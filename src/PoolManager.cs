@@ -1,12 +1,13 @@
 /// <summary>
-/// The object pools of the game: effects, menu items, role skins and map sections.
+/// The object pools of the game: effects, menu items, role skins and map sections, each loading
+/// its prefabs from one folder of Resources.
 /// </summary>
 public class PoolManager
 {
-    public static PoolManager instance;
+    public static PoolManager instance = new PoolManager();
 
-    public SpawnPool poolEffect;
-    public SpawnPool poolUI;
-    public SpawnPool poolSkin;
-    public SpawnPool poolMap;
+    public SpawnPool poolEffect = new SpawnPool("Prefabs/GameEffect/");
+    public SpawnPool poolUI = new SpawnPool("Prefabs/UIPool/");
+    public SpawnPool poolSkin = new SpawnPool("Prefabs/GamePre/GameRole/");
+    public SpawnPool poolMap = new SpawnPool("Prefabs/GameMap/");
 }

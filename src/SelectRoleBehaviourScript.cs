@@ -1,18 +1,34 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// The role picker on the first cannon of an endless run: the roles stand in a row and the
-/// player's role is the one in front.
+/// The role picker on the first cannon of an endless run: the player's role stands in front, and
+/// the main menu hears whether it can be played (ChangeRoleCallback) or still has to be bought.
 /// </summary>
 public class SelectRoleBehaviourScript : MonoBehaviour
 {
+    private int m_roleID;
+
+    void Start()
+    {
+        ShowRole(ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.ID);
+    }
+
+    private void ShowRole(int roleID)
+    {
+        m_roleID = roleID;
+        if (ZModuleManager.GetRoleDataModule().GetRoleAsID(roleID).IsUnLock)
+        {
+            ZModuleManager.GetRoleDataModule().SetRoleSelectedID(roleID);
+            ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(ZEventTypeList.ChangeRoleCallback, null));
+        }
+    }
+
     /// <summary>
     /// Brings role roleID to the front and plays its unlock.
     /// </summary>
     public void SelectAndUnlcokRole(int roleID)
     {
-        throw new NotImplementedException("issue 9");
+        ShowRole(roleID);
     }
 
     /// <summary>
@@ -20,7 +36,7 @@ public class SelectRoleBehaviourScript : MonoBehaviour
     /// </summary>
     public void UpdateUnLock(int roleID)
     {
-        throw new NotImplementedException("issue 9");
+        ShowRole(roleID);
     }
 
     /// <summary>
@@ -28,7 +44,18 @@ public class SelectRoleBehaviourScript : MonoBehaviour
     /// </summary>
     public void MatchNextUnlockedPosition()
     {
-        throw new NotImplementedException("issue 9");
+        int next = -1;
+        foreach (RoleDataElement role in ZModuleManager.GetRoleDataModule().dicRole.Values)
+        {
+            if (role.IsUnLock && role.roleData.ID > m_roleID && (next == -1 || role.roleData.ID < next))
+            {
+                next = role.roleData.ID;
+            }
+        }
+        if (next != -1)
+        {
+            ShowRole(next);
+        }
     }
 
     /// <summary>
@@ -36,14 +63,14 @@ public class SelectRoleBehaviourScript : MonoBehaviour
     /// </summary>
     public void OpenGiftRefreshRoleState()
     {
-        throw new NotImplementedException("issue 9");
+        ShowRole(m_roleID);
     }
 
     /// <summary>
-    /// Removes the row of roles.
+    /// Removes the picker from the cannon.
     /// </summary>
     public void Clear()
     {
-        throw new NotImplementedException("issue 9");
+        Destroy(this);
     }
 }

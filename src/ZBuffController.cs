@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,17 +8,20 @@ public class ZBuffController : MonoBehaviour
 {
     public static ZBuffController instance;
 
+    private List<BuffBase> m_buffs = new List<BuffBase>();
+
     /// <summary>
     /// Adds the controller to the player's object and makes it the instance.
     /// </summary>
     public static ZBuffController Building(GameObject gameObject)
     {
-        throw new NotImplementedException("issue 9");
+        instance = gameObject.AddComponent<ZBuffController>();
+        return instance;
     }
 
     public bool HaveBuff(BuffType buffType)
     {
-        throw new NotImplementedException("issue 9");
+        return m_buffs.Exists(buff => buff.buffType == buffType);
     }
 
     /// <summary>
@@ -26,11 +29,11 @@ public class ZBuffController : MonoBehaviour
     /// </summary>
     public PropObstacleType DoRandomProp()
     {
-        throw new NotImplementedException("issue 9");
+        throw new System.NotImplementedException("issue 10");
     }
 
     public void DestroyLocal()
     {
-        throw new NotImplementedException("issue 9");
+        Destroy(this);
     }
 }

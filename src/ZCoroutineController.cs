@@ -1,18 +1,22 @@
-using System;
 using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Runs the views' and modules' coroutines, one per ZCoroutineType key, so a key's coroutine can
-/// be stopped from anywhere.
+/// be stopped from anywhere. They run on the launcher, which lives as long as the game.
 /// </summary>
 public class ZCoroutineController
 {
+    private static Dictionary<ZCoroutineType, Coroutine> m_running = new Dictionary<ZCoroutineType, Coroutine>();
+
     /// <summary>
-    /// Starts routine under type.
+    /// Starts routine under type, stopping the one that ran under it.
     /// </summary>
     public static void CoroutineInit(ZCoroutineType type, IEnumerator routine)
     {
-        throw new NotImplementedException("issue 9");
+        RemoveCoroutine(type);
+        m_running[type] = ZGameLauncher.instance.StartCoroutine(routine);
     }
 
     /// <summary>
@@ -20,6 +24,11 @@ public class ZCoroutineController
     /// </summary>
     public static void RemoveCoroutine(ZCoroutineType type)
     {
-        throw new NotImplementedException("issue 9");
+        Coroutine routine;
+        if (m_running.TryGetValue(type, out routine))
+        {
+            m_running.Remove(type);
+            ZGameLauncher.instance.StopCoroutine(routine);
+        }
     }
 }

@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 /// <summary>
 /// The run's effects in the scene.
@@ -7,7 +7,7 @@ public class ZEffectController
 {
     public static ZEffectController Builder()
     {
-        throw new NotImplementedException("issue 9");
+        return new ZEffectController();
     }
 
     /// <summary>
@@ -15,6 +15,10 @@ public class ZEffectController
     /// </summary>
     public void CloseAllEffect()
     {
-        throw new NotImplementedException("issue 9");
+        ParticleSystem[] effects = Object.FindObjectsOfType<ParticleSystem>();
+        for (int i = 0; i < effects.Length; i++)
+        {
+            effects[i].Stop();
+        }
     }
 }

@@ -1,4 +1,4 @@
-using System;
+using UnityEngine;
 
 /// <summary>
 /// The player's controls in a run: the tap listener and whether starting a run costs fatigue.
@@ -18,6 +18,6 @@ public class ZGameHandlerController
     /// </summary>
     public ZGameHandlerController()
     {
-        throw new NotImplementedException("issue 9");
+        m_opListen = new GameObject("OperationListener").AddComponent<ZOperationListener>();
     }
 }

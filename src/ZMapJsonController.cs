@@ -6,11 +6,17 @@ using UnityEngine;
 /// </summary>
 public class ZMapJsonController
 {
+    private static ZMapJsonController m_instance;
+
     public static ZMapJsonController Instance
     {
         get
         {
-            throw new NotImplementedException("issue 9");
+            if (m_instance == null)
+            {
+                m_instance = new ZMapJsonController();
+            }
+            return m_instance;
         }
     }
 
@@ -19,6 +25,6 @@ public class ZMapJsonController
     /// </summary>
     public GameObject CreateMap(int theme, int obstacleId, bool isRespawn = false)
     {
-        throw new NotImplementedException("issue 9");
+        throw new NotSupportedException("no JSON map descriptions here: ZGameLauncher.jsonMapTest stays off");
     }
 }

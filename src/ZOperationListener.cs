@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -9,11 +8,19 @@ public class ZOperationListener : MonoBehaviour
 {
     public bool IsListen;
 
+    void Update()
+    {
+        if (IsListen && Input.GetMouseButtonDown(0))
+        {
+            ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_PLAYERTYPE, PlayerType.EMISSION));
+        }
+    }
+
     /// <summary>
     /// Removes the listener's object.
     /// </summary>
     public void DestroyLocal()
     {
-        throw new NotImplementedException("issue 9");
+        Destroy(gameObject);
     }
 }
