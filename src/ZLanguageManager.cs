@@ -17,12 +17,7 @@ public class ZLanguageManager
     /// </summary>
     public static void LoadTable()
     {
-        TextAsset table = Resources.Load<TextAsset>(TablePath);
-        if (table == null)
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-        string[] lines = table.text.Replace("\r", "").Split('\n');
+        string[] lines = Resources.Load<TextAsset>(TablePath).text.Replace("\r", "").Split('\n');
         string[] fields = lines[0].Split('\t');
         Dictionary<string, Dictionary<int, string>> columns = new Dictionary<string, Dictionary<int, string>>();
         for (int f = 1; f < fields.Length; f++)

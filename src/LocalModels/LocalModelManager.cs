@@ -1,89 +1,51 @@
+using System;
+using System.Collections.Generic;
+using LocalModels.Bean;
+
 namespace LocalModels
 {
     /// <summary>
-    /// The config tables, one model per table (one tab-separated file per table under Assets/Resources/LocalModels).
-    /// Got through the ZEntity singleton of this class.
+    /// The config tables, one model per table (one tab-separated file per table under Assets/Resources/LocalModels),
+    /// each read on first use. Got through the ZEntity singleton of this class.
     /// </summary>
     public class LocalModelManager
     {
-        public Z_Box_Sheet1Model GetZ_Box_Sheet1ModelInstance()
+        private Dictionary<Type, object> m_models = new Dictionary<Type, object>();
+
+        private TableModel<T> GetModel<T>() where T : new()
         {
-            throw new System.NotImplementedException("issue 5");
+            object model;
+            if (!m_models.TryGetValue(typeof(T), out model))
+            {
+                model = new TableModel<T>();
+                m_models[typeof(T)] = model;
+            }
+            return (TableModel<T>)model;
         }
 
-        public Z_Ladder_LadderModel GetZ_Ladder_LadderModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_LevelBox_LevelBoxModel GetZ_LevelBox_LevelBoxModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Cannon_chapterModel GetZ_Cannon_chapterModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Cannon_levelModel GetZ_Cannon_levelModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Cannon_waveModel GetZ_Cannon_waveModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Props_DetailsModel GetZ_Props_DetailsModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_ADBoard_sheetModel GetZ_ADBoard_sheetModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Timegift_configModel GetZ_Timegift_configModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_FunOpen_Sheet1Model GetZ_FunOpen_Sheet1ModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Timegift_TimeModel GetZ_Timegift_TimeModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Role_skill_NormalModel GetZ_Role_skill_NormalModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Role_skill_SpecialModel GetZ_Role_skill_SpecialModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Role_LevelUPModel GetZ_Role_LevelUPModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Theme_sheetModel GetZ_Theme_sheetModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
-
-        public Z_Item_AwardModel GetZ_Item_AwardModelInstance()
-        {
-            throw new System.NotImplementedException("issue 5");
-        }
+        public TableModel<Z_ADBoard_sheet> GetZ_ADBoard_sheetModelInstance() => GetModel<Z_ADBoard_sheet>();
+        public TableModel<Z_Box_Sheet1> GetZ_Box_Sheet1ModelInstance() => GetModel<Z_Box_Sheet1>();
+        public TableModel<Z_Cannon_chapter> GetZ_Cannon_chapterModelInstance() => GetModel<Z_Cannon_chapter>();
+        public TableModel<Z_Cannon_level> GetZ_Cannon_levelModelInstance() => GetModel<Z_Cannon_level>();
+        public TableModel<Z_Cannon_wave> GetZ_Cannon_waveModelInstance() => GetModel<Z_Cannon_wave>();
+        public TableModel<Z_Cannon_wave2> GetZ_Cannon_wave2ModelInstance() => GetModel<Z_Cannon_wave2>();
+        public TableModel<Z_FunOpen_Sheet1> GetZ_FunOpen_Sheet1ModelInstance() => GetModel<Z_FunOpen_Sheet1>();
+        public TableModel<Z_gift_Sheet1> GetZ_gift_Sheet1ModelInstance() => GetModel<Z_gift_Sheet1>();
+        public TableModel<Z_Item_Award> GetZ_Item_AwardModelInstance() => GetModel<Z_Item_Award>();
+        public TableModel<Z_Ladder_Ladder> GetZ_Ladder_LadderModelInstance() => GetModel<Z_Ladder_Ladder>();
+        public TableModel<Z_Ladder_Reward> GetZ_Ladder_RewardModelInstance() => GetModel<Z_Ladder_Reward>();
+        public TableModel<Z_LevelBox_LevelBox> GetZ_LevelBox_LevelBoxModelInstance() => GetModel<Z_LevelBox_LevelBox>();
+        public TableModel<Z_Props_Details> GetZ_Props_DetailsModelInstance() => GetModel<Z_Props_Details>();
+        public TableModel<Z_Role_LevelUP> GetZ_Role_LevelUPModelInstance() => GetModel<Z_Role_LevelUP>();
+        public TableModel<Z_Role_Role> GetZ_Role_RoleModelInstance() => GetModel<Z_Role_Role>();
+        public TableModel<Z_Role_skill_Normal> GetZ_Role_skill_NormalModelInstance() => GetModel<Z_Role_skill_Normal>();
+        public TableModel<Z_Role_skill_Special> GetZ_Role_skill_SpecialModelInstance() => GetModel<Z_Role_skill_Special>();
+        public TableModel<Z_Shop_Config> GetZ_Shop_ConfigModelInstance() => GetModel<Z_Shop_Config>();
+        public TableModel<Z_Shop_Point> GetZ_Shop_PointModelInstance() => GetModel<Z_Shop_Point>();
+        public TableModel<Z_Shop_Reward> GetZ_Shop_RewardModelInstance() => GetModel<Z_Shop_Reward>();
+        public TableModel<Z_Theme_sheet> GetZ_Theme_sheetModelInstance() => GetModel<Z_Theme_sheet>();
+        public TableModel<Z_Timegift_config> GetZ_Timegift_configModelInstance() => GetModel<Z_Timegift_config>();
+        public TableModel<Z_Timegift_Time> GetZ_Timegift_TimeModelInstance() => GetModel<Z_Timegift_Time>();
+        public TableModel<Z_Turntable_table> GetZ_Turntable_tableModelInstance() => GetModel<Z_Turntable_table>();
     }
 }

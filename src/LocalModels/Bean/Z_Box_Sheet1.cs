@@ -5,11 +5,13 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Box_Sheet1
     {
+        public int ID;
         public string icon;
         public int time;
         public int openCost;
         public int nameIndex;
         public int starMin;
         public int totalNum;
+        public string fixedReward;   // "AwardType|num", empty for none
     }
 }

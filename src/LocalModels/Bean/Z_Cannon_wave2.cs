@@ -6,5 +6,6 @@ namespace LocalModels.Bean
     public class Z_Cannon_wave2
     {
         public int ID;
+        public string groupId;   // map section ids, "a,b,c"
     }
 }

@@ -5,6 +5,7 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Item_Award
     {
+        public int ID;
         public int roleID;
         public int nameIndex;
         public string describe;

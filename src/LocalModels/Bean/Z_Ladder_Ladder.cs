@@ -12,5 +12,8 @@ namespace LocalModels.Bean
         public int instantScore;
         public int upgradingNum;
         public int staygradingNum;
+        public int upRewardID;   // Z_Ladder_Reward ids, 0 for none
+        public int stayRewardID;
+        public int downRewardID;
     }
 }

@@ -5,6 +5,7 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Ladder_Reward
     {
+        public int ID;
         public int chest;
         public int gold;
         public int diamond;

@@ -6,6 +6,7 @@ namespace LocalModels.Bean
     public class Z_Shop_Config
     {
         public int ID;
+        public int type;   // ShopItemType value
         public int nameIndex;
         public int descIndex;
         public string icon;

@@ -5,6 +5,7 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Shop_Point
     {
+        public int ID;
         public float price;
         public int priceIndex;
     }

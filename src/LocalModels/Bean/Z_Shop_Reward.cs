@@ -5,6 +5,7 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Shop_Reward
     {
+        public int ID;
         public int ItemID;
         public int num;
     }

@@ -5,6 +5,7 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Theme_sheet
     {
+        public int ID;
         public int nameIndex;
         public int unlockCost;
         public string icon;

@@ -5,6 +5,8 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Timegift_Time
     {
+        public int ID;
         public int NeedStar;
+        public int Time;   // minutes to wait for this package
     }
 }

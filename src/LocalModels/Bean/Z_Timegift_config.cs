@@ -5,6 +5,7 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Timegift_config
     {
+        public int ID;
         public int TimeGiftRound;
     }
 }

@@ -5,6 +5,7 @@ namespace LocalModels.Bean
     /// </summary>
     public class Z_Turntable_table
     {
+        public int ID;
         public int type;
         public int num;
         public string icon;
