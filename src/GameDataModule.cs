@@ -1,8 +1,10 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// The player's game data: currencies, scores, run state, unlocks and the related timers.
-/// Registered under DataNames.GAME.
+/// Registered under DataNames.GAME. What a player owns is kept in ModulePrefs; every star change
+/// goes through event 21 (EventID.GAME_STAR_COUNT, the new total), so the views hear it too.
 /// </summary>
 public class GameDataModule : IZDataInterface, ZEventExecute
 {
@@ -26,14 +28,82 @@ public class GameDataModule : IZDataInterface, ZEventExecute
         return DataNames.GAME;
     }
 
-    public void OperateEvent(ZEventData eventObject)
-    {
-        throw new System.NotImplementedException("issue 6");
-    }
-
+    /// <summary>
+    /// Counts this start of the game and listens to the run (game type, the cannon that caught the
+    /// player, star and gold totals) and to the buffs that change the run flags.
+    /// </summary>
     public void RegisterEvents(ZEventManager eventSystem)
     {
-        throw new System.NotImplementedException("issue 6");
+        ModulePrefs.SetInt("GameStartTimes", GetGameStartTimes() + 1);
+        eventSystem.EventRegister((int)EventID.UPDATE_GAMETYPE, this);
+        eventSystem.EventRegister((int)EventID.UPDATE_CANNON, this);
+        eventSystem.EventRegister((int)EventID.GAME_STAR_COUNT, this);
+        eventSystem.EventRegister((int)EventID.GAME_GOLD_COUNT, this);
+        EventDispatcher.Instance.AddListenerTrigger(EventNameList.e_BuffRegister, buff => OnBuff(buff, true));
+        EventDispatcher.Instance.AddListenerTrigger(EventNameList.e_BuffCancellation, buff => OnBuff(buff, false));
+        EventDispatcher.Instance.AddListenerTrigger(EventNameList.RemoveADSucess, paid => ModulePrefs.SetBool("RemoveAD", true));
+    }
+
+    public void OperateEvent(ZEventData eventObject)
+    {
+        switch (eventObject.m_eventId)
+        {
+            case (int)EventID.UPDATE_GAMETYPE:
+                if ((GameType)eventObject.m_eventObject == GameType.LOAD)
+                {
+                    m_allCount = 0;
+                    m_topHeight = 0;
+                    m_goldCount = 0;
+                    playerPosition_Y = 0;
+                    canOpenLadderUp = true;
+                    m_readSimpleWave = ZModuleManager.GetGameController.m_mathchType == MatchType.Infinite && HistoryScore() == 0;
+                }
+                break;
+            case (int)EventID.UPDATE_CANNON:
+                OnCannonReached(((ZSBoomAbstract)eventObject.m_eventObject).transform.position.y);
+                break;
+            case (int)EventID.GAME_STAR_COUNT:
+                m_oldStarCount = StarCount;
+                ModulePrefs.SetInt("StarCount", (int)eventObject.m_eventObject);
+                EventDispatcher.Instance.InvokeTrigger(EventNameList.OnRefreshStar, StarCount);
+                break;
+            case (int)EventID.GAME_GOLD_COUNT:
+                m_goldCount = (int)eventObject.m_eventObject;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// The score counts the height climbed: Dis_Rate points per 3 units (ZSceneController places its
+    /// ladder markers by the same rate), twice as many under double score. Heights add up across
+    /// respawns through the game controller's saveDistance.
+    /// </summary>
+    private void OnCannonReached(float y)
+    {
+        playerPosition_Y = Mathf.Max(playerPosition_Y, y);
+        float height = ZModuleManager.GetGameController.saveDistance + y;
+        if (height <= m_topHeight)
+        {
+            return;
+        }
+        m_allCount += (height - m_topHeight) * Dis_Rate / 3f * (IsDoubleScore ? 2 : 1);
+        m_topHeight = height;
+        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_LABLESCORE));
+        EventDispatcher.Instance.InvokeTrigger(EventNameList.e_UpdateAllCount, AllCount);
+    }
+
+    private void OnBuff(object buff, bool on)
+    {
+        switch ((BuffType)buff)
+        {
+            case BuffType.doubleScore:
+                IsDoubleScore = on;
+                break;
+            case BuffType.shield:
+            case BuffType.Shield:
+                IsEquipShield = on;
+                break;
+        }
     }
 
     public static bool isCanShowBanner;
@@ -53,7 +123,7 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     public bool isMaxScore;
 
     /// <summary>
-    /// A league promotion may be offered in this run.
+    /// A league promotion may be offered in this run (set at each run's start).
     /// </summary>
     public bool canOpenLadderUp;
 
@@ -69,11 +139,29 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public float playerPosition_Y;
 
+    /// <summary>
+    /// The safe-cannon prop is on. No prop, buff or skill of the tables turns it on.
+    /// </summary>
+    public bool IsSafeCannon;
+
+    private float m_allCount;
+    private float m_topHeight;
+    private int m_goldCount;
+    private int m_oldStarCount;
+    private int m_oldDiamonCount;
+    private int m_doubleGoldCount;
+    private bool m_isSpring;
+    private bool m_readSimpleWave;
+    private int m_roleReadyToUnlockID = -1;
+    private static int m_videoRespawnTimes;
+    private ThemeDataModule m_themeDM;
+    private ConfigData m_configData = new ConfigData { beforBombShrinkTime = 3f, bombShrinkTime = 2f };
+
     public LevelDataModule LevelDM
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return ZModuleManager.GetLevelDataModule();
         }
     }
 
@@ -81,7 +169,7 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<BoxDataModule>(DataNames.BoxDataModule);
         }
     }
 
@@ -89,21 +177,18 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            if (m_themeDM == null)
+            {
+                m_themeDM = new ThemeDataModule();
+            }
+            return m_themeDM;
         }
     }
 
-    public int MainUIState
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-        set
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-    }
+    /// <summary>
+    /// 1 while the main menu is open.
+    /// </summary>
+    public int MainUIState { get; set; }
 
     /// <summary>
     /// Runs played in total.
@@ -112,50 +197,56 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return ModulePrefs.GetInt("BoardCount", 0);
         }
         set
         {
-            throw new System.NotImplementedException("issue 6");
-        }
-    }
-
-    public bool PullNextDay
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-        set
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-    }
-
-    public int NextDayGiftState
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-        set
-        {
-            throw new System.NotImplementedException("issue 6");
+            ModulePrefs.SetInt("BoardCount", value);
         }
     }
 
     /// <summary>
-    /// Timed star gifts collected.
+    /// The next-day gift was taken.
+    /// </summary>
+    public bool PullNextDay
+    {
+        get
+        {
+            return ModulePrefs.GetBool("PullNextDay", false);
+        }
+        set
+        {
+            ModulePrefs.SetBool("PullNextDay", value);
+        }
+    }
+
+    /// <summary>
+    /// 1 once the next-day gift could be taken.
+    /// </summary>
+    public int NextDayGiftState
+    {
+        get
+        {
+            return ModulePrefs.GetInt("NextDayGiftState", 0);
+        }
+        set
+        {
+            ModulePrefs.SetInt("NextDayGiftState", value);
+        }
+    }
+
+    /// <summary>
+    /// ID (Z_Timegift_Time) of the next timed star gift; one more than those collected.
     /// </summary>
     public int CurrentPackageID
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return ModulePrefs.GetInt("CurrentPackageID", 1);
         }
         set
         {
-            throw new System.NotImplementedException("issue 6");
+            ModulePrefs.SetInt("CurrentPackageID", value);
         }
     }
 
@@ -163,7 +254,7 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return ModulePrefs.GetInt("StarCount", 0);
         }
     }
 
@@ -174,7 +265,7 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return m_oldStarCount;
         }
     }
 
@@ -185,26 +276,29 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
-        }
-    }
-
-    public int GoldCount
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 6");
+            return m_oldDiamonCount;
         }
     }
 
     /// <summary>
-    /// Energy points.
+    /// Stars picked up in the current run.
+    /// </summary>
+    public int GoldCount
+    {
+        get
+        {
+            return m_goldCount;
+        }
+    }
+
+    /// <summary>
+    /// Energy points; a new player has the most.
     /// </summary>
     public int FatiguePoint
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return ModulePrefs.GetInt("FatiguePoint", GameDefine.MaxFatiguePoint);
         }
     }
 
@@ -215,26 +309,29 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return m_allCount;
         }
     }
 
     /// <summary>
-    /// Height per score point.
+    /// Score points per 3 units of height.
     /// </summary>
     public float Dis_Rate
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return 1f;
         }
     }
 
+    /// <summary>
+    /// Role freed by a video, to be selected when the main menu opens; -1 for none.
+    /// </summary>
     public int RoleReadyToUnlockID
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return m_roleReadyToUnlockID;
         }
     }
 
@@ -242,7 +339,7 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return ZModuleManager.GetRoleDataModule().RoleSelectedID;
         }
     }
 
@@ -250,17 +347,11 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return m_doubleGoldCount > 0;
         }
     }
 
-    public bool IsDoubleScore
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-    }
+    public bool IsDoubleScore { get; private set; }
 
     /// <summary>
     /// The sprint buff is on.
@@ -269,211 +360,290 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     {
         get
         {
-            throw new System.NotImplementedException("issue 6");
+            return m_isSpring;
         }
     }
 
-    public bool IsEquipShield
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-    }
-
-    /// <summary>
-    /// The safe-cannon prop is on.
-    /// </summary>
-    public bool IsSafeCannon
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 6");
-        }
-    }
+    public bool IsEquipShield { get; private set; }
 
     public static int GetGameStartTimes()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetInt("GameStartTimes", 0);
     }
 
+    /// <summary>
+    /// Games finished (report screens shown).
+    /// </summary>
     public static int GetGameTimes()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetInt("GameTimes", 0);
     }
 
     public static void SetGameTimes()
     {
-        throw new System.NotImplementedException("issue 6");
+        ModulePrefs.SetInt("GameTimes", GetGameTimes() + 1);
     }
 
     public static bool IsUnlockGameLadder()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetBool("UnlockGameLadder", false);
     }
 
     public static void UnlockGameLadder()
     {
-        throw new System.NotImplementedException("issue 6");
+        ModulePrefs.SetBool("UnlockGameLadder", true);
     }
 
+    /// <summary>
+    /// Ads are shown: the removal of ads was not bought.
+    /// </summary>
     public static bool IsShowRemoveAD()
     {
-        throw new System.NotImplementedException("issue 6");
+        return !ModulePrefs.GetBool("RemoveAD", false);
     }
 
     public static bool IsUnlockMainBtn(GameStartViewModule.ViewState state)
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetBool("UnlockMainBtn_" + state, false);
     }
 
+    /// <summary>
+    /// Some main button (tab) is unlocked.
+    /// </summary>
     public static bool IsUnlockMainBtn_One()
     {
-        throw new System.NotImplementedException("issue 6");
+        return IsUnlockMainBtn(GameStartViewModule.ViewState.StoreView) || IsUnlockMainBtn(GameStartViewModule.ViewState.RoleView)
+            || IsUnlockMainBtn(GameStartViewModule.ViewState.ThemeView) || IsUnlockMainBtn(GameStartViewModule.ViewState.OptionsView);
     }
 
     public static void UnlockMainBtn(GameStartViewModule.ViewState vs)
     {
-        throw new System.NotImplementedException("issue 6");
+        ModulePrefs.SetBool("UnlockMainBtn_" + vs, true);
     }
 
     public static bool IsUnlockBoxColumn()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetBool("UnlockBoxColumn", false);
     }
 
     public static void UnlockBoxColumn()
     {
-        throw new System.NotImplementedException("issue 6");
+        ModulePrefs.SetBool("UnlockBoxColumn", true);
     }
 
+    /// <summary>
+    /// A video respawn is offered once per run.
+    /// </summary>
     public static bool IsCanVideoRespawn()
     {
-        throw new System.NotImplementedException("issue 6");
+        return m_videoRespawnTimes < 1;
     }
 
     public static void VideoRespawnOnce()
     {
-        throw new System.NotImplementedException("issue 6");
+        m_videoRespawnTimes++;
     }
 
     public static void ClearVideoRespawnTimes()
     {
-        throw new System.NotImplementedException("issue 6");
+        m_videoRespawnTimes = 0;
     }
 
     public ConfigData getConfigData()
     {
-        throw new System.NotImplementedException("issue 6");
+        return m_configData;
     }
 
     public int GetDiamond()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetInt("Diamond", 0);
     }
 
+    /// <summary>
+    /// Adds value diamonds (a negative value spends) and raises Refresh_diamond with the new total.
+    /// </summary>
     public void ChangeDiamond(int value)
     {
-        throw new System.NotImplementedException("issue 6");
+        m_oldDiamonCount = GetDiamond();
+        ModulePrefs.SetInt("Diamond", m_oldDiamonCount + value);
+        EventDispatcher.Instance.InvokeTrigger(EventNameList.Refresh_diamond, GetDiamond());
     }
 
+    /// <summary>
+    /// Sets the star total to value, through event 21.
+    /// </summary>
     public void SetStarCount(int value)
     {
-        throw new System.NotImplementedException("issue 6");
+        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.GAME_STAR_COUNT, value));
     }
 
     public void SetRoleReadyToUnlockID(int roleID)
     {
-        throw new System.NotImplementedException("issue 6");
+        m_roleReadyToUnlockID = roleID;
     }
 
+    /// <summary>
+    /// Best score of the endless runs, as saved by SaveHistoryScore.
+    /// </summary>
     public int HistoryScore()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetInt("HistoryScore", 0);
     }
 
+    /// <summary>
+    /// Saves the run's score as the best when it beats it; true when it did.
+    /// </summary>
     public bool SaveHistoryScore()
     {
-        throw new System.NotImplementedException("issue 6");
+        if ((int)AllCount <= HistoryScore())
+        {
+            return false;
+        }
+        ModulePrefs.SetInt("HistoryScore", (int)AllCount);
+        return true;
     }
 
     public int GetMaxScore()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ModulePrefs.GetInt("MaxScore", 0);
     }
 
+    /// <summary>
+    /// Keeps score as the maximum when it beats it, and marks the new best (isMaxScore).
+    /// </summary>
     public void SetMaxScore(int score)
     {
-        throw new System.NotImplementedException("issue 6");
+        if (score > GetMaxScore())
+        {
+            ModulePrefs.SetInt("MaxScore", score);
+            isMaxScore = true;
+        }
     }
 
+    /// <summary>
+    /// Saves now as the first login time when none is saved.
+    /// </summary>
     public void GetFirstLoginTime()
     {
-        throw new System.NotImplementedException("issue 6");
+        if (!ModulePrefs.HasKey("FirstLoginTime"))
+        {
+            ModulePrefs.SetString("FirstLoginTime", DateTime.Now.Ticks.ToString());
+        }
     }
 
+    /// <summary>
+    /// The day after the first login has come.
+    /// </summary>
     public bool IsNextDay()
     {
-        throw new System.NotImplementedException("issue 6");
+        return GetNextDayTimeSpan() <= TimeSpan.Zero;
     }
 
+    /// <summary>
+    /// Time left until the day after the first login.
+    /// </summary>
     public TimeSpan GetNextDayTimeSpan()
     {
-        throw new System.NotImplementedException("issue 6");
+        GetFirstLoginTime();
+        return new DateTime(long.Parse(ModulePrefs.GetString("FirstLoginTime", ""))).Date.AddDays(1) - DateTime.Now;
     }
 
+    /// <summary>
+    /// The timed star gift's wait is over.
+    /// </summary>
     public bool IsCanPackage()
     {
-        throw new System.NotImplementedException("issue 6");
+        return GetPackageTimeSpan() <= TimeSpan.Zero;
     }
 
+    /// <summary>
+    /// Every timed star gift was collected.
+    /// </summary>
     public bool IsFinishPackage()
     {
-        throw new System.NotImplementedException("issue 6");
+        return ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Timegift_TimeModelInstance().GetElementById(CurrentPackageID) == null;
     }
 
+    /// <summary>
+    /// Time left before the next timed star gift: its Time (minutes) after the last one was taken.
+    /// </summary>
     public TimeSpan GetPackageTimeSpan()
     {
-        throw new System.NotImplementedException("issue 6");
+        int minutes = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Timegift_TimeModelInstance().GetElementById(CurrentPackageID).Time;
+        DateTime last = ZModuleManager.GetExcelDataModule().LastLoginTime;
+        return last == DateTime.MinValue ? TimeSpan.Zero : last.AddMinutes(minutes) - DateTime.Now;
     }
 
+    /// <summary>
+    /// Some role can now be unlocked with the stars the player has.
+    /// </summary>
     public bool IsHaveUnlocked()
     {
-        throw new System.NotImplementedException("issue 6");
+        foreach (RoleDataElement role in ZModuleManager.GetRoleDataModule().dicRole.Values)
+        {
+            if (role.canUnlock && role.roleData.unlock_level > 0 && role.roleData.needStar <= StarCount)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
+    /// <summary>
+    /// A drag steps the theme carousel (no setting turns it off).
+    /// </summary>
     public bool IsSliderEffect()
     {
-        throw new System.NotImplementedException("issue 6");
+        return true;
     }
 
+    /// <summary>
+    /// The share reward was not taken yet.
+    /// </summary>
     public bool CanShareReward()
     {
-        throw new System.NotImplementedException("issue 6");
+        return !ModulePrefs.GetBool("ShareReward", false);
     }
 
+    /// <summary>
+    /// An interstitial after a run, unless the removal of ads was bought.
+    /// </summary>
     public void ShowAd()
     {
-        throw new System.NotImplementedException("issue 6");
+        if (IsShowRemoveAD() && IronSource.Agent.isInterstitialReady())
+        {
+            IronSource.Agent.showInterstitial();
+        }
     }
 
     public void InitDoubleCount()
     {
-        throw new System.NotImplementedException("issue 6");
+        m_doubleGoldCount = 0;
+        IsDoubleScore = false;
     }
 
+    /// <summary>
+    /// Counts the double-gold buffs on (true) and off (false).
+    /// </summary>
     public void SetIsDoubleGold(bool value)
     {
-        throw new System.NotImplementedException("issue 6");
+        m_doubleGoldCount = Mathf.Max(0, m_doubleGoldCount + (value ? 1 : -1));
     }
 
     public void SetIsSpring(bool value)
     {
-        throw new System.NotImplementedException("issue 6");
+        m_isSpring = value;
     }
 
+    /// <summary>
+    /// A new player's first endless runs (no best score yet) start with the simple waves
+    /// (Z_Cannon_wave2): true once per run, for its first section; ZSceneController then goes on
+    /// through them by itself.
+    /// </summary>
     public bool isReadSimpleWave()
     {
-        throw new System.NotImplementedException("issue 6");
+        bool read = m_readSimpleWave;
+        m_readSimpleWave = false;
+        return read;
     }
 }

@@ -17,7 +17,27 @@ public class ViewTools
     /// </summary>
     public static void DoConsumption(int num, CurrencyType type, Action<bool> callBack = null, int id = 0)
     {
-        throw new NotImplementedException("issue 6");
+        bool enough = IsenoughConsumption(type, num, id);
+        if (enough)
+        {
+            GameDataModule gameData = ZModuleManager.GetGameDataModule();
+            switch (type)
+            {
+                case CurrencyType.star:
+                    gameData.SetStarCount(gameData.StarCount + num);
+                    break;
+                case CurrencyType.Diamonds:
+                    gameData.ChangeDiamond(num);
+                    break;
+                case CurrencyType.Role:
+                    ZModuleManager.GetRoleDataModule().GetRoleAsID(id).DoUnlock_Role();
+                    break;
+            }
+        }
+        if (callBack != null)
+        {
+            callBack(enough);
+        }
     }
 
     /// <summary>
@@ -25,7 +45,14 @@ public class ViewTools
     /// </summary>
     public static bool IsenoughConsumption(CurrencyType type, int num, int id)
     {
-        throw new NotImplementedException("issue 6");
+        switch (type)
+        {
+            case CurrencyType.star:
+                return ZModuleManager.GetGameDataModule().StarCount + num >= 0;
+            case CurrencyType.Diamonds:
+                return ZModuleManager.GetGameDataModule().GetDiamond() + num >= 0;
+        }
+        return true;
     }
 
     /// <summary>
@@ -33,7 +60,18 @@ public class ViewTools
     /// </summary>
     public static void DoAward(AwardType type, int num, int id = 0)
     {
-        throw new NotImplementedException("issue 6");
+        switch (type)
+        {
+            case AwardType.Star:
+                DoConsumption(num, CurrencyType.star);
+                break;
+            case AwardType.Diamonds:
+                DoConsumption(num, CurrencyType.Diamonds);
+                break;
+            case AwardType.Rolepiece:
+                ZModuleManager.GetRoleDataModule().GetRoleAsID(id).AddPiece(num);
+                break;
+        }
     }
 
     /// <summary>
@@ -41,7 +79,7 @@ public class ViewTools
     /// </summary>
     public static void SaveBoxData(int boxID)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 10");
     }
 
     /// <summary>
@@ -49,12 +87,23 @@ public class ViewTools
     /// </summary>
     public static void SetFlyForType(Type viewType)
     {
-        throw new NotImplementedException("issue 6");
+        m_lastFlyForType = viewType;
     }
 
     public static Type GetLastFlyForType()
     {
-        throw new NotImplementedException("issue 6");
+        return m_lastFlyForType;
+    }
+
+    private static Type m_lastFlyForType;
+
+    /// <summary>
+    /// The award table's row of award type: its ID is the type's number, and role pieces show as
+    /// the first role's pieces (row 11).
+    /// </summary>
+    private static Z_Item_Award AwardItem(AwardType type)
+    {
+        return ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Item_AwardModelInstance().GetElementById(type == AwardType.Rolepiece ? 11 : (int)type);
     }
 
     #endregion
@@ -66,7 +115,10 @@ public class ViewTools
     /// </summary>
     public static void ShowPromptText(string text)
     {
-        throw new NotImplementedException("issue 6");
+        GameObject prompt = new GameObject("PromptText");
+        prompt.transform.SetParent(ZGameLauncher.instance.m_uiRoot.transform, false);
+        prompt.AddComponent<UILabel>().text = text;
+        UnityEngine.Object.Destroy(prompt, 2f);
     }
 
     /// <summary>
@@ -74,7 +126,7 @@ public class ViewTools
     /// </summary>
     public static bool ShowConnectTips()
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 8");
     }
 
     /// <summary>
@@ -123,7 +175,7 @@ public class ViewTools
 
     public static string GetAwardTypeName(AwardType type)
     {
-        throw new NotImplementedException("issue 6");
+        return ZLanguageManager.GetInfoByID(AwardItem(type).nameIndex);
     }
 
     /// <summary>
@@ -131,7 +183,7 @@ public class ViewTools
     /// </summary>
     public static string currencyIcon(AwardType type)
     {
-        throw new NotImplementedException("issue 6");
+        return AwardItem(type).icon;
     }
 
     /// <summary>
@@ -139,17 +191,17 @@ public class ViewTools
     /// </summary>
     public static string AwardIcon(AwardType type)
     {
-        throw new NotImplementedException("issue 6");
+        return AwardItem(type).icon;
     }
 
     public static string GetPropName(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 11");
     }
 
     public static string GetPropIconName(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 11");
     }
 
     /// <summary>
@@ -157,7 +209,7 @@ public class ViewTools
     /// </summary>
     public static int GetAddPropOnVideo(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 11");
     }
 
     /// <summary>
@@ -165,7 +217,7 @@ public class ViewTools
     /// </summary>
     public static string GetLadderTypeIcon(LadderReportType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 8");
     }
 
     /// <summary>
@@ -173,7 +225,7 @@ public class ViewTools
     /// </summary>
     public static string GetLadderThInfo(int ranking)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 8");
     }
 
     #endregion

@@ -1,0 +1,58 @@
+using System;
+using Xunit;
+
+/// <summary>
+/// The player's data through the first-commit code that spends it. Until the launcher gets past the
+/// starter-pack module (issue 14) the role and table modules are registered here.
+/// </summary>
+public class PlayerDataTests
+{
+    static dynamic Start(GameRun game)
+    {
+        dynamic system = game.FindType("ZEntity`1").MakeGenericType(game.FindType("ZDataSystemController")).GetMethod("GetEntity").Invoke(null, null);
+        system.RegisterData((dynamic)Activator.CreateInstance(game.FindType("RoleDataModule")));
+        system.RegisterData((dynamic)Activator.CreateInstance(game.FindType("ReadExcelDataModule")));
+        return game.Call("ZModuleManager", "GetGameDataModule");
+    }
+
+    [Fact]
+    public void BuyingAPropWithStarsIsRefusedWhenShortAndTakesThemOtherwise()
+    {
+        GameRun game = new GameRun();
+        dynamic data = Start(game);
+        data.SetStarCount(40);
+        dynamic props = game.Call("PropsDataModule", "GetInstance");
+        object line = Enum.ToObject(game.FindType("PropsDataModule+PropType"), 2);
+        object star = Enum.ToObject(game.FindType("PropsDataModule+CostType"), 3);
+        bool bought = true;
+        props.BuyProp((dynamic)line, (dynamic)star, 50, 1, (Action<bool>)(ok => bought = ok));
+        Assert.False(bought);
+        Assert.Equal(40, (int)data.StarCount);
+        props.BuyProp((dynamic)line, (dynamic)star, 30, 1, (Action<bool>)(ok => bought = ok));
+        Assert.True(bought);
+        Assert.Equal(10, (int)data.StarCount);
+        Assert.Equal(1, (int)props.GetPropCount((dynamic)line));
+    }
+
+    [Fact]
+    public void ARoleUnlockedWithStarsStaysUnlockedAndTheSelectedRoleIsTheCurrentOne()
+    {
+        GameRun game = new GameRun();
+        dynamic data = Start(game);
+        dynamic roles = game.Call("ZModuleManager", "GetRoleDataModule");
+        data.SetStarCount(40);
+        Assert.False(roles.GetRoleAsID(3).DoUnlock());
+        Assert.Contains("Not enough stars.", game.Screen());
+        data.SetStarCount(60);
+        Assert.True(roles.GetRoleAsID(3).DoUnlock());
+        Assert.Equal(10, (int)data.StarCount);
+        roles.SetRoleSelectedID(3);
+
+        game = game.Restart();
+        data = Start(game);
+        roles = game.Call("ZModuleManager", "GetRoleDataModule");
+        Assert.True(roles.GetRoleAsID(3).IsUnLock);
+        Assert.Equal(3, (int)roles.GetCurrRole().roleData.ID);
+        Assert.Equal(10, (int)data.StarCount);
+    }
+}
