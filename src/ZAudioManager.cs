@@ -48,4 +48,11 @@ public class ZAudioManager
     {
         BgMusic = null;
     }
+
+    /// <summary>Whether sound is on (settings); kept in PlayerPrefs "SoundOn".</summary>
+    public bool SoundOn
+    {
+        get { return UnityEngine.PlayerPrefs.GetInt("SoundOn", 1) == 1; }
+        set { UnityEngine.PlayerPrefs.SetInt("SoundOn", value ? 1 : 0); }
+    }
 }
