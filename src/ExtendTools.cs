@@ -6,22 +6,29 @@ using UnityEngine;
 /// </summary>
 public class ExtendTools
 {
+    private static Dictionary<UITweener, float> s_delays = new Dictionary<UITweener, float>();
+
     /// <summary>
     /// "rrggbbaa" to a colour.
     /// </summary>
     public static Color HexToColor(string hex)
     {
-        throw new System.NotImplementedException("issue 8");
+        float[] c = new float[4];
+        for (int i = 0; i < 4; i++)
+        {
+            c[i] = System.Convert.ToInt32(hex.Substring(i * 2, 2), 16) / 255f;
+        }
+        return new Color(c[0], c[1], c[2], c[3]);
     }
 
     public static List<float> ListStringToFloat(string value, char separator)
     {
-        throw new System.NotImplementedException("issue 8");
+        return new List<string>(value.Split(separator)).ConvertAll(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public static List<int> ListStringToInt(string value, char separator)
     {
-        throw new System.NotImplementedException("issue 8");
+        return new List<string>(value.Split(separator)).ConvertAll(int.Parse);
     }
 
     /// <summary>
@@ -29,41 +36,84 @@ public class ExtendTools
     /// </summary>
     public static int ListIntRandIndexForWeight(List<int> weights)
     {
-        throw new System.NotImplementedException("issue 8");
+        int total = 0;
+        weights.ForEach(w => total += w);
+        int pick = Random.Range(0, total);
+        for (int i = 0; i < weights.Count; i++)
+        {
+            pick -= weights[i];
+            if (pick < 0)
+            {
+                return i;
+            }
+        }
+        return weights.Count - 1;
     }
 
     public static void TweenClose(Transform target)
     {
-        throw new System.NotImplementedException("issue 8");
+        foreach (UITweener tween in target.GetComponents<UITweener>())
+        {
+            tween.ResetToBeginning(false);
+        }
     }
 
+    /// <summary>
+    /// Adds delay to the tweens of target, keeping their own delay for TweenRecoveryDelay.
+    /// </summary>
     public static void TweenDelayPlus(Transform target, float delay)
     {
-        throw new System.NotImplementedException("issue 8");
+        foreach (UITweener tween in target.GetComponents<UITweener>())
+        {
+            if (!s_delays.ContainsKey(tween))
+            {
+                s_delays[tween] = tween.delay;
+            }
+            tween.delay = s_delays[tween] + delay;
+        }
     }
 
     public static void TweenRecoveryDelay(Transform target)
     {
-        throw new System.NotImplementedException("issue 8");
+        foreach (UITweener tween in target.GetComponents<UITweener>())
+        {
+            if (s_delays.ContainsKey(tween))
+            {
+                tween.delay = s_delays[tween];
+            }
+        }
     }
 
     public static void TweenAlphaPlay(Transform target, bool forward, EventDelegate onFinished, bool reset)
     {
-        throw new System.NotImplementedException("issue 8");
+        TweenPlay(target.GetComponent<TweenAlpha>(), forward, onFinished, reset);
     }
 
     public static void TweenPosPlay(Transform target, bool forward, EventDelegate onFinished, bool reset)
     {
-        throw new System.NotImplementedException("issue 8");
+        TweenPlay(target.GetComponent<TweenPosition>(), forward, onFinished, reset);
     }
 
     public static void TweenColorPlay(Transform target, bool forward, EventDelegate onFinished, bool reset)
     {
-        throw new System.NotImplementedException("issue 8");
+        TweenPlay(target.GetComponent<TweenColor>(), forward, onFinished, reset);
     }
 
     public static void TweenScalePlay(Transform target, bool forward, EventDelegate onFinished, bool reset)
     {
-        throw new System.NotImplementedException("issue 8");
+        TweenPlay(target.GetComponent<TweenScale>(), forward, onFinished, reset);
+    }
+
+    private static void TweenPlay(UITweener tween, bool forward, EventDelegate onFinished, bool reset)
+    {
+        if (onFinished != null)
+        {
+            EventDelegate.Set(tween.onFinished, onFinished);
+        }
+        tween.Play(forward);
+        if (reset)
+        {
+            tween.ResetToBeginning();
+        }
     }
 }

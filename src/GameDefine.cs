@@ -21,7 +21,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return 2f;
         }
     }
 
@@ -32,7 +32,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return 0f;
         }
     }
 
@@ -43,7 +43,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return 720f;
         }
     }
 
@@ -54,7 +54,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return 1440f;
         }
     }
 
@@ -65,7 +65,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return 0f;
         }
     }
 
@@ -76,7 +76,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return -720f;
         }
     }
 
@@ -87,7 +87,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return -1440f;
         }
     }
 
@@ -98,7 +98,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return 5;
         }
     }
 
@@ -109,7 +109,7 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            return 3;
         }
     }
 

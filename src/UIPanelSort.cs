@@ -1,4 +1,4 @@
-using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -8,11 +8,33 @@ public class UIPanelSort : MonoBehaviour
 {
     public UIPanel m_panel;
 
+    void OnEnable()
+    {
+        Delay();
+    }
+
     /// <summary>
     /// Sorts the effect against m_panel once the panel has been laid out.
     /// </summary>
     public void Delay()
     {
-        throw new NotImplementedException("issue 8");
+        StartCoroutine(Sort());
+    }
+
+    private IEnumerator Sort()
+    {
+        yield return null;
+        if (m_panel == null)
+        {
+            m_panel = GetComponentInParent<UIPanel>();
+        }
+        if (m_panel == null)
+        {
+            yield break;
+        }
+        foreach (Renderer r in GetComponentsInChildren<Renderer>(true))
+        {
+            r.sortingOrder = m_panel.sortingOrder + 1;
+        }
     }
 }

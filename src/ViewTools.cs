@@ -185,12 +185,20 @@ public class ViewTools
     /// </summary>
     public static Dictionary<string, GameObject> collectAllGameObjects(GameObject gameobject)
     {
-        throw new NotImplementedException("issue 8");
+        Dictionary<string, GameObject> dic = new Dictionary<string, GameObject>();
+        foreach (Transform t in gameobject.GetComponentsInChildren<Transform>(true))
+        {
+            dic[t.name] = t.gameObject;
+        }
+        return dic;
     }
 
     public static void setGameObjectActive(GameObject gameObject, bool show)
     {
-        throw new NotImplementedException("issue 8");
+        if (gameObject != null && gameObject.activeSelf != show)
+        {
+            gameObject.SetActive(show);
+        }
     }
 
     /// <summary>
@@ -198,7 +206,7 @@ public class ViewTools
     /// </summary>
     public static void subscribeButtonEvent(GameObject go, EventDelegate callBack)
     {
-        throw new NotImplementedException("issue 8");
+        EventDelegate.Add(go.GetComponent<UIButton>().onClick, callBack);
     }
 
     /// <summary>
@@ -206,7 +214,7 @@ public class ViewTools
     /// </summary>
     public static void SetBtnFun(GameObject go, Action<object> action, object obj = null)
     {
-        throw new NotImplementedException("issue 8");
+        UIEventListener.Get(go).onClick = delegate { action(obj); };
     }
 
     #endregion
@@ -218,7 +226,10 @@ public class ViewTools
     /// </summary>
     public static void ShowBox(UITexture texture, Transform parent, int boxID, Camera_RenderTex renderTex)
     {
-        throw new NotImplementedException("issue 8");
+        Z_Box_Sheet1 element = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Box_Sheet1ModelInstance().GetElementById(boxID);
+        renderTex.transform.SetParent(parent);
+        renderTex.LoadBox(Camera_RenderTex.boxPath, element.icon);
+        texture.mainTexture = renderTex.RenderTex;
     }
 
     /// <summary>
@@ -226,7 +237,8 @@ public class ViewTools
     /// </summary>
     public static void OpenBoxView(bool flag, int boxID)
     {
-        throw new NotImplementedException("issue 8");
+        ZEntity<ZDataSystemController>.GetEntity().GetDataModule<BoxDataModule>(DataNames.BoxDataModule).showBoxID = boxID;
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.OPENBOX_VIEW);
     }
 
     /// <summary>
@@ -234,7 +246,8 @@ public class ViewTools
     /// </summary>
     public static void OpenBoxWindUI(string text)
     {
-        throw new NotImplementedException("issue 8");
+        UIBoxWindowView.m_text = text;
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.BoxWindowUI);
     }
 
     #endregion
@@ -246,7 +259,12 @@ public class ViewTools
     /// </summary>
     public static void ChangeWidget(UITexture texture, Vector2 from, Vector2 to, bool flag, float duration, float delay)
     {
-        throw new NotImplementedException("issue 8");
+        KEngine.KAsync.Start().WaitForSeconds(delay).Coroutine(Over(duration, f =>
+        {
+            Vector2 v = Vector2.Lerp(from, to, f);
+            texture.width = (int)v.x;
+            texture.height = (int)v.y;
+        }));
     }
 
     /// <summary>
@@ -254,7 +272,7 @@ public class ViewTools
     /// </summary>
     public static void ChangeAlpha(UISprite sprite, float from, float to, bool flag, float duration, int index)
     {
-        throw new NotImplementedException("issue 8");
+        KEngine.KAsync.Start().Coroutine(Over(duration, f => sprite.alpha = Mathf.Lerp(from, to, f)));
     }
 
     /// <summary>
@@ -262,7 +280,7 @@ public class ViewTools
     /// </summary>
     public static void ShowChangeProcess(UILabel label, int from, int to)
     {
-        throw new NotImplementedException("issue 8");
+        KEngine.KAsync.Start().Coroutine(Over(0.5f, f => label.text = ((int)Mathf.Lerp(from, to, f)).ToString()));
     }
 
     /// <summary>
@@ -270,7 +288,12 @@ public class ViewTools
     /// </summary>
     public static void CreateFlyEffect(Vector3 from, Vector3 to, FlyEffType type, FlyEffNumType num = FlyEffNumType.Normal)
     {
-        throw new NotImplementedException("issue 8");
+        GameObject go = NGUITools.AddChild(ZGameLauncher.instance.m_uiRoot);
+        go.name = "Fly_" + type;
+        go.AddComponent<UISprite>().spriteName = type.ToString();
+        go.transform.position = from;
+        iTween.MoveTo(go, iTween.Hash("position", to, "time", 0.5f));
+        UnityEngine.Object.Destroy(go, 0.5f);
     }
 
     /// <summary>
@@ -279,7 +302,9 @@ public class ViewTools
     /// </summary>
     public static TweenElement PlayTweenElement(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Play(type, group, false);
+        return tween;
     }
 
     /// <summary>
@@ -287,12 +312,16 @@ public class ViewTools
     /// </summary>
     public static TweenElement PlayTweenElement_Once(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Play(type, group, true);
+        return tween;
     }
 
     public static TweenElement PlayForwardAsType(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.PlayForwardAsType(type, group);
+        return tween;
     }
 
     /// <summary>
@@ -300,17 +329,37 @@ public class ViewTools
     /// </summary>
     public static TweenElement ResetTweenElement(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Reset(type, group);
+        return tween;
     }
 
     public static TweenElement ClearTweenElement(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Reset(type, group);
+        tween.StopTweenAll();
+        return tween;
     }
 
     public static TweenElement StopTween(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.StopTweenAll();
+        return tween;
+    }
+
+    /// <summary>
+    /// Calls step with 0..1 over duration seconds of game time.
+    /// </summary>
+    static System.Collections.IEnumerator Over(float duration, Action<float> step)
+    {
+        for (float t = 0f; t < duration; t += Time.deltaTime)
+        {
+            step(t / duration);
+            yield return null;
+        }
+        step(1f);
     }
 
     #endregion
