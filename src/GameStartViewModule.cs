@@ -618,6 +618,13 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         GetGameDataModule().MainUIState = 1;
 
         isViewBoxVideo = false;
+        if (!isAddViewVideo)
+        {
+            isAddViewVideo = true;
+            EventDispatcher.Instance.AddListenerTrigger(EventNameList.OnViewVideo, OnViewVideo);
+            EventDispatcher.Instance.AddListenerTrigger(EventNameList.OnViewVideo, OnViewVideo_Box);
+        }
+        CheckViewVideo();
 
         // The coroutine sets m_isCanOpen to true one second later. Until then MainUISpriteClick
         // ignores taps, so a tap that opened this screen cannot also start a run.

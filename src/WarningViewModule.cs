@@ -1,4 +1,4 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -6,6 +6,10 @@ using UnityEngine;
 /// </summary>
 public class WarningViewModule : IZViewInterface, ZEventExecute
 {
+    private GameObject m_gameObject;
+    private UILabel lbl_FatigueNum;
+    private UILabel lbl_FatigueTime;
+
     public string GetName()
     {
         return ViewNames.WarningViewModule;
@@ -13,32 +17,42 @@ public class WarningViewModule : IZViewInterface, ZEventExecute
 
     public GameObject ViewInit()
     {
-        throw new NotImplementedException("issue 8");
+        m_gameObject = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UIWarningUIView"));
+        Dictionary<string, GameObject> dic = ViewTools.collectAllGameObjects(m_gameObject);
+        lbl_FatigueNum = dic["lbl_FatigueNum"].GetComponent<UILabel>();
+        lbl_FatigueTime = dic["lbl_FatigueTime"].GetComponent<UILabel>();
+        UIEventListener.Get(dic["btn_Close"]).onClick = go => ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
+        return m_gameObject;
     }
 
     public void ViewOpen()
     {
-        throw new NotImplementedException("issue 8");
+        lbl_FatigueNum.text = string.Format("{0}/{1}", ZModuleManager.GetGameDataModule().FatiguePoint, GameDefine.MaxFatiguePoint);
+        lbl_FatigueTime.text = string.Empty;
+        EventDispatcher.Instance.AddListenerTrigger(EventNameList.RefreshFatigueCoolDown, OnCoolDown);
     }
 
     public void ViewClose()
     {
-        throw new NotImplementedException("issue 8");
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.RefreshFatigueCoolDown, OnCoolDown);
     }
 
     public void ViewDestory()
     {
-        throw new NotImplementedException("issue 8");
     }
 
     public void RegisterEvents(ZEventManager eventSystem)
     {
-        throw new NotImplementedException("issue 8");
     }
 
     public void OperateEvent(ZEventData eventObject)
     {
-        throw new NotImplementedException("issue 8");
+    }
+
+    private void OnCoolDown(object mObject)
+    {
+        int left = (int)mObject;
+        lbl_FatigueTime.text = string.Format("{0:d2}:{1:d2}", left / 60, left % 60);
     }
 
     /// <summary>
@@ -46,6 +60,6 @@ public class WarningViewModule : IZViewInterface, ZEventExecute
     /// </summary>
     public void DoOpenFatigue()
     {
-        throw new NotImplementedException("issue 8");
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(GetName());
     }
 }

@@ -62,6 +62,7 @@ public class ZGameLauncher : MonoBehaviour
         }
 
         gameObject.AddComponent<IronSourceEvents>();
+        gameObject.AddComponent<BoxManager>();
     }
 
     /// <summary>
@@ -129,6 +130,10 @@ public class ZGameLauncher : MonoBehaviour
         viewSystem.RegisterView(new CustomspassViewModule());
         viewSystem.RegisterView(new WarningViewModule());
         viewSystem.RegisterView(new RankingViewModule());
+        viewSystem.RegisterView(new OpenBoxViewModule());
+        viewSystem.RegisterView(new UIBoxWindowView());
+        viewSystem.RegisterView(new SettingViewModule());
+        viewSystem.RegisterView(new SaleViewModule());
 
         // The game state before the main menu: its view reads the game controller, and the
         // controller must hear On_EnterChapterLvl before the main menu does.
