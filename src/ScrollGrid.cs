@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -7,12 +8,19 @@ using UnityEngine;
 /// </summary>
 public class ScrollGrid : MonoBehaviour
 {
+    private List<Transform> m_items = new List<Transform>();
+
     /// <summary>
     /// Sets up count pages; setItem(items, start, end) fills items with pages start to end.
     /// </summary>
     public void SetGrid(int count, Action<Transform[], int, int> setItem)
     {
-        throw new NotImplementedException("issue 11");
+        m_items.Clear();
+        for (int i = 0; i < transform.childCount && i < count; i++)
+        {
+            m_items.Add(transform.GetChild(i));
+        }
+        setItem(m_items.ToArray(), 0, m_items.Count - 1);
     }
 
     /// <summary>
@@ -36,6 +44,6 @@ public class ScrollGrid : MonoBehaviour
     /// </summary>
     public void ClearChild()
     {
-        throw new NotImplementedException("issue 11");
+        m_items.Clear();
     }
 }
