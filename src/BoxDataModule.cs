@@ -1,3 +1,5 @@
+using System.Linq;
+using LocalModels;
 using LocalModels.Bean;
 
 /// <summary>
@@ -6,6 +8,9 @@ using LocalModels.Bean;
 /// </summary>
 public class BoxDataModule : IZDataInterface, ZEventExecute
 {
+    const string KEY_COLUMN = "Box_ColumnData";
+    const int COLUMN_COUNT = 4;
+
     /// <summary>
     /// The chest slots of the column, at most four.
     /// </summary>
@@ -26,12 +31,11 @@ public class BoxDataModule : IZDataInterface, ZEventExecute
 
     public void OperateEvent(ZEventData eventObject)
     {
-        throw new System.NotImplementedException("issue 7");
     }
 
     public void RegisterEvents(ZEventManager eventSystem)
     {
-        throw new System.NotImplementedException("issue 7");
+        InitBoxData();
     }
 
     /// <summary>
@@ -39,40 +43,50 @@ public class BoxDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public bool IsCanGetBox
     {
-        get
-        {
-            throw new System.NotImplementedException("issue 7");
-        }
+        get { return boxColumnDatas.Any(b => !b.isExist); }
     }
 
     /// <summary>
     /// The chest detail panel is open.
     /// </summary>
-    public bool IsOpenedBoxDetial
-    {
-        get
-        {
-            throw new System.NotImplementedException("issue 7");
-        }
-        set
-        {
-            throw new System.NotImplementedException("issue 7");
-        }
-    }
+    public bool IsOpenedBoxDetial { get; set; }
 
+    /// <summary>
+    /// Reads the slots once ("boxID,isExist,state,leftTime" per slot, ';' between); later calls
+    /// keep the slots in memory, which the box timer counts down.
+    /// </summary>
     public void InitBoxData()
     {
-        throw new System.NotImplementedException("issue 7");
+        if (boxColumnDatas != null)
+        {
+            return;
+        }
+        boxColumnDatas = new BoxDataInfo[COLUMN_COUNT];
+        string[] slots = ModulePrefs.GetString(KEY_COLUMN, "").Split(';');
+        for (int i = 0; i < COLUMN_COUNT; i++)
+        {
+            BoxDataInfo info = new BoxDataInfo();
+            if (i < slots.Length && slots[i].Length > 0)
+            {
+                string[] v = slots[i].Split(',');
+                info.boxID = int.Parse(v[0]);
+                info.isExist = v[1] == "1";
+                info.unlockState = (BoxDataInfo.BoxStateType)int.Parse(v[2]);
+                info.leftTime = int.Parse(v[3]);
+            }
+            boxColumnDatas[i] = info;
+        }
     }
 
     public void SaveBoxColumnData()
     {
-        throw new System.NotImplementedException("issue 7");
+        ModulePrefs.SetString(KEY_COLUMN, string.Join(";", boxColumnDatas.Select(b =>
+            b.boxID + "," + (b.isExist ? 1 : 0) + "," + (int)b.unlockState + "," + b.leftTime)));
     }
 
     public BoxDataInfo GetBoxDataInfo(int index)
     {
-        throw new System.NotImplementedException("issue 7");
+        return boxColumnDatas[index];
     }
 
     /// <summary>
@@ -80,7 +94,8 @@ public class BoxDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public BoxDataInfo GetUnlockingBoxDataInfo()
     {
-        throw new System.NotImplementedException("issue 7");
+        int index = GetUnlockingBoxColumnIndex();
+        return index < 0 ? null : boxColumnDatas[index];
     }
 
     /// <summary>
@@ -88,7 +103,7 @@ public class BoxDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public int GetUnlockingBoxColumnIndex()
     {
-        throw new System.NotImplementedException("issue 7");
+        return System.Array.FindIndex(boxColumnDatas, b => b.isExist && b.unlockState == BoxDataInfo.BoxStateType.Unlocking);
     }
 
     /// <summary>
@@ -96,17 +111,19 @@ public class BoxDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public BoxDataInfo GetUnlocedBoxDataInfo()
     {
-        throw new System.NotImplementedException("issue 7");
+        return boxColumnDatas.FirstOrDefault(b => b.isExist && b.unlockState == BoxDataInfo.BoxStateType.UnLocked);
     }
 
     public void UnlockedBoxColumn(int index)
     {
-        throw new System.NotImplementedException("issue 7");
+        UnlockedBoxColumn(boxColumnDatas[index]);
     }
 
     public void UnlockedBoxColumn(BoxDataInfo info)
     {
-        throw new System.NotImplementedException("issue 7");
+        info.unlockState = BoxDataInfo.BoxStateType.UnLocked;
+        info.leftTime = 0;
+        SaveBoxColumnData();
     }
 
     /// <summary>
@@ -114,21 +131,36 @@ public class BoxDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public void OpenBoxColumnData(int curBoxColumeIndex)
     {
-        throw new System.NotImplementedException("issue 7");
+        boxColumnDatas[curBoxColumeIndex] = new BoxDataInfo();
+        SaveBoxColumnData();
     }
 
+    /// <summary>
+    /// The chest's row; the table has one row per chest, the same for every role level.
+    /// </summary>
     public Z_Box_Sheet1 GetBoxElementByBoxID(int boxID, int roleLvl)
     {
-        throw new System.NotImplementedException("issue 7");
+        return ZEntity<LocalModelManager>.GetEntity().GetZ_Box_Sheet1ModelInstance().GetElementById(boxID);
     }
 
+    /// <summary>
+    /// The fixedReward field, "AwardType|num;...", empty for none.
+    /// </summary>
     public BoxFixedRewardInfo[] GetBoxFixedRewarInfo(Z_Box_Sheet1 element)
     {
-        throw new System.NotImplementedException("issue 7");
+        return element.fixedReward.Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).Select(r =>
+        {
+            string[] v = r.Split('|');
+            BoxFixedRewardInfo info = new BoxFixedRewardInfo();
+            info.type = (AwardType)int.Parse(v[0]);
+            info.num = int.Parse(v[1]);
+            info.Name = ViewTools.GetAwardTypeName(info.type);
+            return info;
+        }).ToArray();
     }
 
     public string GetItemIconName(int itemID)
     {
-        throw new System.NotImplementedException("issue 7");
+        return ZEntity<LocalModelManager>.GetEntity().GetZ_Item_AwardModelInstance().GetElementById(itemID).icon;
     }
 }

@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using LocalModels;
 using LocalModels.Bean;
+using UnityEngine;
 
 /// <summary>
 /// The shop: its entries from the shop tables, the rewards they give, buying, the ad boards, and
@@ -8,6 +12,14 @@ using LocalModels.Bean;
 /// </summary>
 public class ShopDataModule : IZDataInterface, ZEventExecute
 {
+    const string KEY_CLICK_STORE = "Shop_ClickStoreDay";
+    const string KEY_AD_BOARD = "Shop_ADBoard_";
+
+    /// <summary>
+    /// Seconds left of the day's store offer; the red point shows until the store is opened that day.
+    /// </summary>
+    static int s_leftTime;
+
     public string GetName()
     {
         return DataNames.ShopDataModule;
@@ -15,12 +27,17 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
 
     public void RegisterEvents(ZEventManager eventSystem)
     {
-        throw new NotImplementedException("issue 7");
+        isShowRedPoint = GetShopConfigs(ShopItemType.Gift).Count > 0;
+        s_leftTime = SecondsToNextDay();
     }
 
     public void OperateEvent(ZEventData eventObject)
     {
-        throw new NotImplementedException("issue 7");
+    }
+
+    private static LocalModelManager Models
+    {
+        get { return ZEntity<LocalModelManager>.GetEntity(); }
     }
 
     /// <summary>
@@ -28,22 +45,37 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public static bool isShowRedPoint;
 
+    static int SecondsToNextDay()
+    {
+        return (int)Math.Ceiling((DateTime.Today.AddDays(1) - DateTime.Now).TotalSeconds);
+    }
+
+    static int Today()
+    {
+        return int.Parse(DateTime.Now.ToString("yyyyMMdd", CultureInfo.InvariantCulture));
+    }
+
     /// <summary>
     /// Called once a second by BoxManager.
     /// </summary>
     public static void UpdateOneSec()
     {
-        throw new NotImplementedException("issue 7");
+        s_leftTime--;
+        if (s_leftTime < 0)
+        {
+            s_leftTime = SecondsToNextDay();
+        }
+        EventDispatcher.Instance.InvokeTrigger(EventNameList.On_ShopGiftLimitTImer, s_leftTime);
     }
 
     public static void OnPause()
     {
-        throw new NotImplementedException("issue 7");
+        PlayerPrefs.Save();
     }
 
     public static void OnResume()
     {
-        throw new NotImplementedException("issue 7");
+        s_leftTime = SecondsToNextDay();
     }
 
     /// <summary>
@@ -51,17 +83,17 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public static void ClickStore()
     {
-        throw new NotImplementedException("issue 7");
+        ModulePrefs.SetInt(KEY_CLICK_STORE, Today());
     }
 
     public static bool IsClickStore()
     {
-        throw new NotImplementedException("issue 7");
+        return ModulePrefs.GetInt(KEY_CLICK_STORE, 0) == Today();
     }
 
     public static Z_Shop_Point GetShopPointByID(int pointID)
     {
-        throw new NotImplementedException("issue 7");
+        return Models.GetZ_Shop_PointModelInstance().GetElementById(pointID);
     }
 
     /// <summary>
@@ -69,7 +101,7 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public static string GetPriceLanguage(float price)
     {
-        throw new NotImplementedException("issue 7");
+        return price.ToString("$0.00", CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -77,7 +109,10 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public void GetShopConfigs(out List<Z_Shop_Config> giftData, out List<Z_Shop_Config> diamonData, out List<Z_Shop_Config> removeData, out List<Z_Shop_Config> surpriseData)
     {
-        throw new NotImplementedException("issue 7");
+        giftData = GetShopConfigs(ShopItemType.Gift);
+        diamonData = GetShopConfigs(ShopItemType.Diamond);
+        removeData = GetShopConfigs(ShopItemType.RemoveAD);
+        surpriseData = GetShopConfigs(ShopItemType.Surprise);
     }
 
     /// <summary>
@@ -85,46 +120,103 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public List<Z_Shop_Config> GetShopConfigs(ShopItemType type)
     {
-        throw new NotImplementedException("issue 7");
+        return Models.GetZ_Shop_ConfigModelInstance().GetAllElements().Where(c => c.type == (int)type).ToList();
     }
 
     public Z_Shop_Config GetShopConfigByID(int shopConfigID)
     {
-        throw new NotImplementedException("issue 7");
+        return Models.GetZ_Shop_ConfigModelInstance().GetElementById(shopConfigID);
     }
 
     public Z_Shop_Reward GetShopRewardByID(int rewardID)
     {
-        throw new NotImplementedException("issue 7");
+        return Models.GetZ_Shop_RewardModelInstance().GetElementById(rewardID);
     }
 
     /// <summary>
-    /// The rewards of a shop entry; rewardID is its rewardID field.
+    /// The rewards of a shop entry; rewardID is its rewardID field ("id;id;...", may be empty).
     /// </summary>
     public List<Z_Shop_Reward> GetShopRewards(string rewardID)
     {
-        throw new NotImplementedException("issue 7");
+        List<Z_Shop_Reward> rewards = new List<Z_Shop_Reward>();
+        foreach (string id in rewardID.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            rewards.Add(GetShopRewardByID(int.Parse(id)));
+        }
+        return rewards;
     }
 
     /// <summary>
-    /// The rewards a surprise box gives, drawn by weight from its rewardID field.
+    /// The reward a surprise box gives, drawn by weight from its rewardID field ("id|weight;...").
     /// </summary>
     public List<Z_Shop_Reward> GetWeightShopRewards(string rewardID)
     {
-        throw new NotImplementedException("issue 7");
+        string[] entries = rewardID.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        List<int> weights = entries.Select(e => int.Parse(e.Split('|')[1])).ToList();
+        int index = ExtendTools.ListIntRandIndexForWeight(weights);
+        return new List<Z_Shop_Reward> { GetShopRewardByID(int.Parse(entries[index].Split('|')[0])) };
     }
 
     public Z_Item_Award GetItem_AwardByID(int itemID)
     {
-        throw new NotImplementedException("issue 7");
+        return Models.GetZ_Item_AwardModelInstance().GetElementById(itemID);
     }
 
     /// <summary>
-    /// Buys shop entry shopConfigID (through the store for real-money entries).
+    /// Buys shop entry shopConfigID: getWay 1 through the store (real money), 2 with diamonds,
+    /// 3 with stars. Only a paid purchase gives the rewards and raises RechargeSucess.
     /// </summary>
     public void BuyItem(int shopConfigID)
     {
-        throw new NotImplementedException("issue 7");
+        Z_Shop_Config config = GetShopConfigByID(shopConfigID);
+        if (config.getWay == 1)
+        {
+            AppStore.Purchase(shopConfigID.ToString(), paid =>
+            {
+                UmengUtils.m_builder.SendMessageByID(paid ? GAEventType.Pay_Success : GAEventType.PayError, shopConfigID.ToString());
+                if (paid)
+                {
+                    OnPaid(config);
+                }
+            });
+            return;
+        }
+        ViewTools.DoConsumption(-config.cost, config.getWay == 2 ? CurrencyType.Diamonds : CurrencyType.star, paid =>
+        {
+            if (paid)
+            {
+                OnPaid(config);
+            }
+            else
+            {
+                ViewTools.ShowPromptText(ZLanguageManager.GetInfoByID(1040));
+            }
+        });
+    }
+
+    /// <summary>
+    /// Gives the entry's rewards (item 1 stars, 2 diamonds, 11-19 role pieces, 21-29 props) and
+    /// tells the listeners: gift packs as eRechargeType.礼包, other entries by their ID.
+    /// </summary>
+    void OnPaid(Z_Shop_Config config)
+    {
+        foreach (Z_Shop_Reward reward in GetShopRewards(config.rewardID))
+        {
+            Z_Item_Award award = GetItem_AwardByID(reward.ItemID);
+            if (reward.ItemID < 10)
+            {
+                ViewTools.DoAward((AwardType)reward.ItemID, reward.num);
+            }
+            else if (reward.ItemID < 20)
+            {
+                ViewTools.DoAward(AwardType.Rolepiece, reward.num, award.roleID);
+            }
+            else
+            {
+                PropsDataModule.GetInstance.SetPropCount((PropsDataModule.PropType)award.roleID, reward.num);
+            }
+        }
+        EventDispatcher.Instance.InvokeTrigger(EventNameList.RechargeSucess, config.type == (int)ShopItemType.Gift ? (int)eRechargeType.礼包 : config.ID);
     }
 
     /// <summary>
@@ -132,11 +224,11 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public bool IsShowADBoard(int adBoardID)
     {
-        throw new NotImplementedException("issue 7");
+        return !ModulePrefs.GetBool(KEY_AD_BOARD + adBoardID, false);
     }
 
     public void SavePurchaseADBoard(int adBoardID)
     {
-        throw new NotImplementedException("issue 7");
+        ModulePrefs.SetBool(KEY_AD_BOARD + adBoardID, true);
     }
 }

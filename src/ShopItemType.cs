@@ -1,7 +1,11 @@
 /// <summary>
-/// Kinds of shop entries asked for by ShopDataModule.GetShopConfigs.
+/// Kinds of shop entries: the type column of the shop table (Z_Shop_Config.type).
 /// </summary>
 public enum ShopItemType
 {
-    Props
+    Props = 0,
+    Gift = 1,
+    Diamond = 2,
+    RemoveAD = 3,
+    Surprise = 4
 }
