@@ -5,44 +5,53 @@ using LocalModels.Bean;
 /// </summary>
 public class LadderDataElement
 {
+    private Z_Ladder_Ladder ladderData;
+    private bool isHightLadder;
+
+    public LadderDataElement(Z_Ladder_Ladder data, bool isHight)
+    {
+        ladderData = data;
+        isHightLadder = isHight;
+    }
+
     public Z_Ladder_Ladder LadderData
     {
         get
         {
-            throw new System.NotImplementedException("issue 7");
+            return ladderData;
         }
     }
 
     /// <summary>
-    /// Reward for being promoted from this tier.
+    /// Reward for finishing a season in the promotion zone of this tier (null when it has none).
     /// </summary>
     public Z_Ladder_Reward GetUpReward
     {
         get
         {
-            throw new System.NotImplementedException("issue 7");
+            return GetReward(ladderData.upRewardID);
         }
     }
 
     /// <summary>
-    /// Reward for staying in this tier.
+    /// Reward for finishing a season in the safe zone of this tier.
     /// </summary>
     public Z_Ladder_Reward GetStayReward
     {
         get
         {
-            throw new System.NotImplementedException("issue 7");
+            return GetReward(ladderData.stayRewardID);
         }
     }
 
     /// <summary>
-    /// Reward for being relegated from this tier.
+    /// Reward for finishing a season in the relegation zone of this tier.
     /// </summary>
     public Z_Ladder_Reward GetDownReward
     {
         get
         {
-            throw new System.NotImplementedException("issue 7");
+            return GetReward(ladderData.downRewardID);
         }
     }
 
@@ -53,20 +62,26 @@ public class LadderDataElement
     {
         get
         {
-            throw new System.NotImplementedException("issue 7");
+            return ModulePrefs.GetBool("Prefs_Ladder_StartUpEffect" + ladderData.ID, false);
         }
     }
 
     public void SetIsShowStartUpEffect()
     {
-        throw new System.NotImplementedException("issue 7");
+        ModulePrefs.SetBool("Prefs_Ladder_StartUpEffect" + ladderData.ID, true);
     }
 
     /// <summary>
-    /// Whether this is the top tier.
+    /// Whether this is the top tier (the table's last row).
     /// </summary>
     public bool IsHightLadder()
     {
-        throw new System.NotImplementedException("issue 7");
+        return isHightLadder;
+    }
+
+    // Reward id 0 names no row, so it gives null.
+    private Z_Ladder_Reward GetReward(int id)
+    {
+        return ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Ladder_RewardModelInstance().GetElementById(id);
     }
 }
