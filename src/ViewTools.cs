@@ -17,7 +17,27 @@ public class ViewTools
     /// </summary>
     public static void DoConsumption(int num, CurrencyType type, Action<bool> callBack = null, int id = 0)
     {
-        throw new NotImplementedException("issue 6");
+        bool enough = IsenoughConsumption(type, num, id);
+        if (enough)
+        {
+            GameDataModule gameData = ZModuleManager.GetGameDataModule();
+            switch (type)
+            {
+                case CurrencyType.star:
+                    gameData.SetStarCount(gameData.StarCount + num);
+                    break;
+                case CurrencyType.Diamonds:
+                    gameData.ChangeDiamond(num);
+                    break;
+                case CurrencyType.Role:
+                    ZModuleManager.GetRoleDataModule().GetRoleAsID(id).DoUnlock_Role();
+                    break;
+            }
+        }
+        if (callBack != null)
+        {
+            callBack(enough);
+        }
     }
 
     /// <summary>
@@ -25,7 +45,14 @@ public class ViewTools
     /// </summary>
     public static bool IsenoughConsumption(CurrencyType type, int num, int id)
     {
-        throw new NotImplementedException("issue 6");
+        switch (type)
+        {
+            case CurrencyType.star:
+                return ZModuleManager.GetGameDataModule().StarCount + num >= 0;
+            case CurrencyType.Diamonds:
+                return ZModuleManager.GetGameDataModule().GetDiamond() + num >= 0;
+        }
+        return true;
     }
 
     /// <summary>
@@ -33,7 +60,18 @@ public class ViewTools
     /// </summary>
     public static void DoAward(AwardType type, int num, int id = 0)
     {
-        throw new NotImplementedException("issue 6");
+        switch (type)
+        {
+            case AwardType.Star:
+                DoConsumption(num, CurrencyType.star);
+                break;
+            case AwardType.Diamonds:
+                DoConsumption(num, CurrencyType.Diamonds);
+                break;
+            case AwardType.Rolepiece:
+                ZModuleManager.GetRoleDataModule().GetRoleAsID(id).AddPiece(num);
+                break;
+        }
     }
 
     /// <summary>
@@ -41,7 +79,7 @@ public class ViewTools
     /// </summary>
     public static void SaveBoxData(int boxID)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 10");
     }
 
     /// <summary>
@@ -49,12 +87,23 @@ public class ViewTools
     /// </summary>
     public static void SetFlyForType(Type viewType)
     {
-        throw new NotImplementedException("issue 6");
+        m_lastFlyForType = viewType;
     }
 
     public static Type GetLastFlyForType()
     {
-        throw new NotImplementedException("issue 6");
+        return m_lastFlyForType;
+    }
+
+    private static Type m_lastFlyForType;
+
+    /// <summary>
+    /// The award table's row of award type: its ID is the type's number, and role pieces show as
+    /// the first role's pieces (row 11).
+    /// </summary>
+    private static Z_Item_Award AwardItem(AwardType type)
+    {
+        return ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Item_AwardModelInstance().GetElementById(type == AwardType.Rolepiece ? 11 : (int)type);
     }
 
     #endregion
@@ -66,7 +115,10 @@ public class ViewTools
     /// </summary>
     public static void ShowPromptText(string text)
     {
-        throw new NotImplementedException("issue 6");
+        GameObject prompt = new GameObject("PromptText");
+        prompt.transform.SetParent(ZGameLauncher.instance.m_uiRoot.transform, false);
+        prompt.AddComponent<UILabel>().text = text;
+        UnityEngine.Object.Destroy(prompt, 2f);
     }
 
     /// <summary>
@@ -74,7 +126,7 @@ public class ViewTools
     /// </summary>
     public static bool ShowConnectTips()
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 8");
     }
 
     /// <summary>
@@ -123,7 +175,7 @@ public class ViewTools
 
     public static string GetAwardTypeName(AwardType type)
     {
-        throw new NotImplementedException("issue 6");
+        return ZLanguageManager.GetInfoByID(AwardItem(type).nameIndex);
     }
 
     /// <summary>
@@ -131,7 +183,7 @@ public class ViewTools
     /// </summary>
     public static string currencyIcon(AwardType type)
     {
-        throw new NotImplementedException("issue 6");
+        return AwardItem(type).icon;
     }
 
     /// <summary>
@@ -139,17 +191,17 @@ public class ViewTools
     /// </summary>
     public static string AwardIcon(AwardType type)
     {
-        throw new NotImplementedException("issue 6");
+        return AwardItem(type).icon;
     }
 
     public static string GetPropName(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 11");
     }
 
     public static string GetPropIconName(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 11");
     }
 
     /// <summary>
@@ -157,7 +209,7 @@ public class ViewTools
     /// </summary>
     public static int GetAddPropOnVideo(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 11");
     }
 
     /// <summary>
@@ -165,7 +217,7 @@ public class ViewTools
     /// </summary>
     public static string GetLadderTypeIcon(LadderReportType type)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 8");
     }
 
     /// <summary>
@@ -173,7 +225,7 @@ public class ViewTools
     /// </summary>
     public static string GetLadderThInfo(int ranking)
     {
-        throw new NotImplementedException("issue 6");
+        throw new NotImplementedException("issue 8");
     }
 
     #endregion
@@ -185,12 +237,20 @@ public class ViewTools
     /// </summary>
     public static Dictionary<string, GameObject> collectAllGameObjects(GameObject gameobject)
     {
-        throw new NotImplementedException("issue 8");
+        Dictionary<string, GameObject> dic = new Dictionary<string, GameObject>();
+        foreach (Transform t in gameobject.GetComponentsInChildren<Transform>(true))
+        {
+            dic[t.name] = t.gameObject;
+        }
+        return dic;
     }
 
     public static void setGameObjectActive(GameObject gameObject, bool show)
     {
-        throw new NotImplementedException("issue 8");
+        if (gameObject != null && gameObject.activeSelf != show)
+        {
+            gameObject.SetActive(show);
+        }
     }
 
     /// <summary>
@@ -198,7 +258,7 @@ public class ViewTools
     /// </summary>
     public static void subscribeButtonEvent(GameObject go, EventDelegate callBack)
     {
-        throw new NotImplementedException("issue 8");
+        EventDelegate.Add(go.GetComponent<UIButton>().onClick, callBack);
     }
 
     /// <summary>
@@ -206,7 +266,7 @@ public class ViewTools
     /// </summary>
     public static void SetBtnFun(GameObject go, Action<object> action, object obj = null)
     {
-        throw new NotImplementedException("issue 8");
+        UIEventListener.Get(go).onClick = delegate { action(obj); };
     }
 
     #endregion
@@ -218,7 +278,10 @@ public class ViewTools
     /// </summary>
     public static void ShowBox(UITexture texture, Transform parent, int boxID, Camera_RenderTex renderTex)
     {
-        throw new NotImplementedException("issue 8");
+        Z_Box_Sheet1 element = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Box_Sheet1ModelInstance().GetElementById(boxID);
+        renderTex.transform.SetParent(parent);
+        renderTex.LoadBox(Camera_RenderTex.boxPath, element.icon);
+        texture.mainTexture = renderTex.RenderTex;
     }
 
     /// <summary>
@@ -226,7 +289,8 @@ public class ViewTools
     /// </summary>
     public static void OpenBoxView(bool flag, int boxID)
     {
-        throw new NotImplementedException("issue 8");
+        ZEntity<ZDataSystemController>.GetEntity().GetDataModule<BoxDataModule>(DataNames.BoxDataModule).showBoxID = boxID;
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.OPENBOX_VIEW);
     }
 
     /// <summary>
@@ -234,7 +298,8 @@ public class ViewTools
     /// </summary>
     public static void OpenBoxWindUI(string text)
     {
-        throw new NotImplementedException("issue 8");
+        UIBoxWindowView.m_text = text;
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.BoxWindowUI);
     }
 
     #endregion
@@ -246,7 +311,12 @@ public class ViewTools
     /// </summary>
     public static void ChangeWidget(UITexture texture, Vector2 from, Vector2 to, bool flag, float duration, float delay)
     {
-        throw new NotImplementedException("issue 8");
+        KEngine.KAsync.Start().WaitForSeconds(delay).Coroutine(Over(duration, f =>
+        {
+            Vector2 v = Vector2.Lerp(from, to, f);
+            texture.width = (int)v.x;
+            texture.height = (int)v.y;
+        }));
     }
 
     /// <summary>
@@ -254,7 +324,7 @@ public class ViewTools
     /// </summary>
     public static void ChangeAlpha(UISprite sprite, float from, float to, bool flag, float duration, int index)
     {
-        throw new NotImplementedException("issue 8");
+        KEngine.KAsync.Start().Coroutine(Over(duration, f => sprite.alpha = Mathf.Lerp(from, to, f)));
     }
 
     /// <summary>
@@ -262,7 +332,7 @@ public class ViewTools
     /// </summary>
     public static void ShowChangeProcess(UILabel label, int from, int to)
     {
-        throw new NotImplementedException("issue 8");
+        KEngine.KAsync.Start().Coroutine(Over(0.5f, f => label.text = ((int)Mathf.Lerp(from, to, f)).ToString()));
     }
 
     /// <summary>
@@ -270,7 +340,12 @@ public class ViewTools
     /// </summary>
     public static void CreateFlyEffect(Vector3 from, Vector3 to, FlyEffType type, FlyEffNumType num = FlyEffNumType.Normal)
     {
-        throw new NotImplementedException("issue 8");
+        GameObject go = NGUITools.AddChild(ZGameLauncher.instance.m_uiRoot);
+        go.name = "Fly_" + type;
+        go.AddComponent<UISprite>().spriteName = type.ToString();
+        go.transform.position = from;
+        iTween.MoveTo(go, iTween.Hash("position", to, "time", 0.5f));
+        UnityEngine.Object.Destroy(go, 0.5f);
     }
 
     /// <summary>
@@ -279,7 +354,9 @@ public class ViewTools
     /// </summary>
     public static TweenElement PlayTweenElement(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Play(type, group, false);
+        return tween;
     }
 
     /// <summary>
@@ -287,12 +364,16 @@ public class ViewTools
     /// </summary>
     public static TweenElement PlayTweenElement_Once(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Play(type, group, true);
+        return tween;
     }
 
     public static TweenElement PlayForwardAsType(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.PlayForwardAsType(type, group);
+        return tween;
     }
 
     /// <summary>
@@ -300,17 +381,37 @@ public class ViewTools
     /// </summary>
     public static TweenElement ResetTweenElement(TweenElement tween, Transform transform, TweentriggerType type = TweentriggerType.NON, int group = 0)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Reset(type, group);
+        return tween;
     }
 
     public static TweenElement ClearTweenElement(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.Reset(type, group);
+        tween.StopTweenAll();
+        return tween;
     }
 
     public static TweenElement StopTween(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        throw new NotImplementedException("issue 8");
+        tween = tween ?? new TweenElement(transform);
+        tween.StopTweenAll();
+        return tween;
+    }
+
+    /// <summary>
+    /// Calls step with 0..1 over duration seconds of game time.
+    /// </summary>
+    static System.Collections.IEnumerator Over(float duration, Action<float> step)
+    {
+        for (float t = 0f; t < duration; t += Time.deltaTime)
+        {
+            step(t / duration);
+            yield return null;
+        }
+        step(1f);
     }
 
     #endregion
