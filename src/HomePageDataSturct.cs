@@ -12,9 +12,15 @@ public class HomePageDataSturct
         public Node noNode;
     }
 
+    private static System.Collections.Generic.Dictionary<int, Node> s_nodes;
+
+    /// <summary>
+    /// Starts the tree empty: the offers themselves are issue 14's, and with no node the offer
+    /// stays closed (HomepageGiftDataModule.InitData).
+    /// </summary>
     public static void Init()
     {
-        throw new System.NotImplementedException("issue 14");
+        s_nodes = new System.Collections.Generic.Dictionary<int, Node>();
     }
 
     public static void RestN_A()
@@ -29,6 +35,7 @@ public class HomePageDataSturct
 
     public static Node GetNode(int nodeKey)
     {
-        throw new System.NotImplementedException("issue 14");
+        Node node;
+        return s_nodes.TryGetValue(nodeKey, out node) ? node : null;
     }
 }
