@@ -53,9 +53,11 @@ public class CustomspassViewModule : IZViewInterface
         throw new NotImplementedException("issue 11");
     }
 
+    /// <summary>
+    /// The view listens to no numbered events until issue 11 gives it some.
+    /// </summary>
     public void RegisterEvents(ZEventManager eventSystem)
     {
-        throw new NotImplementedException("issue 11");
     }
 
     public void OperateEvent(ZEventData eventObject)
