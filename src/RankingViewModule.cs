@@ -31,9 +31,11 @@ public class RankingViewModule : IZViewInterface, ZEventExecute
         throw new NotImplementedException("issue 15");
     }
 
+    /// <summary>
+    /// The view listens to no numbered events until issue 15 gives it some.
+    /// </summary>
     public void RegisterEvents(ZEventManager eventSystem)
     {
-        throw new NotImplementedException("issue 15");
     }
 
     public void OperateEvent(ZEventData eventObject)
