@@ -28,6 +28,8 @@ public class PlayerSession
         Camera camera = mainCamera.AddComponent<Camera>();
         camera.orthographic = true;
         mainCamera.transform.position = new Vector3(0, 0, -10);
+        // The slow-motion camera under the main camera, which the run's camera controller takes.
+        new GameObject("Camera").transform.SetParent(mainCamera.transform, false);
 
         // The UI lives far from the game world, as on its own layer in Unity, so that its colliders
         // never touch the world's.
