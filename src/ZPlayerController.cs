@@ -87,7 +87,6 @@ public class ZPlayerController : MonoBehaviour
         cannon.SwitchBoomType(BoomType.FULL_TYPE);
         ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.On_ArriveCannonCount));
         ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_CAMERATYPE, CameraType.LOOKCANNON));
-        RefreshScore();
     }
 
     /// <summary>
@@ -218,16 +217,6 @@ public class ZPlayerController : MonoBehaviour
         {
             float speed = m_playerType == PlayerType.EMISSIONSmall ? m_speed / 2f : m_speed;
             transform.position += m_direction * speed * ZGameController.speedMultiply * Time.deltaTime;
-            RefreshScore();
         }
-    }
-
-    /// <summary>
-    /// The height changed: the score (GameDataModule.AllCount) and the level progress are read again.
-    /// </summary>
-    private void RefreshScore()
-    {
-        EventDispatcher.Instance.InvokeTrigger(EventNameList.e_UpdateAllCount, transform.position.y);
-        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_LABLESCORE));
     }
 }
