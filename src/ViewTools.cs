@@ -75,11 +75,18 @@ public class ViewTools
     }
 
     /// <summary>
-    /// Keeps box boxID as a won box.
+    /// Keeps box boxID as a won box in the first free slot of the chest column (none when full).
     /// </summary>
     public static void SaveBoxData(int boxID)
     {
-        throw new NotImplementedException("issue 10");
+        BoxDataModule boxes = ZModuleManager.GetGameDataModule().BoxDM;
+        BoxDataInfo slot = Array.Find(boxes.boxColumnDatas, b => !b.isExist);
+        if (slot != null)
+        {
+            slot.boxID = boxID;
+            slot.isExist = true;
+            boxes.SaveBoxColumnData();
+        }
     }
 
     /// <summary>
@@ -196,12 +203,12 @@ public class ViewTools
 
     public static string GetPropName(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 11");
+        return ZLanguageManager.GetInfoByID(PropsDataModule.GetInstance.GetNameID(type));
     }
 
     public static string GetPropIconName(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 11");
+        return PropsDataModule.GetInstance.GetIcon(type);
     }
 
     /// <summary>
@@ -217,7 +224,7 @@ public class ViewTools
     /// </summary>
     public static string GetLadderTypeIcon(LadderReportType type)
     {
-        throw new NotImplementedException("issue 8");
+        return "RankUI_Arrow_" + type;
     }
 
     /// <summary>
@@ -225,7 +232,9 @@ public class ViewTools
     /// </summary>
     public static string GetLadderThInfo(int ranking)
     {
-        throw new NotImplementedException("issue 8");
+        int last = ranking % 10;
+        bool teen = ranking % 100 / 10 == 1;
+        return ranking + (teen || last == 0 || last > 3 ? "th" : last == 1 ? "st" : last == 2 ? "nd" : "rd");
     }
 
     #endregion
