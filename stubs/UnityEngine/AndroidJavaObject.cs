@@ -1,5 +1,6 @@
 // Stand-in for Unity's AndroidJavaObject and AndroidJavaClass (UnityEngine); see README.
-// There is no Java VM here: calls do nothing and return default values.
+// There is no Java VM here: calls do nothing and return default values; a Java object read from a
+// static field (the activity) is a handle of the same kind, so that calls on it do nothing too.
 using System;
 
 namespace UnityEngine
@@ -38,6 +39,10 @@ namespace UnityEngine
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {
+            if (typeof(FieldType) == typeof(AndroidJavaObject))
+            {
+                return (FieldType)(object)new AndroidJavaObject(fieldName);
+            }
             return default(FieldType);
         }
 
