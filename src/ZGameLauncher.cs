@@ -62,6 +62,9 @@ public class ZGameLauncher : MonoBehaviour
         }
 
         gameObject.AddComponent<IronSourceEvents>();
+        // The scene's analytics objects.
+        gameObject.AddComponent<UmengUtils>();
+        gameObject.AddComponent<FlurryTools>();
         gameObject.AddComponent<BoxManager>();
     }
 
