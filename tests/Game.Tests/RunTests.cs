@@ -1,0 +1,129 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// Runs as the player plays them (issue 9): level 1 from a new save, then the endless run from the
+/// main menu; a bare tap fires the player from its cannon, a wait lets it fly.
+/// </summary>
+public class RunTests
+{
+    static string[] Taps(int count, string wait = "wait 1")
+    {
+        return Enumerable.Range(0, count).SelectMany(i => new[] { "tap", wait }).ToArray();
+    }
+
+    static dynamic Data(GameRun game)
+    {
+        return game.Call("ZModuleManager", "GetGameDataModule");
+    }
+
+    /// <summary>A new save plays level 1 to its end and goes home; the endless run is open.</summary>
+    static GameRun Level1Cleared()
+    {
+        GameRun game = new GameRun();
+        game.Do(Taps(12));
+        game.Do("wait 3", "tap btn_Home", "wait 2", "tap Btn_InfiniteStart", "wait 1");
+        return game;
+    }
+
+    [Fact]
+    public void Level1IsPlayedToItsEndAndTheReportShowsItFinished()
+    {
+        GameRun game = new GameRun();
+        Assert.Contains("lbl_LevelName: Level 1", game.Screen());
+        string report = game.Do(Taps(12)) + game.Do("wait 3", "screen");
+        Assert.Contains("lbl_ProssText_Pross: 100%", report);
+        Assert.Contains("[btn_Next]", report);
+        Assert.DoesNotContain("[Restart]", report);
+        Assert.True(((dynamic)game.Call("ZModuleManager", "GetLevelDataModule")).IsClearFirstLevel());
+        Assert.Equal(0, game.Errors);
+    }
+
+    [Fact]
+    public void StarsPickedUpRaiseTheStarCount()
+    {
+        GameRun game = new GameRun();
+        Assert.Contains("StarNum: 0", game.Do(Taps(1)) + game.Screen());
+        Assert.Contains("StarNum: 1", game.Do(Taps(1)) + game.Screen());
+        Assert.Equal(1, (int)Data(game).StarCount);
+    }
+
+    [Fact]
+    public void AGuideCannonHoldsTheGameUntilTheTap()
+    {
+        GameRun game = new GameRun();
+        game.Do(Taps(10));
+        Assert.Contains("lblPromptUp: Tap to fire", game.Do("wait 8", "screen"));
+        Assert.Equal(0f, (float)game.Call("UnityEngine.Time", "timeScale"));
+        Assert.DoesNotContain("lblPromptUp", game.Do("tap", "wait 1", "screen"));
+        Assert.Equal(1f, (float)game.Call("UnityEngine.Time", "timeScale"));
+    }
+
+    [Fact]
+    public void ACannonHeldTooLongExplodesAndEndsTheLevelTooEarlyForARespawn()
+    {
+        GameRun game = new GameRun();
+        game.Do(Taps(1));
+        string report = game.Do("wait 8", "screen");
+        Assert.Contains("[Restart]", report);
+        Assert.DoesNotContain("[btn_Next]", report);
+    }
+
+    [Fact]
+    public void AnEndlessRunGoesOnSectionAfterSectionAndCountsItsScore()
+    {
+        GameRun game = Level1Cleared();
+        string screen = game.Do(Taps(20, "wait 0.5")) + game.Screen();
+        int score = (int)Data(game).AllCount;
+        Assert.True(score >= 30, "score " + score);
+        Assert.Contains("ScoreLabel: " + score, screen);
+    }
+
+    [Fact]
+    public void APlayerShotPastTheNextCannonLeavesTheViewAndDies()
+    {
+        GameRun game = Level1Cleared();
+        game.Do(Taps(25, "wait 0.5"));
+        Assert.Contains("lbl_RespawnTime", game.Do("wait 0.1", "tap", "wait 3", "screen"));
+    }
+
+    [Fact]
+    public void ARespawnNeedsTheDiamondsItsOfferAsks()
+    {
+        GameRun game = Level1Cleared();
+        game.Do(Taps(1));
+        game.Do("wait 8");
+        Assert.Contains("lbl_NotGold: Not enough diamonds", game.Do("tap Btn_Gold", "screen"));
+        Assert.Contains("lbl_RespawnTime", game.Screen());
+    }
+
+    [Fact]
+    public void DiamondsContinueTheRunAndTheSecondDeathEndsOnTheReportWithTheBestKept()
+    {
+        GameRun game = Level1Cleared();
+        Data(game).ChangeDiamond(20);
+        game.Do(Taps(1));
+        Assert.Contains("lbl_Gold: -5", game.Do("wait 8", "screen"));
+        game.Do("tap Btn_Gold", "wait 1");
+        Assert.Equal(15, (int)Data(game).GetDiamond());
+        string play = game.Do(Taps(3)) + game.Screen();
+        int score = (int)Data(game).AllCount;
+        Assert.True(score > 1, "score " + score);
+        Assert.Contains("ScoreLabel: " + score, play);
+        Assert.Contains("lbl_Gold: -10", game.Do("wait 8", "screen"));
+        string report = game.Do("tap Btn_Skip", "wait 1", "screen");
+        Assert.Contains("ScoreNumber: " + score, report);
+        Assert.Contains("BestNumber: " + score, report);
+        Assert.Equal(score, (int)Data(game.Restart()).HistoryScore());
+    }
+
+    [Fact]
+    public void AVideoRespawnContinuesTheRun()
+    {
+        GameRun game = Level1Cleared();
+        game.Do(Taps(1));
+        game.Do("wait 8", "tap Btn_AD", "wait 1");
+        Assert.Contains("ScoreLabel: ", game.Do(Taps(1)) + game.Screen());
+        Assert.DoesNotContain("lbl_RespawnTime", game.Screen());
+    }
+}
