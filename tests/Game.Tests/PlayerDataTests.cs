@@ -2,17 +2,13 @@ using System;
 using Xunit;
 
 /// <summary>
-/// The player's data through the first-commit code that spends it. Until the launcher gets past the
-/// starter-pack module (issue 14) the role and table modules, and the scene's analytics object, are
-/// made here.
+/// The player's data through the first-commit code that spends it. The scene's analytics object is
+/// made here until the start scene has one.
 /// </summary>
 public class PlayerDataTests
 {
     static dynamic Start(GameRun game)
     {
-        dynamic system = game.FindType("ZEntity`1").MakeGenericType(game.FindType("ZDataSystemController")).GetMethod("GetEntity").Invoke(null, null);
-        system.RegisterData((dynamic)Activator.CreateInstance(game.FindType("RoleDataModule")));
-        system.RegisterData((dynamic)Activator.CreateInstance(game.FindType("ReadExcelDataModule")));
         dynamic analytics = Activator.CreateInstance(game.FindType("UnityEngine.GameObject"), "Umeng");
         analytics.AddComponent(game.FindType("UmengUtils"));
         return game.Call("ZModuleManager", "GetGameDataModule");
@@ -53,10 +49,10 @@ public class PlayerDataTests
         roles.SetRoleSelectedID(3);
 
         game = game.Restart();
-        data = Start(game);
+        Start(game);
         roles = game.Call("ZModuleManager", "GetRoleDataModule");
         Assert.True(roles.GetRoleAsID(3).IsUnLock);
         Assert.Equal(3, (int)roles.GetCurrRole().roleData.ID);
-        Assert.Equal(10, (int)data.StarCount);
+        Assert.Contains("starNum: 10", game.Screen());
     }
 }
