@@ -250,7 +250,6 @@ public class LadderDataModule : IZDataInterface, ZEventExecute
         {
             EventDispatcher.Instance.InvokeTrigger(EventNameList.e_Ladder_PerSecond, (int)(TimeSpan.FromDays(SeasonDays) - SeasonPart).TotalSeconds);
         }
-        ZModuleManager.GetGameDataModule().canOpenLadderUp = haveLocal;
         KAsync.Start().WaitForSeconds(1f).Then(Tick);
     }
 
