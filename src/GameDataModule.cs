@@ -495,6 +495,7 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     /// </summary>
     public bool SaveHistoryScore()
     {
+        ZModuleManager.GetLadderDataModule().AddScore((int)AllCount);
         if ((int)AllCount <= HistoryScore())
         {
             return false;
