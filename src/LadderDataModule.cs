@@ -320,11 +320,12 @@ public class LadderDataModule : IZDataInterface, ZEventExecute
         EventDispatcher.Instance.InvokeTrigger(EventNameList.e_RefreshLadderID, LadderElement);
     }
 
+    // The red point's listener hides it, and the result's listener shows it, so the result goes last.
     private void ShowResult(int ladderID, LadderReportType type)
     {
+        SetIsMainRedPoint(true);
         SetShowRewardType((int)type);
         SetShowRewardID(ladderID);
-        SetIsMainRedPoint(true);
     }
 
     private Z_Ladder_Reward GetReward(LadderDataElement element, LadderReportType type)
