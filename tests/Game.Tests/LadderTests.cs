@@ -3,67 +3,57 @@ using Xunit;
 
 public class LadderTests
 {
-    static object Ladder(GameRun game)
+    static dynamic Ladder(GameRun game)
     {
+        game.Call("GameDataModule", "UnlockGameLadder");
         return game.Call("ZModuleManager", "GetLadderDataModule");
-    }
-
-    // A member of the ladder module (or of what it returns), read or called as the game's code does.
-    static object Get(object target, string member, params object[] args)
-    {
-        var property = target.GetType().GetProperty(member);
-        return property != null ? property.GetValue(target) : target.GetType().GetMethod(member).Invoke(target, args);
-    }
-
-    static int Tier(GameRun game)
-    {
-        object data = Get(Get(Ladder(game), "LadderElement"), "LadderData");
-        return (int)data.GetType().GetField("ID").GetValue(data);
     }
 
     [Fact]
     public void ARunKeepsTheSeasonBestAndReachingTheTargetPromotesForGood()
     {
         GameRun game = new GameRun();
-        game.Call("GameDataModule", "UnlockGameLadder");
-        Get(Ladder(game), "AddScore", 30);
-        Get(Ladder(game), "AddScore", 20);
-        Assert.Equal(30, Get(Ladder(game), "GetMyScore"));
-        Assert.Equal(1, Tier(game));
+        dynamic ladder = Ladder(game);
+        ladder.AddScore(30);
+        ladder.AddScore(20);
+        Assert.Equal(30, (int)ladder.GetMyScore());
+        Assert.Equal(1, (int)ladder.LadderElement.LadderData.ID);
 
-        Get(Ladder(game), "AddScore", 60); // tier 1's instantScore is 50
+        ladder.AddScore(60); // tier 1's instantScore is 50
         game = game.Restart();
-        Assert.Equal(2, Tier(game));
-        Assert.Equal(0, Get(Ladder(game), "GetMyScore"));
-        object result = Activator.CreateInstance(game.FindType("LadderResultElement"), 1);
-        Assert.Equal(true, Get(result, "IsComplate"));
-        Assert.Equal(60, Get(result, "ComplateScore"));
-        Assert.Equal(1, Get(Ladder(game), "ShowRewardID"));
+        ladder = Ladder(game);
+        Assert.Equal(2, (int)ladder.LadderElement.LadderData.ID);
+        Assert.Equal(0, (int)ladder.GetMyScore());
+        dynamic result = Activator.CreateInstance(game.FindType("LadderResultElement"), 1);
+        Assert.True((bool)result.IsComplate);
+        Assert.Equal(60, (int)result.ComplateScore);
+        Assert.Equal(1, (int)ladder.ShowRewardID);
     }
 
     [Fact]
     public void ASeasonOverInWallTimeMovesTheTierAndItsRewardWaits()
     {
         GameRun game = new GameRun();
-        game.Call("GameDataModule", "UnlockGameLadder");
-        Get(Ladder(game), "AddScore", 48); // above every rival (under 95% of 50), below the target
-        Assert.Equal(1, Get(Ladder(game), "GetMyRanking"));
+        dynamic ladder = Ladder(game);
+        ladder.AddScore(48); // above every rival (under 95% of 50), below the target
+        Assert.Equal(1, (int)ladder.GetMyRanking());
         game.Call("ModulePrefs", "SetString", "Prefs_Ladder_SeasonStart", DateTime.Now.AddDays(-7.5).Ticks.ToString());
         game = game.Restart();
-        Assert.Equal(2, Tier(game));
-        Assert.Equal(0, Get(Ladder(game), "GetMyScore"));
-        Assert.Equal(1, Get(Ladder(game), "ShowRewardID"));
-        Assert.Equal(0, Get(Ladder(game), "ShowRewardType")); // Up
+        ladder = Ladder(game);
+        Assert.Equal(2, (int)ladder.LadderElement.LadderData.ID);
+        Assert.Equal(0, (int)ladder.GetMyScore());
+        Assert.Equal(1, (int)ladder.ShowRewardID);
+        Assert.Equal(0, (int)ladder.ShowRewardType); // Up
     }
 
     [Fact]
     public void AClockSetBackStopsTheLeague()
     {
         GameRun game = new GameRun();
-        game.Call("GameDataModule", "UnlockGameLadder");
+        dynamic ladder = Ladder(game);
         game.Call("ModulePrefs", "SetString", "Prefs_Ladder_LastTime", DateTime.Now.AddDays(1).Ticks.ToString());
-        Assert.Equal(false, game.Call("LocalTime", "HaveLocal"));
-        Get(Ladder(game), "AddScore", 30);
-        Assert.Equal(0, Get(Ladder(game), "GetMyScore"));
+        Assert.False((bool)game.Call("LocalTime", "HaveLocal"));
+        ladder.AddScore(30);
+        Assert.Equal(0, (int)ladder.GetMyScore());
     }
 }
