@@ -133,7 +133,12 @@ public class ViewTools
     /// </summary>
     public static bool ShowConnectTips()
     {
-        throw new NotImplementedException("issue 8");
+        if (System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable())
+        {
+            return false;
+        }
+        ShowPromptText(ZLanguageManager.GetInfoByID(1002));
+        return true;
     }
 
     /// <summary>
