@@ -1,0 +1,147 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+/// <summary>
+/// The main menu (jobs J01-J19) on a save that has cleared level 1, so the menu stays open.
+/// </summary>
+public class MainMenuTests
+{
+    /// <summary>A game on a save with level 1 cleared, the chest column unlocked and chests in its slots.</summary>
+    static GameRun Menu(string ints = "", string boxes = "1,1,0,0;2,1,0,0")
+    {
+        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockBoxColumn\": 1" + ints +
+            " }, \"floats\": {}, \"strings\": { \"Box_ColumnData\": \"" + boxes + "\" } }");
+        GameRun game = new GameRun(path);
+        game.Do("wait 1");
+        return game;
+    }
+
+    static object Data(GameRun game, string member)
+    {
+        object dm = game.Call("ZModuleManager", "GetGameDataModule");
+        Type t = dm.GetType();
+        PropertyInfo p = t.GetProperty(member);
+        FieldInfo f = t.GetField(member);
+        return p != null ? p.GetValue(dm) : f != null ? f.GetValue(dm) : t.GetMethod(member, Type.EmptyTypes).Invoke(dm, null);
+    }
+
+    [Fact]
+    public void J01_InfiniteStartLeavesTheMenuForARun()
+    {
+        GameRun game = Menu();
+        Assert.Contains("[Btn_InfiniteStart]", game.Screen());
+        game.Do("tap Btn_InfiniteStart", "wait 1");
+        Assert.DoesNotContain("[Btn_InfiniteStart]", game.Screen());
+    }
+
+    [Fact]
+    public void J03_AnUnlockedTabSwitchesThePageALockedOneTakesNoTap()
+    {
+        GameRun game = Menu(", \"UnlockMainBtn_ThemeView\": 1");
+        game.Do("tap btn_Theme", "wait 1");
+        Assert.Equal("ThemeView", Data(game, "curViewState").ToString());
+        Assert.Contains("btn_Role does not take a tap", game.Do("tap btn_Role"));
+    }
+
+    [Fact]
+    public void J04_DiamondsWithTheStoreLockedStayOnTheMainPage()
+    {
+        GameRun game = Menu();
+        game.Do("tap DiamondAdd", "wait 1");
+        Assert.Equal("MainView", Data(game, "curViewState").ToString());
+    }
+
+    [Fact]
+    public void J05_SettingsSwitchSoundAndLanguage()
+    {
+        GameRun game = Menu();
+        game.Do("tap Opition", "tap btn_Sound", "tap btn_Language");
+        string screen = game.Screen();
+        Assert.Contains("lbl_Sound: OFF", screen);
+        Assert.Contains("HANDLabel: 点击开始", screen);
+        Assert.Contains("\"SoundOn\": 0", game.Do("quit") + File.ReadAllText(game.PrefsPath));
+    }
+
+    [Fact]
+    public void J06_TheStarVideoGivesOneHundredStars()
+    {
+        GameRun game = Menu();
+        game.Do("tap VideoButton", "wait 3");
+        Assert.Equal(100, Data(game, "StarCount"));
+        Assert.Contains("starNum: 100", game.Screen());
+    }
+
+    [Fact]
+    public void J09_TappingAChestShowsItsDetailAndAgainClosesIt()
+    {
+        GameRun game = Menu();
+        game.Do("tap BoxItem1");
+        Assert.Contains("titleLabel: Wooden chest", game.Screen());
+        game.Do("tap BoxItem1");
+        Assert.DoesNotContain("titleLabel", game.Screen());
+    }
+
+    [Fact]
+    public void J10_StartingAnUnlockCountsDownAndGoesOnAfterARestart()
+    {
+        GameRun game = Menu();
+        game.Do("tap BoxItem1", "tap openRightNowBtn_will", "wait 3");
+        Assert.Contains("CDLabel: 00:59:5", game.Screen());
+        game = game.Restart();
+        game.Do("wait 10");
+        Assert.Matches("CDLabel: 00:59:[34]", game.Screen());
+    }
+
+    [Fact]
+    public void J11_OpeningNowCostsDiamondsAndRefusesWithTooFew()
+    {
+        GameRun game = Menu();
+        game.Do("tap BoxItem1", "tap openRightNowBtn_will", "tap openRightNowBtn_self");
+        Assert.Contains("Not enough diamonds.", game.Screen());
+        game = Menu(", \"Diamond\": 100");
+        game.Do("tap BoxItem1", "tap openRightNowBtn_will", "tap openRightNowBtn_self");
+        Assert.Contains("== UIOpenBoxView", game.Screen());
+        Assert.Equal(94, Data(game, "GetDiamond"));
+    }
+
+    [Fact]
+    public void J12_TheChestVideoTakesAnHourOff()
+    {
+        GameRun game = Menu(boxes: "3,1,1,28800");
+        game.Do("tap BoxItem1", "tap videoBtn", "wait 2");
+        Assert.Contains("lbl_Text: The chest opens 1 hour sooner.", game.Screen());
+        Assert.Contains("CDLabel: 06:59:", game.Screen());
+    }
+
+    [Fact]
+    public void J13_AFinishedChestOpensAndGrantsItsStars()
+    {
+        GameRun game = Menu(boxes: "1,1,2,0");
+        game.Do("tap BoxItem1");
+        Assert.Contains("star_label: +10", game.Screen());
+        Assert.Equal(10, Data(game, "StarCount"));
+        game.Do("tap btn_Close");
+        Assert.DoesNotContain("== UIOpenBoxView", game.Screen());
+    }
+
+    [Fact]
+    public void J18_TheFatigueButtonShowsTheEnergy()
+    {
+        GameRun game = Menu();
+        game.Do("tap btn_Fatigue");
+        Assert.Contains("lbl_FatigueNum: 5/5", game.Screen());
+    }
+
+    [Fact]
+    public void J19_TheChapterArrowsFollowTheChapters()
+    {
+        GameRun game = Menu();
+        Assert.Contains("Chapter_Desc: ", game.Screen());
+        game.Do("tap Chapter_Button_Right", "wait 1");
+        Assert.Equal(2, game.Call("ZModuleManager", "GetLevelDataModule").GetType().GetField("curChapter").GetValue(game.Call("ZModuleManager", "GetLevelDataModule")));
+    }
+}
