@@ -53,6 +53,7 @@ public class PlayerDataTests
         roles = game.Call("ZModuleManager", "GetRoleDataModule");
         Assert.True(roles.GetRoleAsID(3).IsUnLock);
         Assert.Equal(3, (int)roles.GetCurrRole().roleData.ID);
-        Assert.Contains("starNum: 10", game.Screen());
+        // Level 1 is not cleared, so the game starts in it: the HUD shows the kept total.
+        Assert.Contains("StarNum: 10", game.Screen());
     }
 }
