@@ -1,8 +1,11 @@
+using LocalModels;
+using LocalModels.Bean;
 using UnityEngine;
 
 /// <summary>
-/// The role picker on the first cannon of an endless run: the player's role stands in front, and
-/// the main menu hears whether it can be played (ChangeRoleCallback) or still has to be bought.
+/// The role picker on the first cannon of an endless run: the role in front is played when it is
+/// unlocked (ChangeRoleCallback); a locked one is offered for its stars (RoleLock when the stars are
+/// there, RoleCoin when they are not).
 /// </summary>
 public class SelectRoleBehaviourScript : MonoBehaviour
 {
@@ -16,11 +19,17 @@ public class SelectRoleBehaviourScript : MonoBehaviour
     private void ShowRole(int roleID)
     {
         m_roleID = roleID;
+        Z_gift_Sheet1 gift = ZEntity<LocalModelManager>.GetEntity().GetZ_gift_Sheet1ModelInstance().GetElementById(roleID);
+        int eventId = ZEventTypeList.ChangeRoleCallback;
         if (ZModuleManager.GetRoleDataModule().GetRoleAsID(roleID).IsUnLock)
         {
             ZModuleManager.GetRoleDataModule().SetRoleSelectedID(roleID);
-            ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(ZEventTypeList.ChangeRoleCallback, null));
         }
+        else
+        {
+            eventId = ZModuleManager.GetGameDataModule().StarCount >= gift.NeedStar ? ZEventTypeList.RoleLock : ZEventTypeList.RoleCoin;
+        }
+        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(eventId, gift));
     }
 
     /// <summary>
