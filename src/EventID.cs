@@ -3,6 +3,7 @@
 /// other id lists (EventList, EventsType, EventKeys, EventLocalID, EventTypes, ZEventTypeList,
 /// ZEventId, EventDefine, EventNumList, EventCodeName): a name in any of them means the same event as
 /// the literal number some modules register (PlayViewModule 5, 9, 21, 31; ReportViewModule 24).
+/// PlayViewModule's 31 is a diamond total, which no run event carries.
 /// GAME_SPEED_CHANGED is the EventDispatcher trigger that ObstacleGold registers through
 /// EventRegistrar, so it carries that trigger's id.
 /// </summary>
@@ -27,6 +28,6 @@ public enum EventID
     UpdateThemeType = 16,       // ThemeType
     Update_RolePosition = 17,
     GAME_STAR_COUNT = 21,       // int: the new star total
-    GAME_GOLD_COUNT = 31,       // int: the new gold total
+    GAME_GOLD_COUNT = 32,       // int: the new gold total (not 31: PlayViewModule's 31 sets its diamond label, which ViewOpen fills from GetDiamond)
     GAME_SPEED_CHANGED = EventNameList.On_Refresh_SpeedSlow,
 }
