@@ -79,12 +79,34 @@ public class RunTests
         Assert.Contains("ScoreLabel: " + score, screen);
     }
 
-    [Fact]
-    public void APlayerShotPastTheNextCannonLeavesTheViewAndDies()
+    static string Recorded(GameRun game)
+    {
+        return string.Join("\n", (System.Collections.Generic.List<string>)game.Call("Umeng.Analytics", "Recorded"));
+    }
+
+    /// <summary>In the endless run's section 103, whose cannon swings past the next one.</summary>
+    static GameRun AtTheSwingingCannon()
     {
         GameRun game = Level1Cleared();
         game.Do(Taps(25, "wait 0.5"));
+        return game;
+    }
+
+    [Fact]
+    public void AShotIntoTheWallKills()
+    {
+        GameRun game = AtTheSwingingCannon();
         Assert.Contains("lbl_RespawnTime", game.Do("wait 0.1", "tap", "wait 3", "screen"));
+        Assert.Equal("DEATH", ((dynamic)game.Call("ZPlayerController", "instance")).m_playerType.ToString());
+        Assert.Contains("Event(Level_0_map103_Dead, 1)", Recorded(game));
+    }
+
+    [Fact]
+    public void AShotPastTheNextCannonLeavesTheViewAndKills()
+    {
+        GameRun game = AtTheSwingingCannon();
+        Assert.Contains("lbl_RespawnTime", game.Do("wait 1.1", "tap", "wait 3", "screen"));
+        Assert.DoesNotContain("map103_Dead", Recorded(game));
     }
 
     [Fact]
