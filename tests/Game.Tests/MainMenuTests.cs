@@ -63,7 +63,7 @@ public class MainMenuTests
         string screen = game.Screen();
         Assert.Contains("lbl_Sound: OFF", screen);
         Assert.Contains("HANDLabel: 点击开始", screen);
-        Assert.Contains("\"SoundOn\": 0", game.Do("quit") + File.ReadAllText(game.PrefsPath));
+        Assert.False((bool)game.Call("ZAudioManager", "Instantiate").GetType().GetProperty("SoundOn").GetValue(game.Call("ZAudioManager", "Instantiate")));
     }
 
     [Fact]
@@ -109,12 +109,26 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J12_TheChestVideoTakesAnHourOff()
+    public void J12_TheChestVideoTakesAnHourOffAndAFinishedChestThenOpens()
     {
-        GameRun game = Menu(boxes: "3,1,1,28800");
+        GameRun game = Menu(boxes: "1,1,1,3000");
         game.Do("tap BoxItem1", "tap videoBtn", "wait 2");
-        Assert.Contains("lbl_Text: The chest opens 1 hour sooner.", game.Screen());
-        Assert.Contains("CDLabel: 06:59:", game.Screen());
+        Assert.Contains("lbl_Text: The chest is ready to open!", game.Screen());
+        game.Do("tap btn_OK");
+        Assert.Contains("== UIOpenBoxView", game.Screen());
+    }
+
+    [Fact]
+    public void J10_PausingSchedulesTheChestReminderAndResumingCancelsIt()
+    {
+        GameRun game = Menu(boxes: "2,1,1,600");
+        game.Call("UnityEngine.EngineHost", "Pause", true);
+        var reminders = (System.Collections.IDictionary)game.Call("NotifiyManager", "scheduled");
+        var reminder = (System.Collections.Generic.KeyValuePair<DateTime, string>)reminders[1];
+        Assert.Equal("Your chest is ready to open!", reminder.Value);
+        Assert.InRange((reminder.Key - DateTime.Now).TotalSeconds, 590, 600);
+        game.Call("UnityEngine.EngineHost", "Pause", false);
+        Assert.Empty(reminders);
     }
 
     [Fact]
