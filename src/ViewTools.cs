@@ -146,12 +146,15 @@ public class ViewTools
     /// </summary>
     public static Transform Tips_NormalTxt(string text, bool flag)
     {
-        throw new NotImplementedException("issue 8");
+        Transform tip = PoolManager.instance.poolEffect.DoSpawn("UIEffect_NormalTxt", ZGameLauncher.instance.m_uiRoot.transform);
+        tip.Find("lbl_Txt").GetComponent<UILabel>().text = text;
+        PlayTweenElement_Once(null, tip, TweentriggerType._onOpen, flag ? 1 : 0);
+        return tip;
     }
 
     public static Transform Tips_NormalTxt_Effect1(string text)
     {
-        throw new NotImplementedException("issue 8");
+        return Tips_NormalTxt(text, true);
     }
 
     /// <summary>
@@ -159,17 +162,20 @@ public class ViewTools
     /// </summary>
     public static void Tips_StarLadder(Z_Ladder_Ladder ladder, Vector3 from, Vector3 to)
     {
-        throw new NotImplementedException("issue 8");
+        Tips_StarLadder_Effect(ladder, from, to, "UIEffect_StarLadder");
     }
 
     public static void Tips_StarLadder2(Z_Ladder_Ladder ladder, Vector3 from, Vector3 to)
     {
-        throw new NotImplementedException("issue 8");
+        Tips_StarLadder_Effect(ladder, from, to, "UIEffect_StarLadder");
     }
 
     public static void Tips_StarLadder_Effect(Z_Ladder_Ladder ladder, Vector3 from, Vector3 to, string effectName)
     {
-        throw new NotImplementedException("issue 8");
+        Transform eff = PoolManager.instance.poolEffect.DoSpawnNew(effectName, ZGameLauncher.instance.m_uiRoot.transform, 0.5f);
+        eff.GetComponent<UISprite>().spriteName = ladder.icon;
+        eff.position = from;
+        iTween.MoveTo(eff.gameObject, iTween.Hash("position", to, "time", 0.5f));
     }
 
     /// <summary>
@@ -178,7 +184,7 @@ public class ViewTools
     /// </summary>
     public static void Ladder_TaskStep(string text, int step, float delay, Action<bool> callBack)
     {
-        throw new NotImplementedException("issue 8");
+        KEngine.KAsync.Start().Coroutine(TaskStep(text, step, delay, callBack));
     }
 
     #endregion
@@ -413,6 +419,23 @@ public class ViewTools
         tween = tween ?? new TweenElement(transform);
         tween.StopTweenAll();
         return tween;
+    }
+
+    private static System.Collections.IEnumerator TaskStep(string text, int step, float delay, Action<bool> callBack)
+    {
+        // Real time: the game is paused while a step waits for the player.
+        for (float end = Time.realtimeSinceStartup + delay; Time.realtimeSinceStartup < end;)
+        {
+            yield return null;
+        }
+        GameObject tip = NGUITools.AddChild(ZGameLauncher.instance.m_uiRoot, Resources.Load<GameObject>("Prefabs/UIWindow/UILadderTaskStep"));
+        tip.name = "UILadderTaskStep" + step;
+        tip.transform.Find("lbl_TaskStep").GetComponent<UILabel>().text = text;
+        UIEventListener.Get(tip).onClick = go =>
+        {
+            UnityEngine.Object.Destroy(tip);
+            callBack(true);
+        };
     }
 
     /// <summary>
