@@ -171,9 +171,12 @@ public class ZPlayerController : MonoBehaviour
         transform.position = (Vector3)eventObject;
     }
 
+    /// <summary>
+    /// The normal match's opening sprint: the sprint buff.
+    /// </summary>
     public void PlayerSkillSprint()
     {
-        throw new System.NotImplementedException("issue 10");
+        EventDispatcher.Instance.InvokeTrigger(EventNameList.e_BuffRegister, BuffType.sprint);
     }
 
     /// <summary>
