@@ -221,5 +221,18 @@ public class ZPlayerController : MonoBehaviour
             float speed = m_playerType == PlayerType.EMISSIONSmall ? m_speed / 2f : m_speed;
             transform.position += m_direction * speed * ZGameController.speedMultiply * Time.deltaTime;
         }
+        else if (m_playerType == PlayerType.RocketReady || m_playerType == PlayerType.RocketStay || m_playerType == PlayerType.RocketExit)
+        {
+            transform.position += Vector3.up * m_speed * 1.5f * ZGameController.speedMultiply * Time.deltaTime;
+        }
+    }
+
+    /// <summary>
+    /// The flight direction, as a reflector turns it.
+    /// </summary>
+    public Vector3 Direction
+    {
+        get { return m_direction; }
+        set { m_direction = value; }
     }
 }
