@@ -49,15 +49,15 @@ public class RocketItem : ObstacleBase
 
     void TriggerEnter(Collider other)
     {
-        // Switches on the other collider's tag. EnterRocket starts the ride and hides the pickup,
+        // Switches on the piece's own collider tag. EnterRocket starts the ride and hides the pickup,
         // ExitRocket ends it with the parent MapElement, and any other tag is ignored.
-        if (other.tag == "EnterRocket")
+        if (_collider.tag == "EnterRocket")
         {
             ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)(EventsType.BasicEvent), PlayerType.RocketReady)); 
 
             rocketObj.gameObject.SetActive(false);
         }
-        else if (other.tag == "ExitRocket")
+        else if (_collider.tag == "ExitRocket")
         {
             ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)(EventsType.BasicEvent), PlayerType.RocketExit));
 

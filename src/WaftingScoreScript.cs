@@ -16,6 +16,7 @@ public class WaftingScoreScript : MonoBehaviour
         WaftingScoreScript w = prefab.AddComponent<WaftingScoreScript>();
         w.m_parent = parent;
         w.m_data = data;
+        w.GetComponent<UILabel>().text = "+" + data.m_text;
         w.transform.parent = parent;
         w.transform.localScale = Vector3.one;
         // Placed at once so the first frame does not show the label at the prefab's position.
