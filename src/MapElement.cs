@@ -61,6 +61,7 @@ public class MapElement : MonoBehaviour
     {
         children.Clear();
         children.AddRange(GetComponentsInChildren<ElementObject>(true));
+        InitObstacles(isRespawn);
         if (isRespawn)
         {
             return;
@@ -68,6 +69,26 @@ public class MapElement : MonoBehaviour
         for (int i = 0; i < children.Count; i++)
         {
             children[i].gameObject.SetActive(true);
+        }
+    }
+
+    /// <summary>
+    /// Starts the section's switches (their tweens from listTweenGameObject) and gas vents.
+    /// </summary>
+    private void InitObstacles(bool isRespawn)
+    {
+        foreach (SwitchTrigger trigger in GetComponentsInChildren<SwitchTrigger>(true))
+        {
+            trigger.listTween.Clear();
+            foreach (GameObject go in trigger.listTweenGameObject)
+            {
+                trigger.listTween.AddRange(go.GetComponents<UITweener>());
+            }
+            trigger.Init(isRespawn);
+        }
+        foreach (ObstaclePoisonGas gas in GetComponentsInChildren<ObstaclePoisonGas>(true))
+        {
+            gas.Init();
         }
     }
 }
