@@ -30,7 +30,7 @@ public class ZEdgeController : MonoBehaviour
     void Update()
     {
         ZPlayerController player = ZPlayerController.instance;
-        if (player == null || m_target == null || player.m_playerType != PlayerType.EMISSION)
+        if (player == null || m_target == null || player.m_playerType != PlayerType.EMISSION || ZModuleManager.GetGameDataModule().IsSpring)
         {
             return;
         }
