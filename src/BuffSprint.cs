@@ -1,6 +1,8 @@
+using UnityEngine;
+
 /// <summary>
 /// Sprint: the player smashes through walls, puffers, crates and cannons (GameDataModule.IsSpring);
-/// when it ends a fresh section (6000) is put above to catch the player.
+/// when it ends a fresh section (6000) is put above and its lowest cannon catches the player.
 /// </summary>
 public class BuffSprint : BuffBase
 {
@@ -28,6 +30,16 @@ public class BuffSprint : BuffBase
         {
             ZModuleManager.GetGameDataModule().SetIsSpring(false);
             ZSceneController.instance.OnCloseSprint();
+            GameObject map = ZSceneController.instance.m_maps[ZSceneController.instance.m_maps.Count - 1];
+            ZSBoomAbstract catcher = null;
+            foreach (ZSBoomAbstract cannon in map.GetComponentsInChildren<ZSBoomAbstract>())
+            {
+                if (catcher == null || cannon.transform.position.y < catcher.transform.position.y)
+                {
+                    catcher = cannon;
+                }
+            }
+            ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_CANNON, catcher));
         }
     }
 }
