@@ -1,19 +1,30 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// One prop button of the play view: its count, cooldown, and used/locked states.
+/// One prop button of the play view (level runs): its count, and whether it can be used now. A tap
+/// uses one of the prop and starts its buff.
 /// </summary>
 public class Play_PropItem : MonoBehaviour
 {
     public PropsDataModule.PropType PType;
+    public UILabel lbl_Count;
+    public GameObject pic_Using;
+    public GameObject pic_Locked;
+    public GameObject pic_Start;
+
+    private bool m_canUse = true;
+    private bool m_using;
+    private bool m_locked;
 
     /// <summary>
-    /// Sets the button up; isStart is true when a run starts.
+    /// Sets the button up at a run's start (false) or after a respawn (true): unlocked, unused.
     /// </summary>
     public void Init(bool isStart)
     {
-        throw new NotImplementedException("issue 10");
+        m_canUse = true;
+        OnUsingEvent(false);
+        OnLockedEvent(false);
+        OnRefreshCount();
     }
 
     /// <summary>
@@ -21,7 +32,7 @@ public class Play_PropItem : MonoBehaviour
     /// </summary>
     public void OnPropEvent(bool canUse)
     {
-        throw new NotImplementedException("issue 10");
+        m_canUse = canUse;
     }
 
     /// <summary>
@@ -29,21 +40,37 @@ public class Play_PropItem : MonoBehaviour
     /// </summary>
     public void OnUsingEvent(bool isUsing)
     {
-        throw new NotImplementedException("issue 10");
+        m_using = isUsing;
+        pic_Using.SetActive(isUsing);
     }
 
     public void OnLockedEvent(bool isLocked)
     {
-        throw new NotImplementedException("issue 10");
+        m_locked = isLocked;
+        pic_Locked.SetActive(isLocked);
     }
 
     public void OnRefreshCount()
     {
-        throw new NotImplementedException("issue 10");
+        lbl_Count.text = PropsDataModule.GetInstance.GetPropCount(PType).ToString();
     }
 
+    /// <summary>
+    /// Marks the prop chosen to start the run with.
+    /// </summary>
     public void OnRefreshStartIcon(bool show)
     {
-        throw new NotImplementedException("issue 10");
+        pic_Start.SetActive(show && PropsDataModule.GetInstance.IsCheckProp(PType));
+    }
+
+    void OnClick()
+    {
+        if (!m_canUse || m_using || m_locked || PropsDataModule.GetInstance.GetPropCount(PType) <= 0)
+        {
+            return;
+        }
+        PropsDataModule.GetInstance.UseProp(PType);
+        OnRefreshCount();
+        EventDispatcher.Instance.InvokeTrigger(EventNameList.e_BuffRegister, PropsDataModule.GetInstance.SwitchBuff(PType));
     }
 }
