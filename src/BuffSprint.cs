@@ -26,9 +26,10 @@ public class BuffSprint : BuffBase
     protected override void CancellationBuff()
     {
         base.CancellationBuff();
-        if (ZModuleManager.GetGameDataModule().IsSpring)
+        bool sprinting = ZModuleManager.GetGameDataModule().IsSpring;
+        ZModuleManager.GetGameDataModule().SetIsSpring(false);
+        if (sprinting && ZSceneController.instance.enabled)
         {
-            ZModuleManager.GetGameDataModule().SetIsSpring(false);
             ZSceneController.instance.OnCloseSprint();
             GameObject map = ZSceneController.instance.m_maps[ZSceneController.instance.m_maps.Count - 1];
             ZSBoomAbstract catcher = null;

@@ -156,8 +156,15 @@ public class ZBuffController : MonoBehaviour
         EventDispatcher.Instance.InvokeTrigger(EventNameList.e_BuffUpdate, m_buffs);
     }
 
+    /// <summary>
+    /// The run is over (or starts again after a respawn): every buff on is cancelled first.
+    /// </summary>
     public void DestroyLocal()
     {
+        foreach (BuffBase buff in m_buffs.ToArray())
+        {
+            EventDispatcher.Instance.InvokeTrigger(EventNameList.e_BuffCancellation, buff.buffType);
+        }
         Destroy(this);
     }
 }
