@@ -1,6 +1,2 @@
-/// <summary>
-/// The level data module the run's obstacles cast ZModuleManager.GetLevelDataModule() to.
-/// </summary>
-public class ZLevelDataModule : LevelDataModule
-{
-}
+// ZLevelDataModule is the level data module (LevelDataModule) under another name.
+global using ZLevelDataModule = LevelDataModule;
