@@ -29,6 +29,7 @@ public class ZBuffController : MonoBehaviour
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.e_BuffCancellation, e_BuffCancellation);
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.Refresh_ShieldCrash, Refresh_ShieldCrash);
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.e_PausePlayer, e_PausePlayer);
+        EventDispatcher.Instance.AddListenerTrigger(EventNameList.On_RoleTriggerSwitch, On_RoleTriggerSwitch);
     }
 
     void OnDestroy()
@@ -37,6 +38,7 @@ public class ZBuffController : MonoBehaviour
         EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.e_BuffCancellation, e_BuffCancellation);
         EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.Refresh_ShieldCrash, Refresh_ShieldCrash);
         EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.e_PausePlayer, e_PausePlayer);
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.On_RoleTriggerSwitch, On_RoleTriggerSwitch);
     }
 
     public bool HaveBuff(BuffType buffType)
@@ -110,6 +112,15 @@ public class ZBuffController : MonoBehaviour
     {
         m_paused = (bool)mValue;
         ZPlayerController.instance.enabled = !m_paused;
+    }
+
+    /// <summary>
+    /// A switch that names a safe cannon lets the player through walls until the next cannon
+    /// catches it (ZGameController clears the flag there).
+    /// </summary>
+    private void On_RoleTriggerSwitch(object mValue)
+    {
+        ZPlayerController.isSwitchTriggerInvincible = (ZSBoomAbstract)mValue != null;
     }
 
     private static BuffBase NewBuff(BuffType buffType)
