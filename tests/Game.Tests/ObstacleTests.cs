@@ -76,6 +76,7 @@ public class ObstacleTests
         game.Do(Taps(4));
         Assert.Equal("MAIN (2.5, 16.5, 0.0)", At(game)); // the n pad turned the flight right, into a side cannon
         Assert.True(Has(game, "doubleGold"));
+        Assert.NotNull(Find(game, "UIEffect_Buffer")); // its HUD icon
         string screen = game.Do(Taps(1)) + game.Screen();
         Assert.Contains("+2", screen);
         Assert.Contains("StarNum: 3", screen);
@@ -132,12 +133,14 @@ public class ObstacleTests
     {
         GameRun game = AfterThePuffer(",\"UnlockGameLadder\":1");
         game.Do("wait 3.3"); // the gas goes off
+        Assert.NotNull(Find(game, "BreakWall"));
         game.Do(Taps(1, "tap", "wait 0.5"));
         Assert.True((bool)Data(game).IsSpring);
         Assert.Equal("EMISSION", Player(game).m_playerType.ToString());
         game.Do("wait 3");
         Assert.Equal("MAIN (0.0, 88.9, 0.0)", At(game)); // caught by the section put above
         Assert.False(Has(game, "sprint"));
+        Assert.Null(Find(game, "BreakWall")); // smashed on the way
         string arrived = game.Do(Taps(4, "wait 2", "screen"));
         Assert.Contains("lbl_TaskStep: Target reached!", arrived);
         Assert.False((bool)Player(game).enabled); // paused at the target
