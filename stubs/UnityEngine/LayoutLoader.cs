@@ -15,7 +15,8 @@
 //   member=value    after a component: sets that component's field or property (public or not, declared in the
 //                   type or a base). Values by the member's type: string (a "quoted string" may hold spaces;
 //                   \n is a newline), int, float, bool, enum by name, Vector3 x,y,z, Vector2 x,y, Color r,g,b[,a],
-//                   Quaternion as Euler x,y,z; arrays and List<T> take elements separated by ';'.
+//                   Quaternion as Euler x,y,z; arrays and List<T> take elements separated by ';'; a [Serializable]
+//                   class takes field:value pairs separated by ','.
 //                   A GameObject/Transform/Component member takes an object path from the root ("." is the root,
 //                   "Cannon1/Barrel" a descendant), or "path#TypeName" for a given component on it (default: the
 //                   member's type). "res:Some/Path" loads an asset with Resources.Load (a prefab, a text, a
@@ -483,6 +484,24 @@ namespace UnityEngine
             {
                 error = "cannot read '" + s + "' as " + type.Name + " (" + e.Message + ")";
                 return false;
+            }
+            if (type.IsClass && type.IsSerializable)
+            {
+                // A [Serializable] class: its fields as "field:value,field:value".
+                value = Activator.CreateInstance(type);
+                foreach (string pair in s.Split(','))
+                {
+                    int colon = pair.IndexOf(':');
+                    FieldInfo f = type.GetField(pair.Substring(0, colon), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    object v;
+                    if (f == null || !TryConvert(new Token { Text = pair.Substring(colon + 1) }, f.FieldType, root, out v, out error))
+                    {
+                        error = error ?? "no field '" + pair + "'";
+                        return false;
+                    }
+                    f.SetValue(value, v);
+                }
+                return true;
             }
             error = "no layout syntax for values of type " + type.FullName;
             return false;

@@ -1,12 +1,21 @@
 // Stand-in for NGUI's EventDelegate (NGUI plugin); see README.
 using System.Collections.Generic;
 
-/// <summary>A callback kept in a list (UIButton.onClick, UIToggle.onChange, UITweener.onFinished).</summary>
+/// <summary>A callback kept in a list (UIButton.onClick, UIToggle.onChange, UITweener.onFinished); one set in a
+/// layout names a method of a target (with at most one parameter) and is called by reflection.</summary>
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
 
     Callback mCallback;
+    [UnityEngine.SerializeField] UnityEngine.MonoBehaviour mTarget;
+    [UnityEngine.SerializeField] string mMethodName;
+    [UnityEngine.SerializeField] UnityEngine.Object mParameter;
+
+    public EventDelegate()
+    {
+    }
 
     public EventDelegate(Callback call)
     {
@@ -15,11 +24,17 @@ public class EventDelegate
 
     public bool isValid
     {
-        get { return mCallback != null; }
+        get { return mCallback != null || mTarget != null; }
     }
 
     public bool Execute()
     {
+        if (mCallback == null && mTarget != null)
+        {
+            System.Reflection.MethodInfo method = mTarget.GetType().GetMethod(mMethodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            method.Invoke(mTarget, method.GetParameters().Length == 0 ? null : new object[] { mParameter });
+            return true;
+        }
         if (mCallback == null) return false;
         mCallback();
         return true;
