@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -10,14 +11,24 @@ public class CustomspassViewModule : IZViewInterface
     /// <summary>
     /// Props may be bought with stars straight from their slot.
     /// </summary>
-    public static bool isCostStarUseTools;
+    public static bool isCostStarUseTools = true;
+
+    private static Action<bool> m_callback;
+    private static int m_levelID;
+
+    private GameObject m_gameObject;
+    private UILabel lbl_LevelName;
+    private UILabel lbl_ItemName;
+    private CustomspassItem[] m_items;
 
     /// <summary>
     /// Opens the view for a level; the callback answers whether the level is entered.
     /// </summary>
     public static void Show(Action<bool> callback, int levelID)
     {
-        throw new NotImplementedException("issue 11");
+        m_callback = callback;
+        m_levelID = levelID;
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.CustomspassUI);
     }
 
     /// <summary>
@@ -25,7 +36,7 @@ public class CustomspassViewModule : IZViewInterface
     /// </summary>
     public void SetItemName(string varName, bool isCancel)
     {
-        throw new NotImplementedException("issue 11");
+        lbl_ItemName.text = varName;
     }
 
     public string GetName()
@@ -35,33 +46,57 @@ public class CustomspassViewModule : IZViewInterface
 
     public GameObject ViewInit()
     {
-        throw new NotImplementedException("issue 11");
+        m_gameObject = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UICustomspassUIView"));
+        Dictionary<string, GameObject> dic = ViewTools.collectAllGameObjects(m_gameObject);
+        lbl_LevelName = dic["lbl_LevelName"].GetComponent<UILabel>();
+        lbl_ItemName = dic["lbl_ItemName"].GetComponent<UILabel>();
+        m_items = m_gameObject.GetComponentsInChildren<CustomspassItem>(true);
+        foreach (CustomspassItem item in m_items)
+        {
+            CustomspassItem slot = item;
+            UIEventListener.Get(slot.Sprite_Icon.gameObject).onClick = go => slot.OnClickCheck();
+        }
+        UIEventListener.Get(dic["btn_Start"]).onClick = go => Close(true);
+        UIEventListener.Get(dic["btn_Close"]).onClick = go => Close(false);
+        return m_gameObject;
+    }
+
+    /// <summary>
+    /// Start takes the star-paid props (one stock each, used at the run's start); Close gives their stars back.
+    /// </summary>
+    private void Close(bool start)
+    {
+        foreach (CustomspassItem item in m_items)
+        {
+            item.ToCheckStarCost(start);
+        }
+        ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
+        m_callback(start);
     }
 
     public void ViewOpen()
     {
-        throw new NotImplementedException("issue 11");
+        lbl_LevelName.text = ZLanguageManager.GetInfoByID(1123).Replace("XXXX", m_levelID.ToString());
+        SetItemName(string.Empty, true);
+        foreach (CustomspassItem item in m_items)
+        {
+            item.Init();
+        }
     }
 
     public void ViewClose()
     {
-        throw new NotImplementedException("issue 11");
     }
 
     public void ViewDestory()
     {
-        throw new NotImplementedException("issue 11");
     }
 
-    /// <summary>
-    /// The view listens to no numbered events until issue 11 gives it some.
-    /// </summary>
     public void RegisterEvents(ZEventManager eventSystem)
     {
     }
 
     public void OperateEvent(ZEventData eventObject)
     {
-        throw new NotImplementedException("issue 11");
     }
 }

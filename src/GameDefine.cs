@@ -120,7 +120,13 @@ public class GameDefine
     {
         get
         {
-            throw new System.NotImplementedException("issue 11");
+            // The props table's Open is the level whose run first offers the prop.
+            Dictionary<PropsDataModule.PropType, int> levels = new Dictionary<PropsDataModule.PropType, int>();
+            foreach (LocalModels.Bean.Z_Props_Details prop in PropsDataModule.GetInstance.PropsList)
+            {
+                levels[(PropsDataModule.PropType)prop.PropID] = prop.Open - 1;
+            }
+            return levels;
         }
     }
 }

@@ -9,6 +9,8 @@ using UnityEngine;
 public class ScrollGrid : MonoBehaviour
 {
     private List<Transform> m_items = new List<Transform>();
+    private int m_count;
+    private Action<Transform[], int, int> m_setItem;
 
     /// <summary>
     /// Sets up count pages; setItem(items, start, end) fills items with pages start to end.
@@ -16,6 +18,8 @@ public class ScrollGrid : MonoBehaviour
     public void SetGrid(int count, Action<Transform[], int, int> setItem)
     {
         m_items.Clear();
+        m_count = count;
+        m_setItem = setItem;
         for (int i = 0; i < transform.childCount && i < count; i++)
         {
             m_items.Add(transform.GetChild(i));
@@ -28,7 +32,8 @@ public class ScrollGrid : MonoBehaviour
     /// </summary>
     public void GotoIndex(int index)
     {
-        throw new NotImplementedException("issue 11");
+        int start = Mathf.Clamp(index, 0, Mathf.Max(0, m_count - m_items.Count));
+        m_setItem(m_items.ToArray(), start, start + m_items.Count - 1);
     }
 
     /// <summary>
@@ -36,7 +41,7 @@ public class ScrollGrid : MonoBehaviour
     /// </summary>
     public void GoToIndexNew(int index)
     {
-        throw new NotImplementedException("issue 11");
+        GotoIndex(index);
     }
 
     /// <summary>

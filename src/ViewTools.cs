@@ -227,7 +227,7 @@ public class ViewTools
     /// </summary>
     public static int GetAddPropOnVideo(PropsDataModule.PropType type)
     {
-        throw new NotImplementedException("issue 11");
+        return PropsDataModule.GetInstance.GetTimes(type);
     }
 
     /// <summary>

@@ -131,6 +131,9 @@ public class ZGameLauncher : MonoBehaviour
         viewSystem.RegisterView(new UIRoleUnlockViewVideoModule());
         viewSystem.RegisterView(new UIRoleUnlockViewLimitModule());
         viewSystem.RegisterView(new CustomspassViewModule());
+        viewSystem.RegisterView(new Customspass_2ViewModule());
+        viewSystem.RegisterView(new CustomspassVideoViewModule());
+        viewSystem.RegisterView(new ColliderViewModule());
         viewSystem.RegisterView(new WarningViewModule());
         viewSystem.RegisterView(new RankingViewModule());
         viewSystem.RegisterView(new OpenBoxViewModule());
