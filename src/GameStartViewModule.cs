@@ -704,7 +704,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         });
 
         //刷新章节
-        if (!ZModuleManager.GetLevelDataModule().IsClearFirstLevel())
+        if (!ZModuleManager.GetLevelDataModule().IsClearFirstLevel() && !ZEntity<ZViewSystemManager>.GetEntity().IsOpened(ViewNames.RESPAWN))
         {
             EventDispatcher.Instance.InvokeTrigger(EventNameList.On_EnterChapterLvl, "1|1");
         }
@@ -2180,7 +2180,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     {
         // Level matches are not started by tapping the main sprite. They start through
         // On_EnterChapterLvl.
-        if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level)
+        if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level && !GetGameDataModule().isRespawn)
         {
             return;
         }

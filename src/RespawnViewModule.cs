@@ -417,9 +417,9 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
 
                     ZCoroutineController.RemoveCoroutine(ZCoroutineType.RESPAWN_TIME);
 
-                    ZEntity<ZViewSystemManager>.GetEntity().CloseView(ViewNames.RESPAWN);
                     ZEntity<ZViewSystemManager>.GetEntity().CloseView(ViewNames.REPORT_VIEW);
                     ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.GAME_START_VIEW);
+                    ZEntity<ZViewSystemManager>.GetEntity().CloseView(ViewNames.RESPAWN);
                     ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).SetActiveLogo(false);
                     ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventKeys.OnChangeCameraSize, CameraSizeType.START));
                     ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/anniu");
