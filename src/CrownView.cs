@@ -444,7 +444,7 @@ public class CrownView : MonoBehaviour
         else
         {
             LabelChange(false);
-            lblCrownTimer.text = ZLanguageManager.GetInfoByID(1229);
+            lblCrownFailed.text = ZLanguageManager.GetInfoByID(1229);
             effect.gameObject.SetActive(false);
         }
     }

@@ -364,6 +364,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         pic_Icon_Current_LevelInfo.spriteName = ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.icon;
         LevelInfo_Bar_Current.value = 0;
         lbl_Icon_Current_Progress_LevelInfo.text = "0%";
+        m_gameobjectDic["CrownView"].GetComponent<CrownView>().InitView(m_gameobjectDic, ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data);
 
         if (ZGameLauncher.instance.isDebugCannon)
         {
@@ -832,6 +833,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         {
             Umeng.GA.StartLevel("level" + ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data.index);
             te_LevelTile = ViewTools.PlayTweenElement_Once(te_LevelTile, Group_AnchorTopLevel.transform, TweentriggerType._selected, 0);
+            m_gameobjectDic["CrownView"].GetComponent<CrownView>().StartTimer();
         }
 
         ViewTools.setGameObjectActive(Btn_InfiniteStart, false);
