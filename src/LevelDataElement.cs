@@ -63,6 +63,7 @@ public class LevelDataElement
 
     public void SaveData()
     {
+        score = Mathf.Max(score, (int)GetGameDataModule().AllCount);
         string key = string.Format("Chapter_ID_{0}_Data", data.ID);
         ModulePrefs.SetString(key, GetData());
         // The score is stored first, then the level is marked cleared, which also recomputes the
