@@ -405,6 +405,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
     /// </summary>
     public void ViewClose()
     {
+        m_gameobjectDic["CrownView"].GetComponent<CrownView>().GameOver();
     }
 
     /// <summary>

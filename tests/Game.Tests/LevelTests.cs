@@ -44,7 +44,9 @@ public class LevelTests
         game.Do(Taps(12));
         Assert.Contains("[btn_Next]", game.Do("wait 3", "screen"));
         Assert.NotEqual("1|0", game.Call("ModulePrefs", "GetString", "Chapter_ID_1_Data", ""));
-        Assert.Contains("lbl_LevelName: Level 2", game.Do("tap btn_Next", "wait 2", "screen"));
+        string next = game.Do("tap btn_Next", "wait 2", "screen");
+        Assert.Contains("lbl_LevelName: Level 2", next);
+        Assert.Contains("lblCrownTime: 30", next);
     }
 
     [Fact]
