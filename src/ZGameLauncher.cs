@@ -66,6 +66,7 @@ public class ZGameLauncher : MonoBehaviour
         gameObject.AddComponent<UmengUtils>();
         gameObject.AddComponent<FlurryTools>();
         gameObject.AddComponent<BoxManager>();
+        gameObject.AddComponent<ShareUtils>();
     }
 
     /// <summary>
