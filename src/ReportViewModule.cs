@@ -666,8 +666,11 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			btn_Next.SetActive(value: false);
 			Restart.gameObject.SetActive(value: true);
 			ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/Dush_Report_sound");
-			newbest.SetActive(false);
-			Effect_lihua.SetActive(false);
+			if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level)
+			{
+				newbest.SetActive(false);
+				Effect_lihua.SetActive(false);
+			}
 		}
 		if (ZGameLauncher.instance.isDebugCannon)
 		{
