@@ -1517,6 +1517,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
         }
         ZGameLauncher.instance.sunEffect.SetActive(false);
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.ThemeUI);
         viewState = ViewState.ThemeView;
         SwitchSubView();
         UmengUtils.m_builder.SendMessageByID(GAEventType.UI_Tap_Theme);
