@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -11,6 +10,6 @@ public static class DictionaryExtensions
     /// </summary>
     public static List<KeyValuePair<TKey, TValue>> KToList<TKey, TValue>(this Dictionary<TKey, TValue> dictionary)
     {
-        throw new NotImplementedException("issue 13");
+        return new List<KeyValuePair<TKey, TValue>>(dictionary);
     }
 }
