@@ -5,15 +5,34 @@ using UnityEngine;
 /// <summary>
 /// The role picker on the first cannon of an endless run: the role in front is played when it is
 /// unlocked (ChangeRoleCallback); a locked one is offered for its stars (RoleLock when the stars are
-/// there, RoleCoin when they are not).
+/// there, RoleCoin when they are not). The next-day gift (ZET_GetMyNextDayGift) brings the first
+/// gift role (Z_gift_Sheet1) still locked to the front.
 /// </summary>
-public class SelectRoleBehaviourScript : MonoBehaviour
+public class SelectRoleBehaviourScript : MonoBehaviour, ZEventExecute
 {
     private int m_roleID;
 
     void Start()
     {
+        ZEntity<ZEventManager>.GetEntity().EventRegister(ZEventTypeList.ZET_GetMyNextDayGift, this);
         ShowRole(ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.ID);
+    }
+
+    public void OperateEvent(ZEventData eventObject)
+    {
+        // A picker removed from its cannon stays registered; only the live one answers.
+        if (this == null)
+        {
+            return;
+        }
+        foreach (Z_gift_Sheet1 gift in ZEntity<LocalModelManager>.GetEntity().GetZ_gift_Sheet1ModelInstance().GetAllElements())
+        {
+            if (!ZModuleManager.GetRoleDataModule().GetRoleAsID(gift.ID).IsUnLock)
+            {
+                ShowRole(gift.ID);
+                return;
+            }
+        }
     }
 
     private void ShowRole(int roleID)
