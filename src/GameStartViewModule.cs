@@ -1187,6 +1187,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 // RoleCoin puts the unlock button in the locked state, and RoleLock puts it in the
                 // can-unlock state. UnLockHandler acts on m_roleLockType as set here.
                 m_roleLockType = RoleLockType.Role_Lock;
+                UnlockButton.gameObject.SetActive(true);
                 bgBoxCollider.enabled = false;
                 HAND.SetActive(false);
                 PomptLabel.gameObject.SetActive(false);
@@ -1197,6 +1198,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 break;
             case ZEventTypeList.RoleLock:
                 m_roleLockType = RoleLockType.Role_CanUnlock;
+                UnlockButton.gameObject.SetActive(true);
                 bgBoxCollider.enabled = false;
                 HAND.SetActive(false);
                 PomptLabel.gameObject.SetActive(false);
