@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -130,5 +131,86 @@ public class RoleTests
         game.Do("tap NextDayButton", "wait 1");
         Assert.Contains("[ReturnButton]", game.Screen());
         Assert.DoesNotContain("[RoleLockButton]", game.Screen());
+    }
+
+    const string DayCome = "\"FirstLoginTime\": \"638000000000000000\"";
+
+    [Fact]
+    public void J08_TheGiftRoleInFrontOfTheCannonIsUnlockedWithStars()
+    {
+        GameRun game = Game(", \"StarCount\": 120", DayCome);
+        game.Do("tap NextDayButton", "wait 1", "tap RoleLockButton", "wait 1");
+        Assert.Contains("CostNum: 100", game.Screen());
+        game.Do("tap UnlockButton", "wait 1");
+        Assert.Equal(20, Stars(game));
+        Assert.Equal(2, (int)((dynamic)game.Call("ZModuleManager", "GetRoleDataModule")).RoleSelectedID);
+        Assert.Contains("[HAND]", game.Screen());
+    }
+
+    [Fact]
+    public void J08_TooFewStarsLeaveTheGiftRoleLocked()
+    {
+        GameRun game = Game(", \"StarCount\": 50", DayCome);
+        game.Do("tap NextDayButton", "wait 1", "tap RoleLockButton", "wait 1", "tap UnlockButton", "wait 1");
+        Assert.Contains("PomptLabel: Get more stars!", game.Screen());
+        Assert.Equal(50, Stars(game));
+    }
+
+    const string Cleared4 = ", \"Chapter_ID_2\": 1, \"Chapter_ID_3\": 1, \"Chapter_ID_4\": 1, \"curLvl_Index\": 4";
+
+    [Fact]
+    public void J23_AfterItsOfferRole8OnTheMapIsGivenAndTheGrantPopupLeadsIntoTheNextLevel()
+    {
+        GameRun game = Game(Cleared4, "\"role_end_time\": \"1\"");
+        game.Do("tap btnUnlock[1]", "wait 1");
+        Assert.Contains("Tips: New role unlocked!", game.Screen());
+        Assert.Equal(8, (int)((dynamic)game.Call("ZModuleManager", "GetRoleDataModule")).RoleSelectedID);
+        game.Do("tap background", "wait 1");
+        Assert.Contains("lbl_LevelName: Level 5", game.Screen());
+    }
+
+    [Fact]
+    public void J57_TheLimitedOfferCountsDownAndAnUnpaidBuyGrantsNothing()
+    {
+        GameRun game = Game(", \"Chapter_ID_2\": 1, \"curLvl_Index\": 2");
+        game.Do("tap role[1]", "wait 1");
+        Assert.Contains("lblCountDown: ", game.Screen());
+        game.Do("tap btnBuy", "wait 1");
+        Assert.False(((dynamic)game.Call("ZModuleManager", "GetRoleDataModule")).GetRoleAsID(8).IsUnLock);
+        game.Do("tap btnLater", "wait 1");
+        Assert.DoesNotContain("lblCountDown", game.Screen());
+    }
+
+    [Fact]
+    public void J58_ALevelRoleIsBoughtWithStarsAndRefusedWhenShort()
+    {
+        GameRun game = Game(Cleared4 + ", \"StarCount\": 40");
+        game.Do("tap btnUnlock", "wait 1", "tap btnStar", "wait 0.5");
+        Assert.Contains("PromptText: Not enough stars.", game.Screen());
+        game = Game(Cleared4 + ", \"StarCount\": 60");
+        game.Do("tap btnUnlock", "wait 1", "tap btnStar", "wait 1");
+        Assert.Equal(10, Stars(game));
+        Assert.Contains("Tips: New role unlocked!", game.Screen());
+    }
+
+    [Fact]
+    public void J59_AfterLevel2AVideoLetsLevel3BePlayedWithRole8()
+    {
+        GameRun game = Game();
+        game.Do("tap btn[2]", "wait 1", "tap btn_Start", "wait 2");
+        game.Do(Enumerable.Range(0, 25).SelectMany(i => new[] { "tap", "wait 1" }).ToArray());
+        game.Do("wait 3", "tap btnVideo", "wait 3");
+        Assert.Contains("lbl_LevelName: Level 3", game.Screen());
+        Assert.Equal(1, (int)game.Call("ModulePrefs", "GetInt", "Watch_Video_Try_Role", 0));
+    }
+
+    [Fact]
+    public void J60_ARoleLevelsAheadOnlyTellsItsLevel()
+    {
+        GameRun game = Game(", \"Chapter_ID_2\": 1, \"curLvl_Index\": 2");
+        game.Do("tap role[2]", "wait 1");
+        Assert.Contains("lblDesc: Unlocks at level 5.", game.Screen());
+        game.Do("tap btnClose", "wait 1");
+        Assert.DoesNotContain("lblDesc", game.Screen());
     }
 }
