@@ -74,6 +74,7 @@ public class RoleTests
         game.Do("tap btn_Unlock", "wait 1");
         Assert.Contains("lbl_Chip_Num: 0/10", game.Screen());
         Assert.Contains("lbl_Chip_Name: Role pieces", game.Screen());
+        Assert.Contains("btn_TurnChip does not take a tap", game.Do("tap btn_TurnChip"));
         game.Do("tap btn_CloseChip", "wait 1");
         Assert.DoesNotContain("lbl_Chip_Num", game.Screen());
     }
@@ -108,6 +109,15 @@ public class RoleTests
         Assert.Contains("btn_UpNormalSkill does not take a tap", game.Do("tap btn_UpNormalSkill"));
         game.Do("tap btn_CloseUpNormalSkill", "tap UIRoleUI_ItemView(Clone)[2]", "wait 1", "tap btn_NormalSkill_1", "wait 1");
         Assert.DoesNotContain("lbl_UpNormalSkill", game.Screen());
+    }
+
+    [Fact]
+    public void J55_ASkillAtItsTopShowsMaxWithoutTheButton()
+    {
+        GameRun game = Roles(1, ", \"StarCount\": 500, \"Prefs_RoleAttr_SkillNormal_1_1\": 5");
+        game.Do("tap btn_NormalSkill_1", "wait 1");
+        Assert.Contains("lbl_UpNormalSkill: Max level", game.Screen());
+        Assert.DoesNotContain("[btn_UpNormalSkill]", game.Screen());
     }
 
     [Fact]
