@@ -66,6 +66,8 @@ public class ZGameLauncher : MonoBehaviour
         gameObject.AddComponent<UmengUtils>();
         gameObject.AddComponent<FlurryTools>();
         gameObject.AddComponent<BoxManager>();
+        gameObject.AddComponent<FBMessage>();
+        gameObject.AddComponent<FBRanking>();
     }
 
     /// <summary>
