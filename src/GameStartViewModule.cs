@@ -1532,6 +1532,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
             return;
 
         }
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.m_RankingViewModule);
         viewState = ViewState.OptionsView;
         SwitchSubView();
 
