@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -65,16 +64,17 @@ public class ZTutorialManager
         public bool IsCompleter;
     }
 
-    public static ZTutorialManager instance;
+    public static ZTutorialManager instance = new ZTutorialManager();
 
     /// <summary>
-    /// The tutorial running now.
+    /// The tutorial running now (the one the open tutorial view walks through), or null.
     /// </summary>
     public TutorialItem GetTutorialItem
     {
         get
         {
-            throw new NotImplementedException("issue 15");
+            TutorialViewModule view = getTutorialView();
+            return view == null ? null : view.tutorialItem;
         }
     }
 
@@ -83,16 +83,23 @@ public class ZTutorialManager
     /// </summary>
     public static PlayViewModule GetViewByType(string view)
     {
-        throw new NotImplementedException("issue 15");
+        return ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<PlayViewModule>(view);
     }
 
+    /// <summary>
+    /// The tutorial view while a tutorial shows, else null.
+    /// </summary>
     public TutorialViewModule getTutorialView()
     {
-        throw new NotImplementedException("issue 15");
+        if (!ZEntity<ZViewSystemManager>.GetEntity().IsOpened(ViewNames.TutorialViewModule))
+        {
+            return null;
+        }
+        return ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<TutorialViewModule>(ViewNames.TutorialViewModule);
     }
 
     public void closeTutorial()
     {
-        throw new NotImplementedException("issue 15");
+        ZEntity<ZViewSystemManager>.GetEntity().CloseView(ViewNames.TutorialViewModule);
     }
 }
