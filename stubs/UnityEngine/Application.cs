@@ -29,10 +29,20 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
+        /// <summary>The phone has a connection; the servers behind it are what cannot be reached.</summary>
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
+
         public static void Quit()
         {
             EngineHost.Quit();
         }
+    }
+
+    public enum NetworkReachability
+    {
+        NotReachable = 0,
+        ReachableViaCarrierDataNetwork = 1,
+        ReachableViaLocalAreaNetwork = 2
     }
 
     public enum RuntimePlatform
