@@ -133,7 +133,7 @@ public class ViewTools
     /// </summary>
     public static bool ShowConnectTips()
     {
-        if (System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable())
+        if (Application.internetReachability != NetworkReachability.NotReachable)
         {
             return false;
         }
