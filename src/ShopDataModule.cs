@@ -196,7 +196,8 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
 
     /// <summary>
     /// Gives the entry's rewards (item 1 stars, 2 diamonds, 11-19 role pieces, 21-29 props) and
-    /// tells the listeners: gift packs as eRechargeType.礼包, other entries by their ID.
+    /// tells the listeners: gift packs as eRechargeType.礼包, other entries by their ID; the removal
+    /// of ads also as RemoveADSucess.
     /// </summary>
     void OnPaid(Z_Shop_Config config)
     {
@@ -215,6 +216,10 @@ public class ShopDataModule : IZDataInterface, ZEventExecute
             {
                 PropsDataModule.GetInstance.SetPropCount((PropsDataModule.PropType)award.roleID, reward.num);
             }
+        }
+        if (config.type == (int)ShopItemType.RemoveAD)
+        {
+            EventDispatcher.Instance.InvokeTrigger(EventNameList.RemoveADSucess, true);
         }
         EventDispatcher.Instance.InvokeTrigger(EventNameList.RechargeSucess, config.type == (int)ShopItemType.Gift ? (int)eRechargeType.礼包 : config.ID);
     }
