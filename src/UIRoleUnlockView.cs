@@ -4,7 +4,7 @@ using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// Time-limited offer popup. OnBuyRole buys shop config 63, and a RechargeSucess event carrying 64
+/// Time-limited offer popup. OnBuyRole buys shop config 63, and a RechargeSucess event carrying 63
 /// grants role 8.
 /// </summary>
 public class UIRoleUnlockLimitView : MonoBehaviour
@@ -60,9 +60,9 @@ public class UIRoleUnlockLimitView : MonoBehaviour
 
     private void OnRechargeSucess(object obj)
     {
-        // The payload must be a boxed int or the cast throws. Any id other than 64 is ignored.
+        // The payload must be a boxed int or the cast throws. Any id other than 63 is ignored.
         int obj_id = (int) obj;
-         if (obj_id == 64)
+         if (obj_id == 63)
         {
             DoVideoReward();
         }
