@@ -34,7 +34,7 @@ public class SaleViewModule : IZViewInterface
         lbl_Name = dic["lbl_Name"].GetComponent<UILabel>();
         lbl_Price = dic["lbl_Price"].GetComponent<UILabel>();
         lbl_Time = dic["lbl_Time"].GetComponent<UILabel>();
-        UIEventListener.Get(dic["btn_Buy"]).onClick = go => ShopDM.BuyItem(HomePageDM.showID);
+        UIEventListener.Get(dic["btn_Buy"]).onClick = OnClickBuy;
         UIEventListener.Get(dic["btn_Close"]).onClick = go => ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
         return root;
     }
@@ -72,10 +72,20 @@ public class SaleViewModule : IZViewInterface
         lbl_Time.text = new System.TimeSpan(0, 0, (int)obj).ToString();
     }
 
+    private void OnClickBuy(GameObject go)
+    {
+        UmengUtils.m_builder.SendMessageByID(GAEventType.UI_Store_StarterPack_Buy, HomePageDM.showID.ToString());
+        if (!ViewTools.ShowConnectTips())
+        {
+            ShopDM.BuyItem(HomePageDM.showID);
+        }
+    }
+
     private void OnRechargeSucess(object obj)
     {
         if ((int)obj == HomePageDM.showID)
         {
+            UmengUtils.m_builder.SendMessageByID(GAEventType.Store_StarterPack, HomePageDM.showID.ToString());
             HomePageDM.BuyHomePageGift();
             ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
         }
