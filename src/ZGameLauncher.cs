@@ -61,6 +61,9 @@ public class ZGameLauncher : MonoBehaviour
             sunEffect.name = sunLayout.name;
         }
 
+        // The scene's web requests (starter pack settings, store, remote switches).
+        gameObject.AddComponent<WWW_Add>();
+        gameObject.AddComponent<WWW_Banner>();
         gameObject.AddComponent<IronSourceEvents>();
         // The scene's analytics objects.
         gameObject.AddComponent<UmengUtils>();
@@ -137,6 +140,7 @@ public class ZGameLauncher : MonoBehaviour
         viewSystem.RegisterView(new UIBoxWindowView());
         viewSystem.RegisterView(new SettingViewModule());
         viewSystem.RegisterView(new SaleViewModule());
+        viewSystem.RegisterView(new SaleToolsViewModule());
 
         // The game state before the main menu: its view reads the game controller, and the
         // controller must hear On_EnterChapterLvl before the main menu does.
