@@ -97,6 +97,14 @@ public class PlayerSession
             UICamera.Tap(null);
             return;
         }
+        // NAME[n]: the n-th (from 1) of several objects that take a tap under that name.
+        int nth = 1;
+        if (name.EndsWith("]") && name.LastIndexOf('[') > 0)
+        {
+            int open = name.LastIndexOf('[');
+            nth = int.Parse(name.Substring(open + 1, name.Length - open - 2));
+            name = name.Substring(0, open);
+        }
         List<GameObject> found = Find(name);
         if (found.Count == 0)
         {
@@ -105,8 +113,8 @@ public class PlayerSession
         }
         // Where several objects carry the name, the one that takes a tap is meant.
         List<GameObject> tappable = found.Where(TakesTap).ToList();
-        GameObject go = (tappable.Count > 0 ? tappable : found)[0];
-        if (tappable.Count > 1)
+        GameObject go = (tappable.Count > 0 ? tappable : found)[Math.Min(nth, Math.Max(tappable.Count, 1)) - 1];
+        if (tappable.Count > 1 && nth == 1)
             m_out.WriteLine(tappable.Count + " objects named " + name + " take a tap; tapped " + PathOf(go) + " (use a path A/B)");
         if (!UICamera.Tap(go))
             m_out.WriteLine(name + " does not take a tap");
