@@ -61,6 +61,9 @@ public class ZGameLauncher : MonoBehaviour
             sunEffect.name = sunLayout.name;
         }
 
+        // The scene's web requests (starter pack settings, store, remote switches).
+        gameObject.AddComponent<WWW_Add>();
+        gameObject.AddComponent<WWW_Banner>();
         gameObject.AddComponent<IronSourceEvents>();
         // The scene's analytics objects.
         gameObject.AddComponent<UmengUtils>();
@@ -133,12 +136,16 @@ public class ZGameLauncher : MonoBehaviour
         viewSystem.RegisterView(new UIRoleUnlockViewVideoModule());
         viewSystem.RegisterView(new UIRoleUnlockViewLimitModule());
         viewSystem.RegisterView(new CustomspassViewModule());
+        viewSystem.RegisterView(new Customspass_2ViewModule());
+        viewSystem.RegisterView(new CustomspassVideoViewModule());
+        viewSystem.RegisterView(new ColliderViewModule());
         viewSystem.RegisterView(new WarningViewModule());
         viewSystem.RegisterView(new RankingViewModule());
         viewSystem.RegisterView(new OpenBoxViewModule());
         viewSystem.RegisterView(new UIBoxWindowView());
         viewSystem.RegisterView(new SettingViewModule());
         viewSystem.RegisterView(new SaleViewModule());
+        viewSystem.RegisterView(new SaleToolsViewModule());
 
         // The game state before the main menu: its view reads the game controller, and the
         // controller must hear On_EnterChapterLvl before the main menu does.
