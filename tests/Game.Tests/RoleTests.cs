@@ -68,7 +68,7 @@ public class RoleTests
     }
 
     [Fact]
-    public void J53_WithoutPiecesTheUnlockOffersTheWheel()
+    public void J53_WithoutPiecesTheUnlockOffersTheWheelOnceItWasShown()
     {
         GameRun game = Roles(2);
         game.Do("tap btn_Unlock", "wait 1");
@@ -77,6 +77,9 @@ public class RoleTests
         Assert.Contains("btn_TurnChip does not take a tap", game.Do("tap btn_TurnChip"));
         game.Do("tap btn_CloseChip", "wait 1");
         Assert.DoesNotContain("lbl_Chip_Num", game.Screen());
+        game = Roles(2, ", \"Turn_AlreadyShow\": 1");
+        game.Do("tap btn_Unlock", "wait 1", "tap btn_TurnChip", "wait 1");
+        Assert.Contains("== UITurntableUIView", game.Screen());
     }
 
     [Fact]
