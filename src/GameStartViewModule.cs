@@ -1193,6 +1193,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 // RoleCoin puts the unlock button in the locked state, and RoleLock puts it in the
                 // can-unlock state. UnLockHandler acts on m_roleLockType as set here.
                 m_roleLockType = RoleLockType.Role_Lock;
+                UnlockButton.gameObject.SetActive(true);
                 bgBoxCollider.enabled = false;
                 HAND.SetActive(false);
                 PomptLabel.gameObject.SetActive(false);
@@ -1203,6 +1204,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 break;
             case ZEventTypeList.RoleLock:
                 m_roleLockType = RoleLockType.Role_CanUnlock;
+                UnlockButton.gameObject.SetActive(true);
                 bgBoxCollider.enabled = false;
                 HAND.SetActive(false);
                 PomptLabel.gameObject.SetActive(false);
@@ -1538,6 +1540,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
             return;
 
         }
+        ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.m_RankingViewModule);
         viewState = ViewState.OptionsView;
         SwitchSubView();
 

@@ -61,12 +61,17 @@ public class ZGameLauncher : MonoBehaviour
             sunEffect.name = sunLayout.name;
         }
 
+        // The scene's web requests (starter pack settings, store, remote switches).
+        gameObject.AddComponent<WWW_Add>();
+        gameObject.AddComponent<WWW_Banner>();
         gameObject.AddComponent<IronSourceEvents>();
         // The scene's analytics objects.
         gameObject.AddComponent<UmengUtils>();
         gameObject.AddComponent<FlurryTools>();
         gameObject.AddComponent<BoxManager>();
         gameObject.AddComponent<ShareUtils>();
+        gameObject.AddComponent<FBMessage>();
+        gameObject.AddComponent<FBRanking>();
     }
 
     /// <summary>
@@ -141,6 +146,7 @@ public class ZGameLauncher : MonoBehaviour
         viewSystem.RegisterView(new UIBoxWindowView());
         viewSystem.RegisterView(new SettingViewModule());
         viewSystem.RegisterView(new SaleViewModule());
+        viewSystem.RegisterView(new SaleToolsViewModule());
 
         // The game state before the main menu: its view reads the game controller, and the
         // controller must hear On_EnterChapterLvl before the main menu does.
