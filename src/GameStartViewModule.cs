@@ -1128,7 +1128,8 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     bool alreadyViewVideo;
     void OnViewVideo(object mValue)
     {
-        if (isViewBoxVideo) { return; }
+        // Only the star video this menu started (VideoSpriteClick) pays the +100.
+        if (isViewBoxVideo || !alreadyViewVideo) { return; }
         if (mValue == null)
         {
             return;

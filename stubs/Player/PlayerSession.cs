@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: builds the start scene and runs the frame loop on the engine stand-in,
-// driven by text commands (tap NAME, tap, wait SECONDS, screen, quit); see README.
+// driven by text commands (tap NAME, tap, drag DIRECTION, wait SECONDS, screen, quit); see README.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -56,6 +56,9 @@ public class PlayerSession
             case "tap":
                 Tap(arg);
                 break;
+            case "drag":
+                Drag(arg);
+                break;
             case "wait":
                 float seconds;
                 if (arg == null || !float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
@@ -70,7 +73,7 @@ public class PlayerSession
                 Quit();
                 return false;
             default:
-                m_out.WriteLine("unknown command: " + parts[0] + " (tap NAME, tap, wait SECONDS, screen, quit)");
+                m_out.WriteLine("unknown command: " + parts[0] + " (tap NAME, tap, drag DIRECTION, wait SECONDS, screen, quit)");
                 break;
         }
         Wait(0.1f);
@@ -87,6 +90,23 @@ public class PlayerSession
     public void Quit()
     {
         EngineHost.Quit();
+    }
+
+    /// <summary>A swipe of 300 pixels from the screen centre: left, right, up or down.</summary>
+    void Drag(string direction)
+    {
+        Vector3 move;
+        switch (direction)
+        {
+            case "left": move = new Vector3(-300, 0, 0); break;
+            case "right": move = new Vector3(300, 0, 0); break;
+            case "up": move = new Vector3(0, 300, 0); break;
+            case "down": move = new Vector3(0, -300, 0); break;
+            default:
+                m_out.WriteLine("drag needs a direction: left, right, up or down");
+                return;
+        }
+        EngineHost.Drag(move);
     }
 
     void Tap(string name)

@@ -7,6 +7,7 @@
 //                            folder. Set it before the first PlayerPrefs call.
 //   void RunFrame(float dt)  one frame of dt seconds of game time (order below)
 //   void Tap()               mouse button 0 is down during the next frame and up during the frame after
+//   void Drag(Vector3 delta) mouse button 0 goes down at the screen centre, moves by delta over five frames, goes up
 //   void Pause(bool paused)  OnApplicationPause(paused) to every behaviour on an active object
 //   void Quit()              OnApplicationQuit to every behaviour, then PlayerPrefs.Save(); Application.Quit() calls it
 //   bool HasQuit             true once Quit() ran (the host may stop its loop)
@@ -61,6 +62,11 @@ namespace UnityEngine
         public static void Tap()
         {
             Input.QueueTap();
+        }
+
+        public static void Drag(Vector3 delta)
+        {
+            Input.QueueDrag(delta, 5);
         }
 
         public static void RunFrame(float dt)

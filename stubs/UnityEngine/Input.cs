@@ -1,86 +1,63 @@
 // Stand-in for Unity's Input (UnityEngine); see README.
-// No keyboard or touch here: EngineHost.Tap() presses mouse button 0 for one frame and releases it the next.
+// No keyboard or touch here: EngineHost.Tap() presses mouse button 0 for one frame and releases it the next;
+// EngineHost.Drag() presses it, moves it over a few frames and releases it.
 
 namespace UnityEngine
 {
     public static class Input
     {
-        private static int s_QueuedTaps;
-        // 0 = idle, 1 = button 0 went down this frame, 2 = button 0 went up this frame
-        private static int s_Phase;
-
-        internal static void QueueTap()
+        // One entry a frame: the button's phase (0 idle, 1 went down, 2 held, 3 went up) and where the finger is.
+        private struct Sample
         {
-            s_QueuedTaps++;
+            public int phase;
+            public Vector3 position;
         }
 
-        internal static void NextFrame()
-        {
-            if (s_Phase == 1)
-            {
-                s_Phase = 2;
-                return;
-            }
-            s_Phase = 0;
-            if (s_QueuedTaps > 0)
-            {
-                s_QueuedTaps--;
-                s_Phase = 1;
-            }
-        }
+        private static readonly System.Collections.Generic.Queue<Sample> s_Queued = new System.Collections.Generic.Queue<Sample>();
+        private static Sample s_Current = new Sample { position = Centre };
 
-        public static bool GetMouseButtonDown(int button) { return button == 0 && s_Phase == 1; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Phase == 2; }
-        public static bool GetMouseButton(int button) { return button == 0 && s_Phase == 1; }
-
-        public static Vector3 mousePosition
+        private static Vector3 Centre
         {
             get { return new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f); }
         }
 
-        public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
+        /// <summary>A tap: the button goes down in one frame and up in the next, at the centre of the screen.</summary>
+        internal static void QueueTap()
+        {
+            QueueDrag(Vector3.zero, 0);
+        }
 
-        public static int touchCount { get { return 0; } }
+        /// <summary>A drag from the centre by delta: down, held while it moves over the given frames, up.</summary>
+        internal static void QueueDrag(Vector3 delta, int moveFrames)
+        {
+            s_Queued.Enqueue(new Sample { phase = 1, position = Centre });
+            for (int i = 1; i <= moveFrames; i++)
+            {
+                s_Queued.Enqueue(new Sample { phase = 2, position = Centre + delta * ((float)i / moveFrames) });
+            }
+            s_Queued.Enqueue(new Sample { phase = 3, position = Centre + delta });
+        }
+
+        internal static void NextFrame()
+        {
+            s_Current = s_Queued.Count > 0 ? s_Queued.Dequeue() : new Sample { position = s_Current.position };
+        }
+
+        public static bool GetMouseButtonDown(int button) { return button == 0 && s_Current.phase == 1; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && s_Current.phase == 3; }
+        public static bool GetMouseButton(int button) { return button == 0 && (s_Current.phase == 1 || s_Current.phase == 2); }
+
+        public static Vector3 mousePosition
+        {
+            get { return s_Current.position; }
+        }
+
+        public static bool GetKeyDown(KeyCode key) { return false; }
     }
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        A = 97,
-        B = 98,
-        C = 99,
-        D = 100,
-        E = 101,
-        F = 102,
-        G = 103,
-        H = 104,
         I = 105,
-        J = 106,
-        K = 107,
-        L = 108,
-        M = 109,
-        N = 110,
-        O = 111,
-        P = 112,
-        Q = 113,
-        R = 114,
-        S = 115,
-        T = 116,
-        U = 117,
-        V = 118,
-        W = 119,
-        X = 120,
-        Y = 121,
-        Z = 122,
-        Mouse0 = 323,
-        Mouse1 = 324,
-        Mouse2 = 325
+        U = 117
     }
 }

@@ -25,15 +25,6 @@ public class WheelThemeLeagueTests
         return ((dynamic)game.Call("ZModuleManager", "GetGameDataModule")).GetDiamond();
     }
 
-    /// <summary>What a drag on the theme carousel sends: its start, then its end with the drag's direction.</summary>
-    static void Drag(GameRun game, string direction)
-    {
-        dynamic events = game.Call("EventDispatcher", "Instance");
-        events.InvokeTrigger(1025, null);
-        events.InvokeTrigger(1026, Enum.Parse(game.FindType("DragDirection"), direction));
-        game.Do("wait 0.5");
-    }
-
     [Fact]
     public void J63_ADiamondSpinCostsFiveGivesItsPrizeAndTheNextCostsTen()
     {
@@ -81,7 +72,7 @@ public class WheelThemeLeagueTests
     {
         GameRun game = Menu(", \"Diamond\": 300");
         game.Do("tap btn_Theme", "wait 1");
-        Drag(game, "Up");
+        game.Do("drag up", "wait 0.5");
         game.Do("tap unlockBtn");
         Assert.Equal(0, Diamonds(game));
         Assert.DoesNotContain("[unlockBtn]", game.Screen());
@@ -93,7 +84,7 @@ public class WheelThemeLeagueTests
     {
         GameRun game = Menu(", \"Diamond\": 299");
         game.Do("tap btn_Theme", "wait 1");
-        Drag(game, "Up");
+        game.Do("drag up", "wait 0.5");
         game.Do("tap unlockBtn");
         Assert.Contains("PromptText: Not enough diamonds.", game.Screen());
         Assert.Contains("[unlockBtn]", game.Screen());
@@ -105,7 +96,7 @@ public class WheelThemeLeagueTests
     {
         GameRun game = Menu(", \"Theme_Unlock_1\": 1");
         game.Do("tap btn_Theme", "wait 1");
-        Drag(game, "Up");
+        game.Do("drag up", "wait 0.5");
         game.Do("tap selectBtn", "wait 1");
         dynamic data = game.Call("ZModuleManager", "GetGameDataModule");
         Assert.Equal("Point1", data.ThemeDM.curThemeType.ToString());
@@ -118,7 +109,7 @@ public class WheelThemeLeagueTests
     {
         GameRun game = Menu("");
         game.Do("tap btn_Theme", "wait 1");
-        Drag(game, "Up");
+        game.Do("drag up", "wait 0.5");
         game.Do("tap tryOneBtn", "wait 3");
         dynamic data = game.Call("ZModuleManager", "GetGameDataModule");
         Assert.Equal("Point1", data.ThemeDM.curThemeType.ToString());
