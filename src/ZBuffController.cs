@@ -144,8 +144,10 @@ public class ZBuffController : MonoBehaviour
                 return new BuffJump();
             case BuffType.JumpCannon3:
                 return new BuffJumpCannon();
+            case BuffType.NewCannon:
+                return new BuffNewCannon();
             default:
-                throw new System.NotImplementedException("issue 11");
+                throw new System.ArgumentException("no buff " + buffType);
         }
     }
 

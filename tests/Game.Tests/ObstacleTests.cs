@@ -91,6 +91,16 @@ public class ObstacleTests
         Assert.False((bool)Data(game).IsEquipShield);
     }
 
+    /// <summary>The new-cannon prop taken into a run keeps a held cannon from blowing up while it lasts.</summary>
+    [Fact]
+    public void TheNewCannonPropKeepsAHeldCannonFromBlowingUp()
+    {
+        GameRun game = Run(",\"KeyPropHave_NewCannon\":1,\"KeyPropCheck_NewCannon\":1");
+        string screen = game.Do(Taps(2, "wait 10", "screen"));
+        Assert.DoesNotContain("UIRespawnUIView", screen);
+        Assert.True(Has(game, "NewCannon"));
+    }
+
     [Fact]
     public void ASwitchOpensTheGateForARocketRideAndTurnsBackInTime()
     {
