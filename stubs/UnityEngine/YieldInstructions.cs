@@ -1,5 +1,5 @@
 // Stand-in for Unity's coroutine yield types (UnityEngine): YieldInstruction, Coroutine, WaitForSeconds,
-// WaitForEndOfFrame, CustomYieldInstruction, AsyncOperation; see README. EngineHost runs the coroutines.
+// WaitForEndOfFrame, AsyncOperation; see README. EngineHost runs the coroutines.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,24 +51,8 @@ namespace UnityEngine
     {
     }
 
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current { get { return null; } }
-
-        public bool MoveNext() { return keepWaiting; }
-
-        public virtual void Reset()
-        {
-        }
-    }
-
-    /// <summary>Every operation here completes at once (nothing loads in the background).</summary>
+    /// <summary>What UnityWebRequest.Send returns; a coroutine yielding it resumes the next frame.</summary>
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
-
-        public float progress { get { return 1f; } }
     }
 }
