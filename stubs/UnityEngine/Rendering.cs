@@ -1,5 +1,5 @@
 // Stand-in for Unity's rendering types (UnityEngine): Renderer, MeshRenderer, SkinnedMeshRenderer, SpriteRenderer,
-// MeshFilter, Material, Shader, Texture, Texture2D, RenderTexture, Sprite, Mesh, TextAsset; see README.
+// MeshFilter, Material, Texture, Texture2D, RenderTexture, Sprite, Mesh, TextAsset; see README.
 // Nothing is drawn: each keeps what is set on it.
 using System.Text;
 
@@ -10,28 +10,10 @@ namespace UnityEngine
         private bool m_Enabled = true;
         private Material[] m_Materials = new Material[0];
         private int m_SortingOrder;
-        private string m_SortingLayerName = "Default";
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
-        public bool isVisible { get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; } }
-
         public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-
-        public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
-
-        public Material sharedMaterial
-        {
-            get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set
-            {
-                if (m_Materials.Length == 0)
-                {
-                    m_Materials = new Material[1];
-                }
-                m_Materials[0] = value;
-            }
-        }
 
         public Material[] sharedMaterials
         {
@@ -46,7 +28,7 @@ namespace UnityEngine
             {
                 if (m_Materials.Length == 0)
                 {
-                    m_Materials = new Material[] { new Material((Shader)null) };
+                    m_Materials = new Material[] { new Material() };
                 }
                 else if (m_Materials[0] != null && !m_Materials[0].m_IsInstance)
                 {
@@ -54,23 +36,6 @@ namespace UnityEngine
                 }
                 return m_Materials[0];
             }
-            set { sharedMaterial = value; }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                for (int i = 0; i < m_Materials.Length; i++)
-                {
-                    if (m_Materials[i] != null && !m_Materials[i].m_IsInstance)
-                    {
-                        m_Materials[i] = new Material(m_Materials[i]) { m_IsInstance = true, name = m_Materials[i].name + " (Instance)" };
-                    }
-                }
-                return (Material[])m_Materials.Clone();
-            }
-            set { sharedMaterials = value; }
         }
     }
 
@@ -88,81 +53,36 @@ namespace UnityEngine
     public sealed class SpriteRenderer : Renderer
     {
         private Sprite m_Sprite;
-        private Color m_Color = Color.white;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
-        public Color color { get { return m_Color; } set { m_Color = value; } }
     }
 
     public sealed class MeshFilter : Component
     {
         private Mesh m_SharedMesh;
-        private bool m_MeshIsInstance;
 
-        public Mesh sharedMesh { get { return m_SharedMesh; } set { m_SharedMesh = value; m_MeshIsInstance = false; } }
-
-        /// <summary>As Unity: the first use makes the filter's own copy of its shared mesh.</summary>
-        public Mesh mesh
-        {
-            get
-            {
-                if (m_SharedMesh == null)
-                {
-                    m_SharedMesh = new Mesh();
-                    m_MeshIsInstance = true;
-                }
-                else if (!m_MeshIsInstance)
-                {
-                    m_SharedMesh = Object.Instantiate(m_SharedMesh);
-                    m_MeshIsInstance = true;
-                }
-                return m_SharedMesh;
-            }
-            set { sharedMesh = value; }
-        }
-    }
-
-    public sealed class Shader : Object
-    {
-        private Shader()
-        {
-        }
-
-        public static Shader Find(string name)
-        {
-            Shader s = new Shader();
-            s.name = name;
-            return s;
-        }
+        public Mesh sharedMesh { get { return m_SharedMesh; } set { m_SharedMesh = value; } }
     }
 
     public class Material : Object
     {
         internal bool m_IsInstance;
-        private Shader m_Shader;
         private Color m_Color = Color.white;
         private Texture m_MainTexture;
         private int m_RenderQueue = -1;
 
-        public Material(Shader shader)
+        internal Material()
         {
-            m_Shader = shader;
         }
 
-        public Material(Material source)
+        internal Material(Material source)
         {
-            m_Shader = source.m_Shader;
             m_Color = source.m_Color;
             m_MainTexture = source.m_MainTexture;
             m_RenderQueue = source.m_RenderQueue;
             name = source.name;
         }
 
-        private Material()
-        {
-        }
-
-        public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
         public Color color { get { return m_Color; } set { m_Color = value; } }
         public Texture mainTexture { get { return m_MainTexture; } set { m_MainTexture = value; } }
         public int renderQueue { get { return m_RenderQueue; } set { m_RenderQueue = value; } }
@@ -185,12 +105,6 @@ namespace UnityEngine
     {
         private Texture2D()
         {
-        }
-
-        public Texture2D(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -221,7 +135,7 @@ namespace UnityEngine
 
     public sealed class Mesh : Object
     {
-        public Mesh()
+        private Mesh()
         {
         }
     }
@@ -231,13 +145,8 @@ namespace UnityEngine
     {
         private byte[] m_Bytes = new byte[0];
 
-        public TextAsset()
+        private TextAsset()
         {
-        }
-
-        public TextAsset(string text)
-        {
-            m_Bytes = Encoding.UTF8.GetBytes(text ?? "");
         }
 
         internal static TextAsset FromBytes(string name, byte[] bytes)
@@ -256,8 +165,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_Bytes, start, m_Bytes.Length - start);
             }
         }
-
-        public byte[] bytes { get { return m_Bytes; } }
 
         public override string ToString() { return text; }
     }
