@@ -1,6 +1,5 @@
-// Stand-in for Unity's animation types (UnityEngine): Animator, Animation, AnimationState, TrackedReference;
-// see README. Nothing is animated: each keeps what is set on it (the state played, speed, parameters).
-using System.Collections;
+// Stand-in for Unity's animation types (UnityEngine): Animator, Animation, AnimationState, ParticleSystem;
+// see README. Nothing is animated: each keeps what is set on it (the state played, speed).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +8,6 @@ namespace UnityEngine
     {
         private float m_Speed = 1f;
         private string m_CurrentState;
-        private readonly Dictionary<string, object> m_Parameters = new Dictionary<string, object>();
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
 
@@ -21,49 +19,13 @@ namespace UnityEngine
             m_CurrentState = stateName;
         }
 
-        public void Play(string stateName, int layer)
-        {
-            m_CurrentState = stateName;
-        }
-
         public void Play(string stateName, int layer, float normalizedTime)
         {
             m_CurrentState = stateName;
         }
-
-        public void SetTrigger(string name) { m_Parameters[name] = true; }
-        public void ResetTrigger(string name) { m_Parameters.Remove(name); }
-        public void SetBool(string name, bool value) { m_Parameters[name] = value; }
-        public void SetInteger(string name, int value) { m_Parameters[name] = value; }
-        public void SetFloat(string name, float value) { m_Parameters[name] = value; }
-
-        public bool GetBool(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is bool && (bool)v;
-        }
-
-        public int GetInteger(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is int ? (int)v : 0;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return m_Parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-        }
     }
 
-    public class TrackedReference
-    {
-        protected TrackedReference()
-        {
-        }
-    }
-
-    public sealed class AnimationState : TrackedReference
+    public sealed class AnimationState
     {
         private readonly string m_Name;
 
@@ -79,10 +41,9 @@ namespace UnityEngine
         public bool enabled { get; set; }
     }
 
-    public sealed class Animation : Behaviour, IEnumerable
+    public sealed class Animation : Behaviour
     {
         private readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
-        private string m_Playing;
 
         /// <summary>The state of that name (created on first use: the clips themselves are not here).</summary>
         public AnimationState this[string name]
@@ -99,32 +60,12 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying { get { return m_Playing != null; } }
-
-        public bool Play()
-        {
-            return m_Playing != null;
-        }
-
         public bool Play(string animation)
         {
             AnimationState s = this[animation];
             s.enabled = true;
             s.time = 0f;
-            m_Playing = animation;
             return true;
-        }
-
-        public bool IsPlaying(string name) { return m_Playing == name; }
-
-        public void Stop()
-        {
-            m_Playing = null;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return m_States.Values.GetEnumerator();
         }
     }
 
@@ -135,17 +76,9 @@ namespace UnityEngine
 
         public bool isPlaying { get { return m_IsPlaying; } }
 
-        public bool isStopped { get { return !m_IsPlaying; } }
-
         public float duration { get { return m_Duration; } }
 
         public void Play() { m_IsPlaying = true; }
-        public void Play(bool withChildren) { m_IsPlaying = true; }
         public void Stop() { m_IsPlaying = false; }
-        public void Stop(bool withChildren) { m_IsPlaying = false; }
-        public void Pause() { m_IsPlaying = false; }
-        public void Clear()
-        {
-        }
     }
 }
