@@ -9,7 +9,7 @@
 //   void Tap()               mouse button 0 is down during the next frame and up during the frame after
 //   void Drag(Vector3 delta) mouse button 0 goes down at the screen centre, moves by delta over five frames, goes up
 //   void Pause(bool paused)  OnApplicationPause(paused) to every behaviour on an active object
-//   void Quit()              OnApplicationQuit to every behaviour, then PlayerPrefs.Save(); Application.Quit() calls it
+//   void Quit()              OnApplicationQuit to every behaviour, then PlayerPrefs.Save()
 //   bool HasQuit             true once Quit() ran (the host may stop its loop)
 //   IEnumerable<GameObject> SceneRoots()   root objects of the scene, active or not, in creation order
 //   List<Exception> Errors   every exception thrown by game code called from the engine (also printed to stderr)
@@ -226,17 +226,6 @@ namespace UnityEngine
             if (type == typeof(Transform))
             {
                 return go.transform;
-            }
-            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                Type[] needed = new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 };
-                foreach (Type t in needed)
-                {
-                    if (t != null && go.GetComponent(t) == null)
-                    {
-                        AddComponent(go, t);
-                    }
-                }
             }
             Component c;
             try
