@@ -24,19 +24,18 @@ namespace UnityEngine
             set { m_IsTrigger = value; }
         }
 
-        /// <summary>World-space box: position + center * lossyScale, size * |lossyScale|, rotation ignored.</summary>
-        public Bounds bounds
+        /// <summary>World-space box: centred on the position, size * |lossyScale|, rotation ignored.</summary>
+        internal Bounds bounds
         {
             get
             {
                 Transform t = transform;
                 Vector3 scale = t.lossyScale;
                 Vector3 abs = new Vector3(Math.Abs(scale.x), Math.Abs(scale.y), Math.Abs(scale.z));
-                return new Bounds(t.position + Vector3.Scale(LocalCenter, scale), Vector3.Scale(LocalSize, abs));
+                return new Bounds(t.position, Vector3.Scale(LocalSize, abs));
             }
         }
 
-        internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
         internal virtual Vector3 LocalSize { get { return Vector3.zero; } }
 
         internal override void OnAttached() { s_All.Add(this); }
@@ -54,14 +53,7 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        private Vector3 m_Center = Vector3.zero;
         private Vector3 m_Size = Vector3.one;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
 
         public Vector3 size
         {
@@ -69,20 +61,12 @@ namespace UnityEngine
             set { m_Size = value; }
         }
 
-        internal override Vector3 LocalCenter { get { return m_Center; } }
         internal override Vector3 LocalSize { get { return m_Size; } }
     }
 
     public class SphereCollider : Collider
     {
-        private Vector3 m_Center = Vector3.zero;
         private float m_Radius = 0.5f;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
 
         public float radius
         {
@@ -90,27 +74,20 @@ namespace UnityEngine
             set { m_Radius = value; }
         }
 
-        internal override Vector3 LocalCenter { get { return m_Center; } }
         internal override Vector3 LocalSize { get { return new Vector3(m_Radius * 2f, m_Radius * 2f, m_Radius * 2f); } }
     }
 
-    /// <summary>What OnCollisionEnter receives: the other collider and its object.</summary>
+    /// <summary>What OnCollisionEnter receives: the other collider's object.</summary>
     public class Collision
     {
         private readonly Collider m_Collider;
-
-        public Collision()
-        {
-        }
 
         internal Collision(Collider other)
         {
             m_Collider = other;
         }
 
-        public Collider collider { get { return m_Collider; } }
-        public GameObject gameObject { get { return m_Collider != null ? m_Collider.gameObject : null; } }
-        public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
+        public GameObject gameObject { get { return m_Collider.gameObject; } }
     }
 
     /// <summary>One physics step per frame: overlap test by a sweep on x, contact pairs tracked between steps.</summary>
