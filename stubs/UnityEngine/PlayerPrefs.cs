@@ -1,8 +1,8 @@
 // Stand-in for Unity's PlayerPrefs (UnityEngine); see README.
-// Values are kept in memory, typed as Unity keeps them (int, float, string). The file is read at first use
+// Values are kept in memory, typed as Unity keeps them (int, string). The file is read at first use
 // and written by Save() (and by EngineHost.Quit): EngineHost.PlayerPrefsPath if set, else $UNITY_PLAYERPREFS,
 // else PlayerPrefs.json in the working folder. File format (JSON):
-//   { "ints": { "key": 1 }, "floats": { "key": 0.5 }, "strings": { "key": "text" } }
+//   { "ints": { "key": 1 }, "strings": { "key": "text" } }
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,7 +18,6 @@ namespace UnityEngine
         private sealed class FileModel
         {
             public Dictionary<string, int> ints { get; set; }
-            public Dictionary<string, float> floats { get; set; }
             public Dictionary<string, string> strings { get; set; }
         }
 
@@ -73,13 +72,6 @@ namespace UnityEngine
                         s_Values[kv.Key] = kv.Value;
                     }
                 }
-                if (model.floats != null)
-                {
-                    foreach (KeyValuePair<string, float> kv in model.floats)
-                    {
-                        s_Values[kv.Key] = kv.Value;
-                    }
-                }
                 if (model.strings != null)
                 {
                     foreach (KeyValuePair<string, string> kv in model.strings)
@@ -99,7 +91,6 @@ namespace UnityEngine
             FileModel model = new FileModel
             {
                 ints = new Dictionary<string, int>(),
-                floats = new Dictionary<string, float>(),
                 strings = new Dictionary<string, string>()
             };
             foreach (KeyValuePair<string, object> kv in Values)
@@ -107,10 +98,6 @@ namespace UnityEngine
                 if (kv.Value is int)
                 {
                     model.ints[kv.Key] = (int)kv.Value;
-                }
-                else if (kv.Value is float)
-                {
-                    model.floats[kv.Key] = (float)kv.Value;
                 }
                 else
                 {
@@ -130,11 +117,7 @@ namespace UnityEngine
 
         public static void DeleteKey(string key) { Values.Remove(key); }
 
-        public static void DeleteAll() { Values.Clear(); }
-
         public static void SetInt(string key, int value) { Values[key] = value; }
-
-        public static void SetFloat(string key, float value) { Values[key] = value; }
 
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 
@@ -145,16 +128,6 @@ namespace UnityEngine
             object v;
             return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
         }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-        }
-
-        public static string GetString(string key) { return GetString(key, ""); }
 
         public static string GetString(string key, string defaultValue)
         {
