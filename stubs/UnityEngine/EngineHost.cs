@@ -79,7 +79,6 @@ namespace UnityEngine
 
             if (Time.deltaTime > 0f)
             {
-                Time.fixedDeltaTime = Time.deltaTime;
                 RunMessage("FixedUpdate");
                 PhysicsStep.Step();
             }

@@ -4,12 +4,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random s_random = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            s_random = new System.Random(seed);
-        }
+        private static readonly System.Random s_random = new System.Random();
 
         /// <summary>min inclusive, max exclusive (returns min when max &lt;= min), as Unity.</summary>
         public static int Range(int min, int max)
@@ -26,7 +21,5 @@ namespace UnityEngine
         {
             return min + (float)s_random.NextDouble() * (max - min);
         }
-
-        public static float value { get { return (float)s_random.NextDouble(); } }
     }
 }

@@ -9,13 +9,10 @@ namespace UnityEngine
         private static float s_DeltaTime;
         private static float s_UnscaledDeltaTime;
         private static float s_TimeScale = 1f;
-        private static float s_FixedDeltaTime = 0.02f;
         private static int s_FrameCount;
 
         public static float time { get { return (float)s_Time; } }
-        public static float timeSinceLevelLoad { get { return (float)s_Time; } }
         public static float deltaTime { get { return s_DeltaTime; } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
         public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
         public static int frameCount { get { return s_FrameCount; } }
@@ -24,12 +21,6 @@ namespace UnityEngine
         {
             get { return s_TimeScale; }
             set { s_TimeScale = value < 0f ? 0f : value; }
-        }
-
-        public static float fixedDeltaTime
-        {
-            get { return s_FixedDeltaTime; }
-            set { s_FixedDeltaTime = value; }
         }
 
         internal static void Advance(float dt)
