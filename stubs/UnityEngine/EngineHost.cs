@@ -169,11 +169,6 @@ namespace UnityEngine
             s_Roots.Remove(go);
         }
 
-        internal static int RootIndex(GameObject go)
-        {
-            return s_Roots.IndexOf(go);
-        }
-
         private static List<MonoBehaviour> AllSceneBehaviours()
         {
             List<MonoBehaviour> result = new List<MonoBehaviour>();

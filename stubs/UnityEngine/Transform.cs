@@ -128,34 +128,6 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return m_Parent != null ? m_Parent.m_Children.IndexOf(this) : EngineHost.RootIndex(m_GameObject);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if (m_Parent == null)
-            {
-                return;
-            }
-            List<Transform> list = m_Parent.m_Children;
-            list.Remove(this);
-            if (index < 0)
-            {
-                index = 0;
-            }
-            if (index > list.Count)
-            {
-                index = list.Count;
-            }
-            list.Insert(index, this);
-        }
-
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
         public bool IsChildOf(Transform parent)
         {
             Transform t = this;
@@ -203,9 +175,6 @@ namespace UnityEngine
             }
             return cur;
         }
-
-        [Obsolete("FindChild has been deprecated. Use Find instead.")]
-        public Transform FindChild(string n) { return Find(n); }
 
         public IEnumerator GetEnumerator()
         {
@@ -274,7 +243,6 @@ namespace UnityEngine
         public Vector3 eulerAngles
         {
             get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         /// <summary>World scale, ignoring the skew a rotated parent would add.</summary>
@@ -283,22 +251,10 @@ namespace UnityEngine
             get { return m_Parent != null ? Vector3.Scale(m_Parent.lossyScale, m_LocalScale) : m_LocalScale; }
         }
 
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        }
-
         public Vector3 up
         {
             get { return rotation * Vector3.up; }
             set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        }
-
-        public Vector3 forward
-        {
-            get { return rotation * Vector3.forward; }
-            set { rotation = Quaternion.FromToRotation(Vector3.forward, value); }
         }
 
         public Vector3 TransformPoint(Vector3 position)
@@ -319,29 +275,14 @@ namespace UnityEngine
             return new Vector3(SafeDiv(v.x, m_LocalScale.x), SafeDiv(v.y, m_LocalScale.y), SafeDiv(v.z, m_LocalScale.z));
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return InverseTransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 TransformDirection(Vector3 direction)
         {
             return rotation * direction;
         }
 
-        public Vector3 TransformDirection(float x, float y, float z)
-        {
-            return TransformDirection(new Vector3(x, y, z));
-        }
-
         public Vector3 InverseTransformDirection(Vector3 direction)
         {
             return Quaternion.Inverse(rotation) * direction;
-        }
-
-        public Vector3 InverseTransformDirection(float x, float y, float z)
-        {
-            return InverseTransformDirection(new Vector3(x, y, z));
         }
     }
 }
