@@ -795,12 +795,12 @@ namespace UnityEngine
                 due.Reverse();
                 foreach (Object o in due)
                 {
-                    DestroyNow(o, false);
+                    DestroyNow(o);
                 }
             }
         }
 
-        internal static void DestroyNow(Object obj, bool allowDestroyingAssets)
+        private static void DestroyNow(Object obj)
         {
             if (Object.IsNativeNull(obj))
             {
@@ -809,7 +809,7 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
-                DestroyGameObject(go, allowDestroyingAssets);
+                DestroyGameObject(go);
                 return;
             }
             if (obj is Transform)
@@ -820,7 +820,7 @@ namespace UnityEngine
             Component c = obj as Component;
             if (c != null)
             {
-                if (c.m_GameObject != null && !c.m_GameObject.m_InScene && !allowDestroyingAssets)
+                if (c.m_GameObject != null && !c.m_GameObject.m_InScene)
                 {
                     Debug.LogError("Destroying assets is not permitted to avoid data loss.");
                     return;
@@ -831,9 +831,9 @@ namespace UnityEngine
             obj.m_Destroyed = true;
         }
 
-        private static void DestroyGameObject(GameObject go, bool allowDestroyingAssets)
+        private static void DestroyGameObject(GameObject go)
         {
-            if (!go.m_InScene && !allowDestroyingAssets)
+            if (!go.m_InScene)
             {
                 Debug.LogError("Destroying assets is not permitted to avoid data loss.");
                 return;

@@ -21,7 +21,7 @@ namespace UnityEngine
         private static readonly Dictionary<Type, FieldInfo[]> s_FieldCache = new Dictionary<Type, FieldInfo[]>();
         private static readonly Dictionary<Type, FieldInfo[]> s_ValueFieldCache = new Dictionary<Type, FieldInfo[]>();
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, bool setPose, Vector3 position, Quaternion rotation)
+        internal static Object Clone(Object original, bool setPose, Vector3 position, Quaternion rotation)
         {
             if (Object.IsNativeNull(original))
             {
@@ -48,23 +48,8 @@ namespace UnityEngine
             copy.name = go.name + "(Clone)";
 
             Transform t = copy.m_Transform;
-            if (worldSpace && parent != null)
-            {
-                Vector3 wp = go.m_Transform.position;
-                Quaternion wr = go.m_Transform.rotation;
-                Vector3 ws = go.m_Transform.lossyScale;
-                MarkInScene(t);
-                t.SetParentRaw(parent);
-                t.position = wp;
-                t.rotation = wr;
-                Vector3 ps = parent.lossyScale;
-                t.m_LocalScale = new Vector3(ps.x != 0f ? ws.x / ps.x : ws.x, ps.y != 0f ? ws.y / ps.y : ws.y, ps.z != 0f ? ws.z / ps.z : ws.z);
-            }
-            else
-            {
-                MarkInScene(t);
-                t.SetParentRaw(parent);
-            }
+            MarkInScene(t);
+            t.SetParentRaw(null);
             if (setPose)
             {
                 t.position = position;
