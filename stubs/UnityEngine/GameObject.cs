@@ -163,25 +163,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> result = new List<GameObject>();
-            foreach (GameObject go in FindObjectsOfType<GameObject>())
-            {
-                if (go.m_Tag == tag)
-                {
-                    result.Add(go);
-                }
-            }
-            return result.ToArray();
-        }
-
         // ---- Components ----
 
         public T AddComponent<T>() where T : Component
@@ -212,30 +193,10 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            for (int i = 0; i < m_Components.Count; i++)
-            {
-                Component c = m_Components[i];
-                if (!c.m_Destroyed && c.GetType().Name == type)
-                {
-                    return c;
-                }
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> result = new List<T>();
             CollectComponents(typeof(T), result);
-            return result.ToArray();
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            List<Component> result = new List<Component>();
-            CollectComponents(type, result);
             return result.ToArray();
         }
 
@@ -261,12 +222,7 @@ namespace UnityEngine
             return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
         }
 
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        private Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy)
             {
@@ -313,21 +269,6 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> result = new List<Component>();
-            if (includeInactive || activeInHierarchy)
-            {
-                CollectInChildren(m_Transform, type, includeInactive, result);
-            }
-            return result.ToArray();
-        }
-
         private static void CollectInChildren<T>(Transform t, Type type, bool includeInactive, List<T> result)
         {
             GameObject go = t.m_GameObject;
@@ -347,7 +288,7 @@ namespace UnityEngine
             return (T)(object)GetComponentInParent(typeof(T));
         }
 
-        public Component GetComponentInParent(Type type)
+        private Component GetComponentInParent(Type type)
         {
             Transform t = m_Transform;
             while (t != null)
@@ -363,11 +304,6 @@ namespace UnityEngine
                 t = t.m_Parent;
             }
             return null;
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
         }
 
         public T[] GetComponentsInParent<T>(bool includeInactive)
@@ -387,16 +323,6 @@ namespace UnityEngine
 
         // ---- Messages ----
 
-        public void SendMessage(string methodName)
-        {
-            EngineHost.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            EngineHost.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, SendMessageOptions options)
         {
             EngineHost.SendMessage(this, methodName, null, false, options);
@@ -405,26 +331,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             EngineHost.SendMessage(this, methodName, value, true, options);
-        }
-
-        public void BroadcastMessage(string methodName)
-        {
-            EngineHost.BroadcastMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter)
-        {
-            EngineHost.BroadcastMessage(this, methodName, parameter, true, SendMessageOptions.RequireReceiver);
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options)
-        {
-            EngineHost.BroadcastMessage(this, methodName, null, false, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            EngineHost.BroadcastMessage(this, methodName, parameter, true, options);
         }
     }
 
