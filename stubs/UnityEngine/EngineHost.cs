@@ -1,8 +1,6 @@
 // Stand-in for the Unity player loop (UnityEngine). Not Unity API: the host side of the stand-in.
 //
 // EngineHost drives the game's objects the way Unity's player does. API for the host (player stand-in, tests):
-//   string AssetsRoot        where Resources.Load looks: <AssetsRoot>/Resources/<path>.prefab|.txt|.json|.bytes
-//                            (default: <AppContext.BaseDirectory>/Assets)
 //   string PlayerPrefsPath   PlayerPrefs file; null = $UNITY_PLAYERPREFS, else PlayerPrefs.json in the working
 //                            folder. Set it before the first PlayerPrefs call.
 //   void RunFrame(float dt)  one frame of dt seconds of game time (order below)
@@ -29,9 +27,7 @@ namespace UnityEngine
 {
     public static class EngineHost
     {
-        private static string s_AssetsRoot = Path.Combine(AppContext.BaseDirectory, "Assets");
         private static readonly List<Exception> s_Errors = new List<Exception>();
-
         private static readonly List<GameObject> s_Roots = new List<GameObject>();
         private static readonly List<MonoBehaviour> s_Live = new List<MonoBehaviour>();
         private static List<MonoBehaviour> s_PendingStart = new List<MonoBehaviour>();
@@ -42,11 +38,8 @@ namespace UnityEngine
         private static int s_PhaseTick;
         private static bool s_Quit;
 
-        public static string AssetsRoot
-        {
-            get { return s_AssetsRoot; }
-            set { s_AssetsRoot = value; }
-        }
+        /// <summary>Where Resources.Load looks: &lt;AssetsRoot&gt;/Resources/&lt;path&gt;.prefab|.txt|.json|.bytes.</summary>
+        internal static readonly string AssetsRoot = Path.Combine(AppContext.BaseDirectory, "Assets");
 
         public static string PlayerPrefsPath { get; set; }
 
@@ -425,21 +418,13 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, bool hasArg, SendMessageOptions options)
-        {
-            if (!SendMessageNoCheck(go, name, value, hasArg) && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + name + " has no receiver!");
-            }
-        }
-
-        private static bool SendMessageNoCheck(GameObject go, string name, object value, bool hasArg)
+        /// <summary>GameObject.SendMessage: every live MonoBehaviour of an active object (the game never asks for a receiver).</summary>
+        internal static void SendMessage(GameObject go, string name, object value, bool hasArg)
         {
             if (Object.IsNativeNull(go) || !go.activeInHierarchy)
             {
-                return false;
+                return;
             }
-            bool received = false;
             foreach (Component c in go.m_Components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
@@ -447,28 +432,14 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                bool sent = hasArg ? CallMessage(mb, name, value) : CallMessage(mb, name);
-                received |= sent;
-            }
-            return received;
-        }
-
-        internal static void BroadcastMessage(GameObject go, string name, object value, bool hasArg, SendMessageOptions options)
-        {
-            if (Object.IsNativeNull(go))
-            {
-                return;
-            }
-            List<GameObject> all = new List<GameObject>();
-            CollectObjects(go.m_Transform, all);
-            bool received = false;
-            foreach (GameObject g in all)
-            {
-                received |= SendMessageNoCheck(g, name, value, hasArg);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + name + " has no receiver!");
+                if (hasArg)
+                {
+                    CallMessage(mb, name, value);
+                }
+                else
+                {
+                    CallMessage(mb, name);
+                }
             }
         }
 

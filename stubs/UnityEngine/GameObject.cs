@@ -325,18 +325,17 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, SendMessageOptions options)
         {
-            EngineHost.SendMessage(this, methodName, null, false, options);
+            EngineHost.SendMessage(this, methodName, null, false);
         }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
-            EngineHost.SendMessage(this, methodName, value, true, options);
+            EngineHost.SendMessage(this, methodName, value, true);
         }
     }
 
     public enum SendMessageOptions
     {
-        RequireReceiver = 0,
         DontRequireReceiver = 1
     }
 }
