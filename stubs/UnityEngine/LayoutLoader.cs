@@ -3,25 +3,24 @@
 //
 // One object per line; two spaces of indent per level below the root (the first line):
 //
-//   Name [@x,y,z] [active=false] [tag=T] [layer=N] [rot=x,y,z] [scale=x,y,z] [: Comp [member=value ...] Comp2 ...]
+//   Name [@x,y,z] [active=false] [tag=T] [rot=x,y,z] [: Comp [member=value ...] Comp2 ...]
 //
 //   @x,y,z          local position
 //   active=false    the object starts inactive (activeSelf false)
-//   tag=T, layer=N  GameObject.tag / GameObject.layer
-//   rot=x,y,z       local Euler angles; scale=x,y,z local scale
+//   tag=T           GameObject.tag
+//   rot=x,y,z       local Euler angles
 //   : Comp ...      components by simple type name (or full name), searched in this engine's assembly first, then
 //                   in the other assemblies of the engine's AssemblyLoadContext. "Transform" names the object's
 //                   own Transform (to set its members).
 //   member=value    after a component: sets that component's field or property (public or not, declared in the
-//                   type or a base). Values by the member's type: string (a "quoted string" may hold spaces;
-//                   \n is a newline), int, float, bool, enum by name, Vector3 x,y,z, Vector2 x,y, Color r,g,b[,a],
+//                   type or a base). Values by the member's type: string (a "quoted string" may hold spaces),
+//                   int, float, bool, enum by name, Vector3 x,y,z, Vector2 x,y, Color r,g,b[,a],
 //                   Quaternion as Euler x,y,z; arrays and List<T> take elements separated by ';'; a [Serializable]
 //                   class takes field:value pairs separated by ','.
 //                   A GameObject/Transform/Component member takes an object path from the root ("." is the root,
 //                   "Cannon1/Barrel" a descendant), or "path#TypeName" for a given component on it (default: the
-//                   member's type). "res:Some/Path" loads an asset with Resources.Load (a prefab, a text, a
-//                   placeholder texture, ...). "null" sets null. Values are applied in file order once the whole
-//                   hierarchy is built, so references may point forward.
+//                   member's type); another asset member is loaded with Resources.Load. Values are applied in
+//                   file order once the whole hierarchy is built, so references may point forward.
 //   # comment       a '#' that starts a token begins a comment (inside a token, as in path#Type, it does not)
 //   "Name (1)"      names with spaces are quoted
 using System;
@@ -260,25 +259,10 @@ namespace UnityEngine
                 case "tag":
                     go.tag = value;
                     return;
-                case "layer":
-                    int layer;
-                    if (int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out layer))
-                    {
-                        go.layer = layer;
-                        return;
-                    }
-                    break;
                 case "rot":
                     if (TryParseVector(value, out vec))
                     {
                         go.transform.localEulerAngles = vec;
-                        return;
-                    }
-                    break;
-                case "scale":
-                    if (TryParseVector(value, out vec))
-                    {
-                        go.transform.localScale = vec;
                         return;
                     }
                     break;
@@ -379,11 +363,7 @@ namespace UnityEngine
             {
                 if (type == typeof(string))
                 {
-                    value = token.Quoted ? s : s.Replace("\\n", "\n");
-                    return true;
-                }
-                if (!token.Quoted && s == "null" && !type.IsValueType)
-                {
+                    value = s;
                     return true;
                 }
                 if (type == typeof(bool))
@@ -462,16 +442,6 @@ namespace UnityEngine
                 }
                 if (typeof(Object).IsAssignableFrom(type))
                 {
-                    if (s.StartsWith("res:"))
-                    {
-                        value = Resources.Load(s.Substring(4), type);
-                        if (value == null)
-                        {
-                            error = "no asset '" + s.Substring(4) + "'";
-                            return false;
-                        }
-                        return true;
-                    }
                     if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(Object))
                     {
                         return TryResolvePath(s, type, root, out value, out error);
