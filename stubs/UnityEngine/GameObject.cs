@@ -23,14 +23,6 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         internal GameObject(string name, bool inScene)
         {
             base.SetObjectName(name ?? "");
@@ -304,21 +296,6 @@ namespace UnityEngine
                 t = t.m_Parent;
             }
             return null;
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<T> result = new List<T>();
-            Transform t = m_Transform;
-            while (t != null)
-            {
-                if (includeInactive || t.m_GameObject.activeInHierarchy)
-                {
-                    t.m_GameObject.CollectComponents(typeof(T), result);
-                }
-                t = t.m_Parent;
-            }
-            return result.ToArray();
         }
 
         // ---- Messages ----
