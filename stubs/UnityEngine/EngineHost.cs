@@ -164,17 +164,13 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> AllSceneBehaviours()
         {
-            List<MonoBehaviour> result = new List<MonoBehaviour>();
+            List<Component> comps = new List<Component>();
             foreach (GameObject root in s_Roots.ToArray())
             {
-                CollectBehaviours(root.m_Transform, result);
+                CollectComponents(root.m_Transform, comps);
             }
-            return result;
-        }
-
-        private static void CollectBehaviours(Transform t, List<MonoBehaviour> result)
-        {
-            foreach (Component c in t.m_GameObject.m_Components)
+            List<MonoBehaviour> result = new List<MonoBehaviour>();
+            foreach (Component c in comps)
             {
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb != null)
@@ -182,10 +178,7 @@ namespace UnityEngine
                     result.Add(mb);
                 }
             }
-            for (int i = 0; i < t.m_Children.Count; i++)
-            {
-                CollectBehaviours(t.m_Children[i], result);
-            }
+            return result;
         }
 
         private static void CollectComponents(Transform t, List<Component> result)
