@@ -92,18 +92,12 @@ namespace UnityEngine
 
         // ---- Find ----
 
-        /// <summary>Finds an active scene object by name, or by path "a/b" (a leading '/' anchors at a root).</summary>
+        /// <summary>Finds an active scene object by name (depth first, roots in creation order).</summary>
         public static GameObject Find(string name)
         {
-            if (name == null)
-            {
-                return null;
-            }
-            bool rootOnly = name.StartsWith("/");
-            string[] parts = name.Trim('/').Split('/');
             foreach (GameObject root in EngineHost.SceneRoots())
             {
-                GameObject found = FindIn(root.m_Transform, parts, rootOnly);
+                GameObject found = FindIn(root.m_Transform, name);
                 if (found != null)
                 {
                     return found;
@@ -112,41 +106,20 @@ namespace UnityEngine
             return null;
         }
 
-        private static GameObject FindIn(Transform t, string[] parts, bool rootOnly)
+        private static GameObject FindIn(Transform t, string name)
         {
             GameObject go = t.m_GameObject;
             if (go.m_Destroyed || !go.m_ActiveSelf)
             {
                 return null;
             }
-            if (go.name == parts[0])
+            if (go.name == name)
             {
-                Transform cur = t;
-                for (int i = 1; i < parts.Length && cur != null; i++)
-                {
-                    Transform next = null;
-                    foreach (Transform c in cur.m_Children)
-                    {
-                        if (c.m_GameObject.name == parts[i] && c.m_GameObject.m_ActiveSelf && !c.m_GameObject.m_Destroyed)
-                        {
-                            next = c;
-                            break;
-                        }
-                    }
-                    cur = next;
-                }
-                if (cur != null)
-                {
-                    return cur.m_GameObject;
-                }
-            }
-            if (rootOnly)
-            {
-                return null;
+                return go;
             }
             for (int i = 0; i < t.m_Children.Count; i++)
             {
-                GameObject found = FindIn(t.m_Children[i], parts, false);
+                GameObject found = FindIn(t.m_Children[i], name);
                 if (found != null)
                 {
                     return found;
