@@ -1,11 +1,10 @@
 // Stand-in for Unity's AndroidJavaObject and AndroidJavaClass (UnityEngine); see README.
 // There is no Java VM here: calls do nothing and return default values; a Java object read from a
 // static field (the activity) is a handle of the same kind, so that calls on it do nothing too.
-using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         private readonly string m_ClassName;
 
@@ -30,10 +29,6 @@ namespace UnityEngine
                 return (FieldType)(object)new AndroidJavaObject(fieldName);
             }
             return default(FieldType);
-        }
-
-        public void Dispose()
-        {
         }
     }
 
