@@ -192,21 +192,37 @@ public class PlayerSession
             if (!view.gameObject.activeInHierarchy || view.GetComponent<Camera>() != null)
                 continue;
             m_out.WriteLine("== " + view.name);
-            Show(view);
+            Show(view, null);
         }
         m_out.WriteLine("==");
     }
 
-    void Show(Transform t)
+    /// <summary>
+    /// t and what lies below it, as far as a scroll view shows it: clip is the panel of the scroll view
+    /// t sits in, and what lies outside its clip area is scrolled out. A panel draws what lies below it,
+    /// under its own clip only, and shows nothing while its clip area is scrolled out entirely.
+    /// </summary>
+    void Show(Transform t, UIPanel clip)
     {
         if (!t.gameObject.activeInHierarchy)
             return;
-        UILabel label = t.GetComponent<UILabel>();
-        if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
-            m_out.WriteLine("  " + t.name + ": " + label.text.Replace("\n", " / "));
-        if (TakesTap(t.gameObject))
-            m_out.WriteLine("  [" + t.name + "]");
+        bool inside = clip == null || clip.IsVisible(t.position);
+        UIPanel panel = t.GetComponent<UIPanel>();
+        if (panel != null)
+        {
+            if (clip != null && !clip.IsVisible(panel))
+                return;
+            clip = t.GetComponent<UIScrollView>() != null ? panel : null;
+        }
+        if (inside)
+        {
+            UILabel label = t.GetComponent<UILabel>();
+            if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
+                m_out.WriteLine("  " + t.name + ": " + label.text.Replace("\n", " / "));
+            if (TakesTap(t.gameObject))
+                m_out.WriteLine("  [" + t.name + "]");
+        }
         for (int i = 0; i < t.childCount; i++)
-            Show(t.GetChild(i));
+            Show(t.GetChild(i), clip);
     }
 }

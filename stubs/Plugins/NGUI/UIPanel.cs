@@ -57,6 +57,31 @@ public class UIPanel : UIRect
         }
     }
 
+    /// <summary>Whether a world point lies in the clip area (host entry, as the next: the player's screen).</summary>
+    public bool IsVisible(Vector3 worldPos)
+    {
+        return Overlaps(worldPos, Vector2.zero);
+    }
+
+    /// <summary>Whether a panel below this one reaches into this clip area with its own.</summary>
+    public bool IsVisible(UIPanel child)
+    {
+        Vector2 c = child.clipCenter;
+        return Overlaps(child.transform.TransformPoint(new Vector3(c.x, c.y, 0f)), child.clipSize * 0.5f);
+    }
+
+    /// <summary>
+    /// Whether the area of halfSize around a world point reaches a pixel at least into the clip area
+    /// (a page a spring has all but moved out does not).
+    /// </summary>
+    bool Overlaps(Vector3 worldPos, Vector2 halfSize)
+    {
+        Vector3 p = transform.InverseTransformPoint(worldPos);
+        Vector2 c = clipCenter;
+        Vector2 reach = clipSize * 0.5f + halfSize - Vector2.one;
+        return Mathf.Abs(p.x - c.x) <= reach.x && Mathf.Abs(p.y - c.y) <= reach.y;
+    }
+
     /// <summary>
     /// How far content spanning min..max (panel space) must move to sit within the clip area: content
     /// smaller than the area is brought inside it, larger content is brought to cover it.
