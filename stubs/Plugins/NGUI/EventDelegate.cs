@@ -22,11 +22,6 @@ public class EventDelegate
         mCallback = call;
     }
 
-    public bool isValid
-    {
-        get { return mCallback != null || mTarget != null; }
-    }
-
     public bool Execute()
     {
         if (mCallback == null && mTarget != null)
@@ -62,17 +57,6 @@ public class EventDelegate
             EventDelegate del = list[i];
             if (del != null) del.Execute();
         }
-    }
-
-    public static bool IsValid(List<EventDelegate> list)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            EventDelegate del = list[i];
-            if (del != null && del.isValid) return true;
-        }
-        return false;
     }
 
     /// <summary>Adds the callback unless the list already has it; returns its entry.</summary>
@@ -115,35 +99,5 @@ public class EventDelegate
         if (list == null) return;
         list.Clear();
         list.Add(del);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            EventDelegate del = list[i];
-            if (del != null && del.Equals(callback))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            EventDelegate del = list[i];
-            if (del != null && del.Equals(ev))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
     }
 }
