@@ -5,9 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Base of the Tween* components. A tween plays while it is enabled: after delay seconds its factor
 /// runs from 0 to 1 over duration seconds (backwards when played in reverse), shaped by method and
-/// animationCurve, and each Update sets the tweened value. Time is game time, or unscaled time when
-/// ignoreTimeScale is set. A Once tween disables itself at its end and then runs onFinished; Loop starts
-/// over, PingPong turns round.
+/// animationCurve, and each Update sets the tweened value. Time is unscaled game time. A Once tween
+/// disables itself at its end and then runs onFinished; Loop starts over, PingPong turns round.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
@@ -29,7 +28,6 @@ public abstract class UITweener : MonoBehaviour
     public Method method = Method.Linear;
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
-    public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
     /// <summary>The game's TweenElement picks tweens by group and trigger.</summary>
@@ -42,13 +40,6 @@ public abstract class UITweener : MonoBehaviour
     float mFactor;
     bool mForward = true;
 
-    /// <summary>Where the tween is, 0 (from) to 1 (to).</summary>
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
     float amountPerDelta
     {
         get { return duration > 0f ? 1f / duration : 1000f; }
@@ -56,7 +47,7 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float delta = Time.unscaledDeltaTime;
         if (!mStarted)
         {
             mStarted = true;
