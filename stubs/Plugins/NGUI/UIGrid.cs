@@ -1,12 +1,10 @@
 // Stand-in for NGUI's UIGrid (NGUI plugin); see README.
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Lays its children out in cells of cellWidth x cellHeight, in child order, from the grid's origin
 /// rightwards and downwards (Horizontal) or downwards and rightwards (Vertical), starting a new line
-/// after maxPerLine cells when maxPerLine is above 0. With hideInactive, inactive children take no
-/// cell. It lays out at Start and on the Update after repositionNow is set, then disables itself
+/// after maxPerLine cells when maxPerLine is above 0. It lays out at Start and on the Update after repositionNow is set, then disables itself
 /// until asked again, as NGUI does.
 /// </summary>
 public class UIGrid : UIWidgetContainer
@@ -21,7 +19,6 @@ public class UIGrid : UIWidgetContainer
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    public bool hideInactive = false;
 
     bool mReposition;
 
@@ -53,20 +50,12 @@ public class UIGrid : UIWidgetContainer
     public void Reposition()
     {
         mReposition = false;
-        List<Transform> children = new List<Transform>();
         Transform t = transform;
+        int x = 0;
+        int y = 0;
         for (int i = 0; i < t.childCount; ++i)
         {
             Transform child = t.GetChild(i);
-            if (hideInactive && !child.gameObject.activeSelf) continue;
-            children.Add(child);
-        }
-
-        int x = 0;
-        int y = 0;
-        for (int i = 0; i < children.Count; ++i)
-        {
-            Transform child = children[i];
             float z = child.localPosition.z;
             if (arrangement == Arrangement.Horizontal)
                 child.localPosition = new Vector3(cellWidth * x, -cellHeight * y, z);
