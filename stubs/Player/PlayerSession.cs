@@ -114,7 +114,6 @@ public class PlayerSession
         if (name == null)
         {
             EngineHost.Tap();
-            UICamera.Tap(null);
             return;
         }
         // NAME[n]: the n-th (from 1) of several objects that take a tap under that name.

@@ -11,9 +11,6 @@ public class UICamera : MonoBehaviour
     static List<UICamera> sList = new List<UICamera>();
 
     public static GameObject selectedObject;
-    public static GameObject hoveredObject;
-    public static GameObject fallThrough;
-    public static Camera currentCamera;
     public static int dragCount = 0;
 
     /// <summary>The camera of the first enabled UICamera.</summary>
@@ -41,22 +38,14 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// Host entry: the player taps go. Delivers only when go is active in the hierarchy and has an
-    /// enabled collider; returns whether it delivered. A tap on nothing (null) sends OnClick to
-    /// fallThrough, if set, and returns false.
+    /// enabled collider; returns whether it delivered.
     /// </summary>
     public static bool Tap(GameObject go)
     {
-        if (go == null)
-        {
-            if (fallThrough != null) fallThrough.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            return false;
-        }
         if (!go.activeInHierarchy) return false;
         Collider col = go.GetComponent<Collider>();
         if (col == null || !col.enabled) return false;
 
-        currentCamera = mainCamera;
-        hoveredObject = go;
         selectedObject = go;
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
