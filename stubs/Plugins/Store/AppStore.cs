@@ -9,12 +9,8 @@ public static class AppStore
 {
     private static bool s_answerPaid;
 
-    /// <summary>The product of the last purchase asked for, or null if none was.</summary>
-    public static string LastProductId { get; private set; }
-
     public static void Purchase(string productId, Action<bool> onResult)
     {
-        LastProductId = productId;
         bool paid = s_answerPaid;
         PluginRunner.OnNextUpdate(() => onResult(paid));
     }
