@@ -13,29 +13,10 @@ using UnityEngine;
 /// </summary>
 public class iTween : MonoBehaviour
 {
+    /// <summary>The game names linear; easeOutExpo is iTween's default.</summary>
     public enum EaseType
     {
-        easeInQuad,
-        easeOutQuad,
-        easeInOutQuad,
-        easeInCubic,
-        easeOutCubic,
-        easeInOutCubic,
-        easeInQuart,
-        easeOutQuart,
-        easeInOutQuart,
-        easeInQuint,
-        easeOutQuint,
-        easeInOutQuint,
-        easeInSine,
-        easeOutSine,
-        easeInOutSine,
-        easeInExpo,
         easeOutExpo,
-        easeInOutExpo,
-        easeInCirc,
-        easeOutCirc,
-        easeInOutCirc,
         linear
     }
 
@@ -53,7 +34,6 @@ public class iTween : MonoBehaviour
     private Kind m_kind;
     private Hashtable m_args;
     private float m_time;
-    private float m_delay;
     private EaseType m_ease;
     private bool m_isLocal;
     private bool m_started;
@@ -88,9 +68,9 @@ public class iTween : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the object to "position" (a Vector3 or a Transform; or "x"/"y"/"z" for single axes), or
-    /// along "path" (Transform[] or Vector3[], from the current position when "movetopath" is true,
-    /// the default). Keys: time, delay, easetype, islocal, oncomplete, oncompletetarget, oncompleteparams.
+    /// Moves the object to "position" (a Vector3), or along "path" (Transform[], from the current
+    /// position when "movetopath" is true, the default). Keys: time, easetype, islocal, oncomplete,
+    /// oncompletetarget.
     /// </summary>
     public static void MoveTo(GameObject target, Hashtable args)
     {
@@ -135,7 +115,6 @@ public class iTween : MonoBehaviour
         tween.m_kind = kind;
         tween.m_args = clean;
         tween.m_time = clean.Contains("time") ? Convert.ToSingle(clean["time"]) : DefaultTime;
-        tween.m_delay = clean.Contains("delay") ? Convert.ToSingle(clean["delay"]) : 0f;
         tween.m_ease = clean.Contains("easetype") ? (EaseType)clean["easetype"] : DefaultEase;
         tween.m_isLocal = clean.Contains("islocal") && (bool)clean["islocal"];
     }
@@ -145,14 +124,6 @@ public class iTween : MonoBehaviour
         if (m_stopped)
         {
             return;
-        }
-        if (m_delay > 0f)
-        {
-            m_delay -= Time.deltaTime;
-            if (m_delay > 0f)
-            {
-                return;
-            }
         }
         if (!m_started)
         {
@@ -205,16 +176,9 @@ public class iTween : MonoBehaviour
         if (m_args.Contains("path"))
         {
             List<Vector3> points = new List<Vector3>();
-            if (m_args["path"] is Transform[] transforms)
+            foreach (Transform point in (Transform[])m_args["path"])
             {
-                foreach (Transform point in transforms)
-                {
-                    points.Add(m_isLocal ? point.localPosition : point.position);
-                }
-            }
-            else
-            {
-                points.AddRange((Vector3[])m_args["path"]);
+                points.Add(m_isLocal ? point.localPosition : point.position);
             }
             bool moveToPath = !m_args.Contains("movetopath") || (bool)m_args["movetopath"];
             if (moveToPath)
@@ -224,34 +188,7 @@ public class iTween : MonoBehaviour
             return points.ToArray();
         }
 
-        Vector3 target = current;
-        if (m_args.Contains("position"))
-        {
-            if (m_args["position"] is Transform targetTransform)
-            {
-                target = m_isLocal ? targetTransform.localPosition : targetTransform.position;
-            }
-            else
-            {
-                target = (Vector3)m_args["position"];
-            }
-        }
-        else
-        {
-            if (m_args.Contains("x"))
-            {
-                target.x = Convert.ToSingle(m_args["x"]);
-            }
-            if (m_args.Contains("y"))
-            {
-                target.y = Convert.ToSingle(m_args["y"]);
-            }
-            if (m_args.Contains("z"))
-            {
-                target.z = Convert.ToSingle(m_args["z"]);
-            }
-        }
-        return new Vector3[] { current, target };
+        return new Vector3[] { current, (Vector3)m_args["position"] };
     }
 
     private void Apply(float t)
@@ -302,15 +239,7 @@ public class iTween : MonoBehaviour
         if (m_args.Contains("oncomplete"))
         {
             GameObject receiver = m_args.Contains("oncompletetarget") ? (GameObject)m_args["oncompletetarget"] : gameObject;
-            string method = (string)m_args["oncomplete"];
-            if (m_args.Contains("oncompleteparams"))
-            {
-                receiver.SendMessage(method, m_args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
-            }
-            else
-            {
-                receiver.SendMessage(method, SendMessageOptions.DontRequireReceiver);
-            }
+            receiver.SendMessage((string)m_args["oncomplete"], SendMessageOptions.DontRequireReceiver);
         }
     }
 
@@ -369,53 +298,10 @@ public class iTween : MonoBehaviour
 
     private static float Ease(EaseType ease, float t)
     {
-        switch (ease)
+        if (ease == EaseType.easeOutExpo)
         {
-            case EaseType.easeInQuad: return EaseIn(t, 2f);
-            case EaseType.easeOutQuad: return EaseOut(t, 2f);
-            case EaseType.easeInOutQuad: return EaseInOut(t, 2f);
-            case EaseType.easeInCubic: return EaseIn(t, 3f);
-            case EaseType.easeOutCubic: return EaseOut(t, 3f);
-            case EaseType.easeInOutCubic: return EaseInOut(t, 3f);
-            case EaseType.easeInQuart: return EaseIn(t, 4f);
-            case EaseType.easeOutQuart: return EaseOut(t, 4f);
-            case EaseType.easeInOutQuart: return EaseInOut(t, 4f);
-            case EaseType.easeInQuint: return EaseIn(t, 5f);
-            case EaseType.easeOutQuint: return EaseOut(t, 5f);
-            case EaseType.easeInOutQuint: return EaseInOut(t, 5f);
-            case EaseType.easeInSine: return 1f - MathF.Cos(t * MathF.PI / 2f);
-            case EaseType.easeOutSine: return MathF.Sin(t * MathF.PI / 2f);
-            case EaseType.easeInOutSine: return (1f - MathF.Cos(t * MathF.PI)) / 2f;
-            case EaseType.easeInExpo: return t <= 0f ? 0f : MathF.Pow(2f, 10f * (t - 1f));
-            case EaseType.easeOutExpo: return t >= 1f ? 1f : 1f - MathF.Pow(2f, -10f * t);
-            case EaseType.easeInOutExpo:
-                if (t <= 0f || t >= 1f)
-                {
-                    return t;
-                }
-                return t < 0.5f ? MathF.Pow(2f, 20f * t - 10f) / 2f : (2f - MathF.Pow(2f, -20f * t + 10f)) / 2f;
-            case EaseType.easeInCirc: return 1f - MathF.Sqrt(1f - t * t);
-            case EaseType.easeOutCirc: return MathF.Sqrt(1f - (t - 1f) * (t - 1f));
-            case EaseType.easeInOutCirc:
-                return t < 0.5f
-                    ? (1f - MathF.Sqrt(1f - 4f * t * t)) / 2f
-                    : (MathF.Sqrt(1f - (2f * t - 2f) * (2f * t - 2f)) + 1f) / 2f;
-            default: return t;
+            return t >= 1f ? 1f : 1f - MathF.Pow(2f, -10f * t);
         }
-    }
-
-    private static float EaseIn(float t, float power)
-    {
-        return MathF.Pow(t, power);
-    }
-
-    private static float EaseOut(float t, float power)
-    {
-        return 1f - MathF.Pow(1f - t, power);
-    }
-
-    private static float EaseInOut(float t, float power)
-    {
-        return t < 0.5f ? MathF.Pow(2f * t, power) / 2f : 1f - MathF.Pow(2f - 2f * t, power) / 2f;
+        return t;
     }
 }
