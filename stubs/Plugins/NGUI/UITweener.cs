@@ -4,20 +4,12 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the Tween* components. A tween plays while it is enabled: after delay seconds its factor
-/// runs from 0 to 1 over duration seconds (backwards when played in reverse), shaped by method and
+/// runs from 0 to 1 over duration seconds (backwards when played in reverse), shaped by
 /// animationCurve, and each Update sets the tweened value. Time is unscaled game time. A Once tween
 /// disables itself at its end and then runs onFinished; Loop starts over, PingPong turns round.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method
-    {
-        Linear,
-        EaseIn,
-        EaseOut,
-        EaseInOut,
-    }
-
     public enum Style
     {
         Once,
@@ -25,7 +17,6 @@ public abstract class UITweener : MonoBehaviour
         PingPong,
     }
 
-    public Method method = Method.Linear;
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
     public float delay = 0f;
@@ -100,18 +91,6 @@ public abstract class UITweener : MonoBehaviour
     protected void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);
-        if (method == Method.EaseIn)
-        {
-            val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-        }
-        else if (method == Method.EaseOut)
-        {
-            val = Mathf.Sin(0.5f * Mathf.PI * val);
-        }
-        else if (method == Method.EaseInOut)
-        {
-            val = 0.5f - 0.5f * Mathf.Cos(Mathf.PI * val);
-        }
         OnUpdate(animationCurve != null ? animationCurve.Evaluate(val) : val, isFinished);
     }
 
@@ -173,7 +152,6 @@ public abstract class UITweener : MonoBehaviour
     {
         duration = newDuration;
         style = Style.Once;
-        method = Method.Linear;
         animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
         delay = 0f;
         mForward = true;
