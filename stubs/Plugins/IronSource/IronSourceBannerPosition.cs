@@ -1,6 +1,5 @@
 // Stand-in for the IronSource mediation SDK's IronSourceBannerPosition (global). See README.
 public enum IronSourceBannerPosition
 {
-    TOP = 1,
     BOTTOM = 2
 }
