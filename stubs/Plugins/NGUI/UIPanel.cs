@@ -57,7 +57,7 @@ public class UIPanel : UIRect
         }
     }
 
-    /// <summary>Whether a world point lies in the clip area (host entry, as the next: the player's screen).</summary>
+    /// <summary>Whether a world point lies in the clip area (this and the next: host entries for the player's screen).</summary>
     public bool IsVisible(Vector3 worldPos)
     {
         return Overlaps(worldPos, Vector2.zero);
