@@ -4,21 +4,12 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the Tween* components. A tween plays while it is enabled: after delay seconds its factor
-/// runs from 0 to 1 over duration seconds (backwards when played in reverse), shaped by method and
-/// animationCurve, and each Update sets the tweened value. Time is game time, or unscaled time when
-/// ignoreTimeScale is set. A Once tween disables itself at its end and then runs onFinished; Loop starts
-/// over, PingPong turns round.
+/// runs from 0 to 1 over duration seconds (backwards when played in reverse), shaped by
+/// animationCurve, and each Update sets the tweened value. Time is unscaled game time. A Once tween
+/// disables itself at its end and then runs onFinished; Loop starts over, PingPong turns round.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Method
-    {
-        Linear,
-        EaseIn,
-        EaseOut,
-        EaseInOut,
-    }
-
     public enum Style
     {
         Once,
@@ -26,10 +17,8 @@ public abstract class UITweener : MonoBehaviour
         PingPong,
     }
 
-    public Method method = Method.Linear;
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
-    public bool ignoreTimeScale = true;
     public float delay = 0f;
     public float duration = 1f;
     /// <summary>The game's TweenElement picks tweens by group and trigger.</summary>
@@ -42,13 +31,6 @@ public abstract class UITweener : MonoBehaviour
     float mFactor;
     bool mForward = true;
 
-    /// <summary>Where the tween is, 0 (from) to 1 (to).</summary>
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
-    }
-
     float amountPerDelta
     {
         get { return duration > 0f ? 1f / duration : 1000f; }
@@ -56,7 +38,7 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float delta = Time.unscaledDeltaTime;
         if (!mStarted)
         {
             mStarted = true;
@@ -109,18 +91,6 @@ public abstract class UITweener : MonoBehaviour
     protected void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);
-        if (method == Method.EaseIn)
-        {
-            val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-        }
-        else if (method == Method.EaseOut)
-        {
-            val = Mathf.Sin(0.5f * Mathf.PI * val);
-        }
-        else if (method == Method.EaseInOut)
-        {
-            val = 0.5f - 0.5f * Mathf.Cos(Mathf.PI * val);
-        }
         OnUpdate(animationCurve != null ? animationCurve.Evaluate(val) : val, isFinished);
     }
 
@@ -182,7 +152,6 @@ public abstract class UITweener : MonoBehaviour
     {
         duration = newDuration;
         style = Style.Once;
-        method = Method.Linear;
         animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
         delay = 0f;
         mForward = true;
