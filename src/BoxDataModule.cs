@@ -144,16 +144,19 @@ public class BoxDataModule : IZDataInterface, ZEventExecute
     }
 
     /// <summary>
-    /// The fixedReward field, "AwardType|num;...", empty for none.
+    /// The fixedReward field, "AwardType|num;..." as LevelBoxDataModule reads it, empty for none.
     /// </summary>
     public BoxFixedRewardInfo[] GetBoxFixedRewarInfo(Z_Box_Sheet1 element)
     {
-        return element.fixedReward.Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).Select(r =>
+        if (element.fixedReward.Length == 0)
         {
-            string[] v = r.Split('|');
+            return new BoxFixedRewardInfo[0];
+        }
+        return LevelBoxDataModule.GetInstance.GetRewardList(element.fixedReward).Select(r =>
+        {
             BoxFixedRewardInfo info = new BoxFixedRewardInfo();
-            info.type = (AwardType)int.Parse(v[0]);
-            info.num = int.Parse(v[1]);
+            info.type = (AwardType)r.itemID;
+            info.num = r.num;
             info.Name = ViewTools.GetAwardTypeName(info.type);
             return info;
         }).ToArray();
