@@ -140,7 +140,7 @@ public class GameDataModule : IZDataInterface, ZEventExecute
     public float playerPosition_Y;
 
     /// <summary>
-    /// The safe-cannon prop is on. No prop, buff or skill of the tables turns it on.
+    /// The safe-cannon prop is on (BuffNewCannon).
     /// </summary>
     public bool IsSafeCannon;
 
