@@ -14,11 +14,6 @@ public class GameApp
 
     public T GetState<T>(string name)
     {
-        object state;
-        if (!m_stateDic.TryGetValue(name, out state))
-        {
-            throw new KeyNotFoundException("No game state is named " + name);
-        }
-        return (T)state;
+        return (T)m_stateDic[name];
     }
 }
