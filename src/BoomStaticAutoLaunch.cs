@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// A fixed cannon that launches by itself m_launchDelay seconds after the player enters it; it
+/// A fixed cannon that launches by itself LaunchDelay seconds after the player enters it; it
 /// never gets a safe pad.
 /// </summary>
 public class BoomStaticAutoLaunch : ZSBoomAbstract
 {
-    public float m_launchDelay = 0.3f;
+    private const float LaunchDelay = 0.3f;
 
     // It stays as the layout put it: there is no motion to reset, start or stop.
     public override void ResetData()
@@ -34,7 +34,7 @@ public class BoomStaticAutoLaunch : ZSBoomAbstract
     protected override void OnFull()
     {
         base.OnFull();
-        Invoke("AutoLaunch", m_launchDelay);
+        Invoke("AutoLaunch", LaunchDelay);
     }
 
     void AutoLaunch()
