@@ -17,11 +17,6 @@ public class SaleViewModule : IZViewInterface
         get { return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<HomepageGiftDataModule>(DataNames.HomepageGift); }
     }
 
-    private ShopDataModule ShopDM
-    {
-        get { return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<ShopDataModule>(DataNames.ShopDataModule); }
-    }
-
     public string GetName()
     {
         return ViewNames.SaleViewModule;
@@ -41,7 +36,7 @@ public class SaleViewModule : IZViewInterface
 
     public void ViewOpen()
     {
-        Z_Shop_Config config = ShopDM.GetShopConfigByID(HomePageDM.showID);
+        Z_Shop_Config config = ZModuleManager.GetShopDataModule().GetShopConfigByID(HomePageDM.showID);
         lbl_Name.text = ZLanguageManager.GetInfoByID(config.nameIndex);
         lbl_Price.text = ShopDataModule.GetPriceLanguage(ShopDataModule.GetShopPointByID(config.pointID).price);
         OnTimer(HomePageDM.GetLeftLimitTime());
@@ -77,7 +72,7 @@ public class SaleViewModule : IZViewInterface
         UmengUtils.m_builder.SendMessageByID(GAEventType.UI_Store_StarterPack_Buy, HomePageDM.showID.ToString());
         if (!ViewTools.ShowConnectTips())
         {
-            ShopDM.BuyItem(HomePageDM.showID);
+            ZModuleManager.GetShopDataModule().BuyItem(HomePageDM.showID);
         }
     }
 

@@ -309,7 +309,7 @@ public class ViewTools
     /// </summary>
     public static void OpenBoxView(bool flag, int boxID)
     {
-        ZEntity<ZDataSystemController>.GetEntity().GetDataModule<BoxDataModule>(DataNames.BoxDataModule).showBoxID = boxID;
+        ZModuleManager.GetGameDataModule().BoxDM.showBoxID = boxID;
         ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.OPENBOX_VIEW);
     }
 
