@@ -391,9 +391,7 @@ public class ViewTools
 
     public static TweenElement PlayForwardAsType(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        tween = tween ?? new TweenElement(transform);
-        tween.PlayForwardAsType(type, group);
-        return tween;
+        return PlayTweenElement_Once(tween, transform, type, group);
     }
 
     /// <summary>
@@ -408,8 +406,7 @@ public class ViewTools
 
     public static TweenElement ClearTweenElement(TweenElement tween, Transform transform, TweentriggerType type, int group)
     {
-        tween = tween ?? new TweenElement(transform);
-        tween.Reset(type, group);
+        tween = ResetTweenElement(tween, transform, type, group);
         tween.StopTweenAll();
         return tween;
     }
