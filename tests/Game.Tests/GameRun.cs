@@ -16,10 +16,13 @@ public sealed class GameRun
     readonly StringWriter m_out = new StringWriter();
     public readonly string PrefsPath;
 
-    public GameRun(string prefsPath = null)
+    /// <summary>Boots on prefsPath (a new file if null), first writing prefsJson to it if given.</summary>
+    public GameRun(string prefsPath = null, string prefsJson = null)
     {
         PrefsPath = prefsPath ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
         Directory.CreateDirectory(Path.GetDirectoryName(PrefsPath));
+        if (prefsJson != null)
+            File.WriteAllText(PrefsPath, prefsJson);
         m_context = new Context();
         Type type = m_context.LoadFromAssemblyName(new AssemblyName("Player")).GetType("PlayerSession");
         m_session = Activator.CreateInstance(type, m_out, PrefsPath);

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -18,11 +16,8 @@ public class LevelTests
     /// <summary>The main menu on a save with level 1 cleared and level 2 next.</summary>
     static GameRun Map(string ints = "", string strings = "")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{ \"ints\": { \"Chapter_ID_1\": 1, \"curLvl_Index\": 2" + ints +
+        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"curLvl_Index\": 2" + ints +
             " }, \"floats\": {}, \"strings\": { " + strings + " } }");
-        GameRun game = new GameRun(path);
         game.Do("wait 1");
         return game;
     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Reflection;
 using Xunit;
 
@@ -11,11 +10,8 @@ public class MainMenuTests
     /// <summary>A game on a save with level 1 cleared, the chest column unlocked and chests in its slots.</summary>
     static GameRun Menu(string ints = "", string boxes = "1,1,0,0;2,1,0,0")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockBoxColumn\": 1" + ints +
+        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockBoxColumn\": 1" + ints +
             " }, \"floats\": {}, \"strings\": { \"Box_ColumnData\": \"" + boxes + "\" } }");
-        GameRun game = new GameRun(path);
         game.Do("wait 1");
         return game;
     }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xunit;
 
 /// <summary>
@@ -11,10 +10,7 @@ public class ObstacleTests
 {
     static GameRun Run(string ints = "")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{\"ints\":{\"Chapter_ID_1\":1,\"HistoryScore\":5" + ints + "}}");
-        GameRun game = new GameRun(path);
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1,\"HistoryScore\":5" + ints + "}}");
         game.Do("wait 1", "tap Btn_InfiniteStart", "wait 1");
         return game;
     }
@@ -178,10 +174,7 @@ public class ObstacleTests
     [Fact]
     public void APropButtonUsesOneAndIsRefusedWhileItsBuffLasts()
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{\"ints\":{\"KeyPropHave_SlowTime\":2}}");
-        GameRun game = new GameRun(path);
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"KeyPropHave_SlowTime\":2}}");
         Assert.Contains("lbl_Count: 2", game.Do("wait 1", "screen"));
         Assert.Contains("lbl_Count: 1", game.Do("tap PropItem_SlowTime", "wait 0.5", "screen"));
         Assert.True(Has(game, "SlowTime"));

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xunit;
 
 /// <summary>
@@ -11,10 +10,7 @@ public class ReportRespawnTests
     /// <summary>The main menu on a save with level 1 cleared and extra ints; the wheel is not due unless asked.</summary>
     static GameRun Menu(string ints = "", string wheel = ",\"Turn_LeftNextShow\":99999")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{\"ints\":{\"Chapter_ID_1\":1" + wheel + ints + "},\"strings\":{}}");
-        GameRun game = new GameRun(path);
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1" + wheel + ints + "},\"strings\":{}}");
         game.Do("wait 1");
         return game;
     }

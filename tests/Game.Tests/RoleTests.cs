@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -10,11 +9,8 @@ public class RoleTests
 {
     static GameRun Game(string ints = "", string strings = "")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockMainBtn_RoleView\": 1" + ints +
+        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockMainBtn_RoleView\": 1" + ints +
             " }, \"floats\": {}, \"strings\": { " + strings + " } }");
-        GameRun game = new GameRun(path);
         game.Do("wait 1");
         return game;
     }

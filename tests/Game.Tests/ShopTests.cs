@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using Xunit;
 
 /// <summary>
@@ -11,10 +9,7 @@ public class ShopTests
     /// <summary>A game past level 1 with the store tab unlocked; starts counts earlier starts.</summary>
     static GameRun Menu(int starts = 0)
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{\"ints\":{\"Chapter_ID_1\":1,\"UnlockMainBtn_StoreView\":1,\"GameStartTimes\":" + starts + "}}");
-        GameRun game = new GameRun(path);
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1,\"UnlockMainBtn_StoreView\":1,\"GameStartTimes\":" + starts + "}}");
         game.Do("wait 1");
         return game;
     }
