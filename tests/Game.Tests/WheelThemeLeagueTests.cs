@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.Json.Nodes;
 using Xunit;
 
 /// <summary>
@@ -10,12 +11,9 @@ public class WheelThemeLeagueTests
 {
     static GameRun Menu(string ints)
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{ \"ints\": { \"Chapter_ID_1\": 1, \"Turn_AlreadyShow\": 1, \"Turn_Day\": " +
+        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"Turn_AlreadyShow\": 1, \"Turn_Day\": " +
             DateTime.Now.ToString("yyyyMMdd") + ", \"UnlockMainBtn_ThemeView\": 1, \"UnlockMainBtn_OptionsView\": 1" + ints +
             " }, \"floats\": {}, \"strings\": {} }");
-        GameRun game = new GameRun(path);
         game.Do("wait 1");
         return game;
     }
@@ -54,6 +52,23 @@ public class WheelThemeLeagueTests
     {
         GameRun game = Menu(", \"Diamond\": 500, \"Turn_Times\": 20");
         Assert.Contains("btn_Diamon does not take a tap", game.Do("tap group_Main_Turntable", "tap btn_Diamon"));
+    }
+
+    [Fact]
+    public void J63_TheSpinsOfTheDayAreCountedAndANewDayResetsThem()
+    {
+        GameRun game = Menu("");
+        dynamic wheel = game.Call("ZModuleManager", "GetTurntableDataModule");
+        wheel.TurnTimes++;
+        wheel.TurnTimes++;
+        game = game.Restart();
+        Assert.Contains("group_Main_Turntable_Remain: 18/20", game.Do("wait 1", "screen"));
+
+        game.Do("quit");
+        JsonNode prefs = JsonNode.Parse(File.ReadAllText(game.PrefsPath));
+        prefs["ints"]["Turn_Day"] = 20000101;
+        game = new GameRun(game.PrefsPath, prefs.ToJsonString());
+        Assert.Contains("group_Main_Turntable_Remain: 20/20", game.Do("wait 1", "screen"));
     }
 
     [Fact]
