@@ -1070,12 +1070,6 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         ZEntity<ZViewSystemManager>.GetEntity().CloseView(ViewNames.LvlUI);
         GetGameDataModule().MainUIState = 0;
         ZCoroutineController.RemoveCoroutine(ZCoroutineType.GAMESTARTVIEWMODULE);
-        if (isAddViewVideo)
-        {
-            isAddViewVideo = false;
-            EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.OnViewVideo, OnViewVideo);
-            EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.OnViewVideo, OnViewVideo_Box);
-        }
         btn_Main.localScale = Vector3.one;
         // The main tab is reset to its starting scale and position so the next open begins from
         // the same layout.
