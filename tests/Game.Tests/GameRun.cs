@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 
@@ -73,6 +75,24 @@ public sealed class GameRun
                 return type;
         }
         throw new ArgumentException("no type " + typeName);
+    }
+
+    /// <summary>count launches (a bare tap), each followed by wait.</summary>
+    public static string[] Taps(int count, string wait = "wait 1")
+    {
+        return Enumerable.Range(0, count).SelectMany(i => new[] { "tap", wait }).ToArray();
+    }
+
+    /// <summary>The player's data (GameDataModule).</summary>
+    public dynamic Data
+    {
+        get { return Call("ZModuleManager", "GetGameDataModule"); }
+    }
+
+    /// <summary>The analytics events sent so far, one a line.</summary>
+    public string Recorded
+    {
+        get { return string.Join("\n", (List<string>)Call("Umeng.Analytics", "Recorded")); }
     }
 
     /// <summary>Exceptions the game's code threw so far (printed by the engine stand-in as Unity prints them).</summary>

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -7,11 +6,6 @@ using Xunit;
 public class LevelTests
 {
     const string Node = "lvl_1_{0}/UIPool_lvlItem/btn";
-
-    static string[] Taps(int count, string wait = "wait 1")
-    {
-        return Enumerable.Range(0, count).SelectMany(i => new[] { "tap", wait }).ToArray();
-    }
 
     /// <summary>The main menu on a save with level 1 cleared and level 2 next.</summary>
     static GameRun Map(string ints = "", string strings = "")
@@ -36,7 +30,7 @@ public class LevelTests
     public void J73_J31_Level1IsFinishedWithItsScoreKeptAndNextPlaysLevel2()
     {
         GameRun game = new GameRun();
-        game.Do(Taps(12));
+        game.Do(GameRun.Taps(12));
         Assert.Contains("[btn_Next]", game.Do("wait 3", "screen"));
         Assert.NotEqual("1|0", game.Call("ModulePrefs", "GetString", "Chapter_ID_1_Data", ""));
         string next = game.Do("tap btn_Next", "wait 2", "screen");
@@ -48,7 +42,7 @@ public class LevelTests
     public void J21_TheMapLightsThePathToTheNewLevelWhileLevelTapsWait()
     {
         GameRun game = new GameRun();
-        game.Do(Taps(12));
+        game.Do(GameRun.Taps(12));
         Assert.Contains("UIColliderUIView", game.Do("wait 3", "tap btn_Home", "wait 0.5", "screen"));
         Assert.DoesNotContain("UICustomspassUIView", game.Do("tap " + string.Format(Node, 2), "screen"));
         Assert.Contains("UICustomspassUIView", game.Do("wait 3", "tap " + string.Format(Node, 2), "screen"));
@@ -85,9 +79,9 @@ public class LevelTests
     {
         GameRun game = Map(", \"StarCount\": 100");
         game.Do("tap " + string.Format(Node, 2), "tap Item_NewCannon/Sprite_Icon");
-        Assert.Equal(70, (int)((dynamic)game.Call("ZModuleManager", "GetGameDataModule")).StarCount);
+        Assert.Equal(70, (int)game.Data.StarCount);
         game.Do("tap btn_Close");
-        Assert.Equal(100, (int)((dynamic)game.Call("ZModuleManager", "GetGameDataModule")).StarCount);
+        Assert.Equal(100, (int)game.Data.StarCount);
     }
 
     [Fact]
@@ -116,16 +110,16 @@ public class LevelTests
     {
         GameRun game = new GameRun();
         Assert.Contains("lblCrownTime: 26", game.Do("tap", "wait 3", "screen"));
-        Assert.Contains("lblCrownTime: 35", game.Do(Taps(7, "wait 5")) + game.Screen());
+        Assert.Contains("lblCrownTime: 35", game.Do(GameRun.Taps(7, "wait 5")) + game.Screen());
     }
 
     [Fact]
     public void ARespawnInsideALevelContinuesItToTheEnd()
     {
         GameRun game = new GameRun();
-        game.Do(Taps(6));
+        game.Do(GameRun.Taps(6));
         Assert.Contains("[Btn_AD]", game.Do("wait 12", "screen"));
         game.Do("tap Btn_AD", "wait 3");
-        Assert.Contains("lbl_ProssText_Pross: 100%", game.Do(Taps(8)) + game.Do("wait 3", "screen"));
+        Assert.Contains("lbl_ProssText_Pross: 100%", game.Do(GameRun.Taps(8)) + game.Do("wait 3", "screen"));
     }
 }

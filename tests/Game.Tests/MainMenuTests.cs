@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -16,15 +15,6 @@ public class MainMenuTests
         return game;
     }
 
-    static object Data(GameRun game, string member)
-    {
-        object dm = game.Call("ZModuleManager", "GetGameDataModule");
-        Type t = dm.GetType();
-        PropertyInfo p = t.GetProperty(member);
-        FieldInfo f = t.GetField(member);
-        return p != null ? p.GetValue(dm) : f != null ? f.GetValue(dm) : t.GetMethod(member, Type.EmptyTypes).Invoke(dm, null);
-    }
-
     [Fact]
     public void J01_InfiniteStartLeavesTheMenuForARun()
     {
@@ -39,7 +29,7 @@ public class MainMenuTests
     {
         GameRun game = Menu(", \"UnlockMainBtn_ThemeView\": 1");
         game.Do("tap btn_Theme", "wait 1");
-        Assert.Equal("ThemeView", Data(game, "curViewState").ToString());
+        Assert.Equal("ThemeView", game.Data.curViewState.ToString());
         Assert.Contains("btn_Role does not take a tap", game.Do("tap btn_Role"));
     }
 
@@ -48,7 +38,7 @@ public class MainMenuTests
     {
         GameRun game = Menu();
         game.Do("tap DiamondAdd", "wait 1");
-        Assert.Equal("MainView", Data(game, "curViewState").ToString());
+        Assert.Equal("MainView", game.Data.curViewState.ToString());
     }
 
     [Fact]
@@ -67,7 +57,7 @@ public class MainMenuTests
     {
         GameRun game = Menu();
         game.Do("tap VideoButton", "wait 3");
-        Assert.Equal(100, Data(game, "StarCount"));
+        Assert.Equal(100, (int)game.Data.StarCount);
         Assert.Contains("starNum: 100", game.Screen());
     }
 
@@ -101,7 +91,7 @@ public class MainMenuTests
         game = Menu(", \"Diamond\": 100");
         game.Do("tap BoxItem1", "tap openRightNowBtn_will", "tap openRightNowBtn_self");
         Assert.Contains("== UIOpenBoxView", game.Screen());
-        Assert.Equal(94, Data(game, "GetDiamond"));
+        Assert.Equal(94, (int)game.Data.GetDiamond());
     }
 
     [Fact]
@@ -133,7 +123,7 @@ public class MainMenuTests
         GameRun game = Menu(boxes: "1,1,2,0");
         game.Do("tap BoxItem1");
         Assert.Contains("star_label: +10", game.Screen());
-        Assert.Equal(10, Data(game, "StarCount"));
+        Assert.Equal(10, (int)game.Data.StarCount);
         game.Do("tap btn_Close");
         Assert.DoesNotContain("== UIOpenBoxView", game.Screen());
     }

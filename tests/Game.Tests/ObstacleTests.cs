@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -18,14 +19,7 @@ public class ObstacleTests
     /// <summary>count launches half a second apart, then the other commands.</summary>
     static string[] Taps(int count, params string[] then)
     {
-        string[] commands = new string[count * 2 + then.Length];
-        for (int i = 0; i < count; i++)
-        {
-            commands[2 * i] = "tap";
-            commands[2 * i + 1] = "wait 0.5";
-        }
-        then.CopyTo(commands, count * 2);
-        return commands;
+        return GameRun.Taps(count, "wait 0.5").Concat(then).ToArray();
     }
 
     static dynamic Player(GameRun game)
@@ -37,11 +31,6 @@ public class ObstacleTests
     {
         dynamic p = Player(game);
         return p.m_playerType + " " + p.transform.position;
-    }
-
-    static dynamic Data(GameRun game)
-    {
-        return game.Call("ZModuleManager", "GetGameDataModule");
     }
 
     static dynamic Find(GameRun game, string name)
@@ -84,7 +73,7 @@ public class ObstacleTests
         game.Do("wait 0.5");
         Assert.Equal("MAIN (0.0, 29.0, 0.0)", At(game)); // through the wall
         Assert.False(Has(game, "shield"));
-        Assert.False((bool)Data(game).IsEquipShield);
+        Assert.False((bool)game.Data.IsEquipShield);
     }
 
     /// <summary>The new-cannon prop taken into a run keeps a held cannon from blowing up while it lasts.</summary>
@@ -116,13 +105,13 @@ public class ObstacleTests
     {
         GameRun game = Run();
         game.Do(Taps(9));
-        Assert.True((bool)Data(game).IsDoubleGold);
+        Assert.True((bool)game.Data.IsDoubleGold);
         Assert.Contains("lbl_RespawnTime", game.Do(Taps(1, "wait 2", "screen")));
         Assert.Equal("DEATH", Player(game).m_playerType.ToString());
         Assert.False((bool)Find(game, "Puffer").transform.GetChild(0).gameObject.activeSelf);
         game.Do("wait 3", "tap Btn_Skip", "wait 4");
-        Assert.False((bool)Data(game).IsDoubleGold);
-        Assert.False((bool)Data(game).IsDoubleScore);
+        Assert.False((bool)game.Data.IsDoubleGold);
+        Assert.False((bool)game.Data.IsDoubleScore);
     }
 
     [Fact]
@@ -141,7 +130,7 @@ public class ObstacleTests
         game.Do("wait 3.3"); // the gas goes off
         Assert.NotNull(Find(game, "BreakWall"));
         game.Do(Taps(1, "tap", "wait 0.5"));
-        Assert.True((bool)Data(game).IsSpring);
+        Assert.True((bool)game.Data.IsSpring);
         Assert.Equal("EMISSION", Player(game).m_playerType.ToString());
         game.Do("wait 3");
         Assert.Equal("MAIN (0.0, 88.9, 0.0)", At(game)); // caught by the section put above

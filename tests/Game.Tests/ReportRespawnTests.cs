@@ -36,25 +36,15 @@ public class ReportRespawnTests
         return game.Do("wait 3", "tap", "wait 9", "screen");
     }
 
-    static dynamic Data(GameRun game)
-    {
-        return game.Call("ZModuleManager", "GetGameDataModule");
-    }
-
-    static string Recorded(GameRun game)
-    {
-        return string.Join("\n", (System.Collections.Generic.List<string>)game.Call("Umeng.Analytics", "Recorded"));
-    }
-
     [Fact]
     public void J27_AVideoRespawnsOncePerRunAndPaysNoMenuStars()
     {
         GameRun game = Dead();
-        int stars = (int)Data(game).StarCount;
+        int stars = (int)game.Data.StarCount;
         Assert.Contains("[Btn_AD]", game.Screen());
         game.Do("tap Btn_AD", "wait 1");
         Assert.DoesNotContain("UIRespawnUIView", game.Screen());
-        Assert.Equal(stars, (int)Data(game).StarCount);
+        Assert.Equal(stars, (int)game.Data.StarCount);
         string again = DieAgain(game);
         Assert.Contains("[Btn_Gold]", again);
         Assert.DoesNotContain("[Btn_AD]", again);
@@ -66,10 +56,10 @@ public class ReportRespawnTests
         GameRun game = Dead(",\"Diamond\":30");
         Assert.Contains("lbl_Gold: -5", game.Screen());
         game.Do("tap Btn_Gold", "wait 1");
-        Assert.Equal(25, (int)Data(game).GetDiamond());
+        Assert.Equal(25, (int)game.Data.GetDiamond());
         Assert.Contains("lbl_Gold: -10", DieAgain(game));
         game.Do("tap Btn_Gold", "wait 1");
-        Assert.Equal(15, (int)Data(game).GetDiamond());
+        Assert.Equal(15, (int)game.Data.GetDiamond());
         Assert.Contains("lbl_Gold: -15", DieAgain(game));
     }
 
@@ -80,7 +70,7 @@ public class ReportRespawnTests
         string screen = game.Do("tap Btn_Gold", "screen");
         Assert.Contains("lbl_NotGold: Not enough diamonds", screen);
         Assert.Contains("[Btn_Skip]", screen);
-        Assert.Equal(4, (int)Data(game).GetDiamond());
+        Assert.Equal(4, (int)game.Data.GetDiamond());
     }
 
     [Fact]
@@ -142,13 +132,13 @@ public class ReportRespawnTests
     public void J34_TheVideoBonusPays200StarsOr5Diamonds()
     {
         GameRun game = Report();
-        int stars = (int)Data(game).StarCount;
+        int stars = (int)game.Data.StarCount;
         string screen = game.Screen();
         Assert.Contains("[Btn_RewarGold]", screen);
         bool diamonds = screen.Contains("lbl_RewarGold: +5");
         game.Do("tap Btn_RewarGold", "wait 1");
-        Assert.Equal(diamonds ? 5 : 0, (int)Data(game).GetDiamond());
-        Assert.Equal(diamonds ? stars : stars + 200, (int)Data(game).StarCount);
+        Assert.Equal(diamonds ? 5 : 0, (int)game.Data.GetDiamond());
+        Assert.Equal(diamonds ? stars : stars + 200, (int)game.Data.StarCount);
     }
 
     [Fact]
@@ -164,7 +154,7 @@ public class ReportRespawnTests
         game.Call("AppStore", "AnswerPaidForTests", true);
         game.Do("tap group_Empty_" + slot + "_Btn_1");
         Assert.False((bool)shop.IsShowADBoard(slot));
-        Assert.Contains("Event(Score_AD)", Recorded(game));
+        Assert.Contains("Event(Score_AD)", game.Recorded);
     }
 
     [Fact]
@@ -181,9 +171,9 @@ public class ReportRespawnTests
     public void J37_TheTimedStarGiftPaysThenWaits()
     {
         GameRun game = Report(",\"BoardCount\":2");
-        int stars = (int)Data(game).StarCount;
+        int stars = (int)game.Data.StarCount;
         game.Do("tap Package", "wait 2");
-        Assert.Equal(stars + 20, (int)Data(game).StarCount);
+        Assert.Equal(stars + 20, (int)game.Data.StarCount);
         Assert.Contains("AddStarLabel: +20", game.Screen());
         game.Do("tap btn_Home", "wait 2", "tap Btn_InfiniteStart", "wait 1", "tap", "wait 9", "tap Btn_Skip", "wait 3");
         Assert.Contains("UnPackageLabel: 00:29:5", game.Screen());
@@ -203,7 +193,7 @@ public class ReportRespawnTests
     {
         GameRun game = Report();
         game.Do("tap ShareButton", "wait 1");
-        Assert.Contains("Event(Share_Complete)", Recorded(game));
+        Assert.Contains("Event(Share_Complete)", game.Recorded);
         Assert.Equal(0, game.Errors);
     }
 

@@ -25,7 +25,7 @@ public class RoleTests
 
     static int Stars(GameRun game)
     {
-        return ((dynamic)game.Call("ZModuleManager", "GetGameDataModule")).StarCount;
+        return game.Data.StarCount;
     }
 
     [Fact]
@@ -48,7 +48,7 @@ public class RoleTests
         Assert.Contains("[btn_Fighted]", game.Screen());
         game = game.Restart();
         game.Do("wait 1", "tap Btn_InfiniteStart", "wait 1");
-        Assert.Contains("Event(shiyongjueseid, 2)", string.Join("\n", (System.Collections.Generic.List<string>)game.Call("Umeng.Analytics", "Recorded")));
+        Assert.Contains("Event(shiyongjueseid, 2)", game.Recorded);
     }
 
     [Fact]

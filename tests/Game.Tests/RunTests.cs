@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -7,21 +6,11 @@ using Xunit;
 /// </summary>
 public class RunTests
 {
-    static string[] Taps(int count, string wait = "wait 1")
-    {
-        return Enumerable.Range(0, count).SelectMany(i => new[] { "tap", wait }).ToArray();
-    }
-
-    static dynamic Data(GameRun game)
-    {
-        return game.Call("ZModuleManager", "GetGameDataModule");
-    }
-
     /// <summary>A new save plays level 1 to its end and goes home; the endless run is open.</summary>
     static GameRun Level1Cleared()
     {
         GameRun game = new GameRun();
-        game.Do(Taps(12));
+        game.Do(GameRun.Taps(12));
         game.Do("wait 3", "tap btn_Home", "wait 2", "tap Btn_InfiniteStart", "wait 1");
         return game;
     }
@@ -31,7 +20,7 @@ public class RunTests
     {
         GameRun game = new GameRun();
         Assert.Contains("lbl_LevelName: Level 1", game.Screen());
-        string report = game.Do(Taps(12)) + game.Do("wait 3", "screen");
+        string report = game.Do(GameRun.Taps(12)) + game.Do("wait 3", "screen");
         Assert.Contains("lbl_ProssText_Pross: 100%", report);
         Assert.Contains("[btn_Next]", report);
         Assert.DoesNotContain("[Restart]", report);
@@ -43,16 +32,16 @@ public class RunTests
     public void StarsPickedUpRaiseTheStarCount()
     {
         GameRun game = new GameRun();
-        Assert.Contains("StarNum: 0", game.Do(Taps(1)) + game.Screen());
-        Assert.Contains("StarNum: 1", game.Do(Taps(1)) + game.Screen());
-        Assert.Equal(1, (int)Data(game).StarCount);
+        Assert.Contains("StarNum: 0", game.Do(GameRun.Taps(1)) + game.Screen());
+        Assert.Contains("StarNum: 1", game.Do(GameRun.Taps(1)) + game.Screen());
+        Assert.Equal(1, (int)game.Data.StarCount);
     }
 
     [Fact]
     public void AGuideCannonHoldsTheGameUntilTheTap()
     {
         GameRun game = new GameRun();
-        game.Do(Taps(10));
+        game.Do(GameRun.Taps(10));
         Assert.Contains("lblPromptUp: Tap to fire", game.Do("wait 8", "screen"));
         Assert.Equal(0f, (float)game.Call("UnityEngine.Time", "timeScale"));
         Assert.DoesNotContain("lblPromptUp", game.Do("tap", "wait 1", "screen"));
@@ -63,7 +52,7 @@ public class RunTests
     public void ACannonHeldTooLongExplodesAndEndsTheLevelTooEarlyForARespawn()
     {
         GameRun game = new GameRun();
-        game.Do(Taps(1));
+        game.Do(GameRun.Taps(1));
         string report = game.Do("wait 8", "screen");
         Assert.Contains("[Restart]", report);
         Assert.DoesNotContain("[btn_Next]", report);
@@ -73,22 +62,17 @@ public class RunTests
     public void AnEndlessRunGoesOnSectionAfterSectionAndCountsItsScore()
     {
         GameRun game = Level1Cleared();
-        string screen = game.Do(Taps(20, "wait 0.5")) + game.Screen();
-        int score = (int)Data(game).AllCount;
+        string screen = game.Do(GameRun.Taps(20, "wait 0.5")) + game.Screen();
+        int score = (int)game.Data.AllCount;
         Assert.True(score >= 30, "score " + score);
         Assert.Contains("ScoreLabel: " + score, screen);
-    }
-
-    static string Recorded(GameRun game)
-    {
-        return string.Join("\n", (System.Collections.Generic.List<string>)game.Call("Umeng.Analytics", "Recorded"));
     }
 
     /// <summary>In the endless run's section 103, whose cannon swings past the next one.</summary>
     static GameRun AtTheSwingingCannon()
     {
         GameRun game = Level1Cleared();
-        game.Do(Taps(25, "wait 0.5"));
+        game.Do(GameRun.Taps(25, "wait 0.5"));
         return game;
     }
 
@@ -98,7 +82,7 @@ public class RunTests
         GameRun game = AtTheSwingingCannon();
         Assert.Contains("lbl_RespawnTime", game.Do("wait 0.1", "tap", "wait 3", "screen"));
         Assert.Equal("DEATH", ((dynamic)game.Call("ZPlayerController", "instance")).m_playerType.ToString());
-        Assert.Contains("Event(Level_0_map103_Dead, 1)", Recorded(game));
+        Assert.Contains("Event(Level_0_map103_Dead, 1)", game.Recorded);
     }
 
     [Fact]
@@ -106,14 +90,14 @@ public class RunTests
     {
         GameRun game = AtTheSwingingCannon();
         Assert.Contains("lbl_RespawnTime", game.Do("wait 1.1", "tap", "wait 3", "screen"));
-        Assert.DoesNotContain("map103_Dead", Recorded(game));
+        Assert.DoesNotContain("map103_Dead", game.Recorded);
     }
 
     [Fact]
     public void ARespawnNeedsTheDiamondsItsOfferAsks()
     {
         GameRun game = Level1Cleared();
-        game.Do(Taps(1));
+        game.Do(GameRun.Taps(1));
         game.Do("wait 8");
         Assert.Contains("lbl_NotGold: Not enough diamonds", game.Do("tap Btn_Gold", "screen"));
         Assert.Contains("lbl_RespawnTime", game.Screen());
@@ -123,29 +107,29 @@ public class RunTests
     public void DiamondsContinueTheRunAndTheSecondDeathEndsOnTheReportWithTheBestKept()
     {
         GameRun game = Level1Cleared();
-        Data(game).ChangeDiamond(20);
-        game.Do(Taps(1));
+        game.Data.ChangeDiamond(20);
+        game.Do(GameRun.Taps(1));
         Assert.Contains("lbl_Gold: -5", game.Do("wait 8", "screen"));
         game.Do("tap Btn_Gold", "wait 1");
-        Assert.Equal(15, (int)Data(game).GetDiamond());
-        string play = game.Do(Taps(3)) + game.Screen();
-        int score = (int)Data(game).AllCount;
+        Assert.Equal(15, (int)game.Data.GetDiamond());
+        string play = game.Do(GameRun.Taps(3)) + game.Screen();
+        int score = (int)game.Data.AllCount;
         Assert.True(score > 1, "score " + score);
         Assert.Contains("ScoreLabel: " + score, play);
         Assert.Contains("lbl_Gold: -10", game.Do("wait 8", "screen"));
         string report = game.Do("tap Btn_Skip", "wait 1", "screen");
         Assert.Contains("ScoreNumber: " + score, report);
         Assert.Contains("BestNumber: " + score, report);
-        Assert.Equal(score, (int)Data(game.Restart()).HistoryScore());
+        Assert.Equal(score, (int)game.Restart().Data.HistoryScore());
     }
 
     [Fact]
     public void AVideoRespawnContinuesTheRun()
     {
         GameRun game = Level1Cleared();
-        game.Do(Taps(1));
+        game.Do(GameRun.Taps(1));
         game.Do("wait 8", "tap Btn_AD", "wait 1");
-        Assert.Contains("ScoreLabel: ", game.Do(Taps(1)) + game.Screen());
+        Assert.Contains("ScoreLabel: ", game.Do(GameRun.Taps(1)) + game.Screen());
         Assert.DoesNotContain("lbl_RespawnTime", game.Screen());
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Xunit;
 
 /// <summary>
@@ -12,11 +11,6 @@ public class ShopTests
         GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1,\"UnlockMainBtn_StoreView\":1,\"GameStartTimes\":" + starts + "}}");
         game.Do("wait 1");
         return game;
-    }
-
-    static string Recorded(GameRun game)
-    {
-        return string.Join("\n", (List<string>)game.Call("Umeng.Analytics", "Recorded"));
     }
 
     [Fact]
@@ -35,7 +29,7 @@ public class ShopTests
         game.Do("tap btn_Store", "tap btn_Diamond", "tap btn_RemoveAD", "wait 1");
         Assert.Contains("DiamondNum: 0", game.Screen());
         Assert.Contains("[btn_RemoveAD]", game.Screen());
-        Assert.Contains("Event(PayError, 12)", Recorded(game));
+        Assert.Contains("Event(PayError, 12)", game.Recorded);
 
         Assert.Contains("Not enough diamonds.", game.Do("tap btn_Gift[2]", "screen"));
     }
@@ -47,7 +41,7 @@ public class ShopTests
         game.Call("AppStore", "AnswerPaidForTests", true);
         game.Do("tap btn_Store", "tap btn_Diamond", "tap btn_RemoveAD", "wait 1");
         Assert.Contains("DiamondNum: 300", game.Screen());
-        Assert.Contains("Event(Pay_Success, 21)", Recorded(game));
+        Assert.Contains("Event(Pay_Success, 21)", game.Recorded);
 
         string screen = game.Restart().Do("wait 1", "tap btn_Store", "screen");
         Assert.Contains("[btn_Diamond]", screen);
@@ -64,7 +58,7 @@ public class ShopTests
         string screen = game.Screen();
         Assert.Contains("lbl_Name: Starter pack", screen);
         Assert.Contains("group_Main_Sale_Time_Countdown: 01:59:5", screen);
-        Assert.Contains("Event(Store_StarterPack_Show, 4", Recorded(game));
+        Assert.Contains("Event(Store_StarterPack_Show, 4", game.Recorded);
 
         game.Call("AppStore", "AnswerPaidForTests", true);
         game.Do("tap btn_Buy", "wait 1");

@@ -20,7 +20,7 @@ public class WheelThemeLeagueTests
 
     static int Diamonds(GameRun game)
     {
-        return ((dynamic)game.Call("ZModuleManager", "GetGameDataModule")).GetDiamond();
+        return game.Data.GetDiamond();
     }
 
     [Fact]
@@ -113,7 +113,7 @@ public class WheelThemeLeagueTests
         game.Do("tap btn_Theme", "wait 1");
         game.Do("drag up", "wait 0.5");
         game.Do("tap selectBtn", "wait 1");
-        dynamic data = game.Call("ZModuleManager", "GetGameDataModule");
+        dynamic data = game.Data;
         Assert.Equal("Point1", data.ThemeDM.curThemeType.ToString());
         dynamic maps = ((dynamic)game.Call("ZSceneController", "instance")).m_maps;
         Assert.StartsWith("1_map", (string)maps[0].name);
@@ -126,7 +126,7 @@ public class WheelThemeLeagueTests
         game.Do("tap btn_Theme", "wait 1");
         game.Do("drag up", "wait 0.5");
         game.Do("tap tryOneBtn", "wait 3");
-        dynamic data = game.Call("ZModuleManager", "GetGameDataModule");
+        dynamic data = game.Data;
         Assert.Equal("Point1", data.ThemeDM.curThemeType.ToString());
         Assert.Equal(1, (int)data.ThemeDM.GetCurThemeData().tryTimes);
     }
