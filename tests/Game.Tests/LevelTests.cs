@@ -30,12 +30,20 @@ public class LevelTests
     public void J73_J31_Level1IsFinishedWithItsScoreKeptAndNextPlaysLevel2()
     {
         GameRun game = new GameRun();
+        Assert.Contains("lbl_LevelName: Level 1", game.Screen());
         game.Do(GameRun.Taps(12));
-        Assert.Contains("[btn_Next]", game.Do("wait 3", "screen"));
+        string report = game.Do("wait 3", "screen");
+        Assert.Contains("[btn_Next]", report);
+        Assert.Contains("lbl_ProssText_Pross: 100%", report);
+        Assert.DoesNotContain("[Restart]", report);
+        Assert.True(((dynamic)game.Call("ZModuleManager", "GetLevelDataModule")).IsClearFirstLevel());
         Assert.NotEqual("1|0", game.Call("ModulePrefs", "GetString", "Chapter_ID_1_Data", ""));
+        Assert.Equal(0, game.Errors);
         string next = game.Do("tap btn_Next", "wait 2", "screen");
         Assert.Contains("lbl_LevelName: Level 2", next);
         Assert.Contains("lblCrownTime: 30", next);
+        Assert.DoesNotContain("ScoreUI", next);
+        Assert.Equal(2, (int)((dynamic)game.Call("ZModuleManager", "GetLevelDataModule")).curLvl_Index);
     }
 
     [Fact]

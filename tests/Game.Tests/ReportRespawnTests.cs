@@ -99,17 +99,6 @@ public class ReportRespawnTests
     }
 
     [Fact]
-    public void J31_NextStartsTheNextLevel()
-    {
-        GameRun game = new GameRun();
-        for (int i = 0; i < 12; i++)
-            game.Do("tap", "wait 1");
-        game.Do("wait 3", "tap btn_Next", "wait 2");
-        Assert.Equal(2, (int)((dynamic)game.Call("ZModuleManager", "GetLevelDataModule")).curLvl_Index);
-        Assert.DoesNotContain("ScoreUI", game.Screen());
-    }
-
-    [Fact]
     public void J32_RestartAfterAnEndlessRunGoesBackToTheMenu()
     {
         GameRun game = Report();

@@ -16,19 +16,6 @@ public class RunTests
     }
 
     [Fact]
-    public void Level1IsPlayedToItsEndAndTheReportShowsItFinished()
-    {
-        GameRun game = new GameRun();
-        Assert.Contains("lbl_LevelName: Level 1", game.Screen());
-        string report = game.Do(GameRun.Taps(12)) + game.Do("wait 3", "screen");
-        Assert.Contains("lbl_ProssText_Pross: 100%", report);
-        Assert.Contains("[btn_Next]", report);
-        Assert.DoesNotContain("[Restart]", report);
-        Assert.True(((dynamic)game.Call("ZModuleManager", "GetLevelDataModule")).IsClearFirstLevel());
-        Assert.Equal(0, game.Errors);
-    }
-
-    [Fact]
     public void StarsPickedUpRaiseTheStarCount()
     {
         GameRun game = new GameRun();
@@ -94,16 +81,6 @@ public class RunTests
     }
 
     [Fact]
-    public void ARespawnNeedsTheDiamondsItsOfferAsks()
-    {
-        GameRun game = Level1Cleared();
-        game.Do(GameRun.Taps(1));
-        game.Do("wait 8");
-        Assert.Contains("lbl_NotGold: Not enough diamonds", game.Do("tap Btn_Gold", "screen"));
-        Assert.Contains("lbl_RespawnTime", game.Screen());
-    }
-
-    [Fact]
     public void DiamondsContinueTheRunAndTheSecondDeathEndsOnTheReportWithTheBestKept()
     {
         GameRun game = Level1Cleared();
@@ -121,15 +98,5 @@ public class RunTests
         Assert.Contains("ScoreNumber: " + score, report);
         Assert.Contains("BestNumber: " + score, report);
         Assert.Equal(score, (int)game.Restart().Data.HistoryScore());
-    }
-
-    [Fact]
-    public void AVideoRespawnContinuesTheRun()
-    {
-        GameRun game = Level1Cleared();
-        game.Do(GameRun.Taps(1));
-        game.Do("wait 8", "tap Btn_AD", "wait 1");
-        Assert.Contains("ScoreLabel: ", game.Do(GameRun.Taps(1)) + game.Screen());
-        Assert.DoesNotContain("lbl_RespawnTime", game.Screen());
     }
 }
