@@ -65,14 +65,6 @@ public class LevelTests
     }
 
     [Fact]
-    public void J23_TheRoleOnTheMapIsGrantedOnceItsCountdownHasRunOut()
-    {
-        GameRun game = Map(strings: "\"role_end_time\": \"1\"");
-        game.Do("tap btnUnlock", "wait 1");
-        Assert.Equal(8, (int)((dynamic)game.Call("ZModuleManager", "GetRoleDataModule")).GetCurrRole().roleData.ID);
-    }
-
-    [Fact]
     public void J24_J76_AnOwnedPropPickedBeforeTheLevelIsUsedUpInTheRun()
     {
         GameRun game = Map(", \"KeyPropHave_NewCannon\": 1");

@@ -129,10 +129,12 @@ public class RoleTests
         Assert.DoesNotContain("lbl_Specia_Name", game.Screen());
     }
 
+    const string DayCome = "\"FirstLoginTime\": \"638000000000000000\"";
+
     [Fact]
     public void J61_TheNextDayGiftIsClaimedOnceTheDayHasComeAndWaitsBefore()
     {
-        GameRun game = Game(strings: "\"FirstLoginTime\": \"638000000000000000\"");
+        GameRun game = Game(strings: DayCome);
         game.Do("tap NextDayButton", "wait 1", "tap RoleLockButton", "wait 1");
         Assert.DoesNotContain("[NextDayButton]", game.Screen());
         Assert.Contains("\"PullNextDay\": 1", File.ReadAllText(game.Restart().PrefsPath));
@@ -141,8 +143,6 @@ public class RoleTests
         Assert.Contains("[ReturnButton]", game.Screen());
         Assert.DoesNotContain("[RoleLockButton]", game.Screen());
     }
-
-    const string DayCome = "\"FirstLoginTime\": \"638000000000000000\"";
 
     [Fact]
     public void J08_TheGiftRoleInFrontOfTheCannonIsUnlockedWithStars()
