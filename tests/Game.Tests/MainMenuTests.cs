@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Reflection;
 using Xunit;
 
 /// <summary>
@@ -11,22 +9,10 @@ public class MainMenuTests
     /// <summary>A game on a save with level 1 cleared, the chest column unlocked and chests in its slots.</summary>
     static GameRun Menu(string ints = "", string boxes = "1,1,0,0;2,1,0,0")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockBoxColumn\": 1" + ints +
+        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockBoxColumn\": 1" + ints +
             " }, \"floats\": {}, \"strings\": { \"Box_ColumnData\": \"" + boxes + "\" } }");
-        GameRun game = new GameRun(path);
         game.Do("wait 1");
         return game;
-    }
-
-    static object Data(GameRun game, string member)
-    {
-        object dm = game.Call("ZModuleManager", "GetGameDataModule");
-        Type t = dm.GetType();
-        PropertyInfo p = t.GetProperty(member);
-        FieldInfo f = t.GetField(member);
-        return p != null ? p.GetValue(dm) : f != null ? f.GetValue(dm) : t.GetMethod(member, Type.EmptyTypes).Invoke(dm, null);
     }
 
     [Fact]
@@ -43,7 +29,7 @@ public class MainMenuTests
     {
         GameRun game = Menu(", \"UnlockMainBtn_ThemeView\": 1");
         game.Do("tap btn_Theme", "wait 1");
-        Assert.Equal("ThemeView", Data(game, "curViewState").ToString());
+        Assert.Equal("ThemeView", game.Data.curViewState.ToString());
         Assert.Contains("btn_Role does not take a tap", game.Do("tap btn_Role"));
     }
 
@@ -52,7 +38,7 @@ public class MainMenuTests
     {
         GameRun game = Menu();
         game.Do("tap DiamondAdd", "wait 1");
-        Assert.Equal("MainView", Data(game, "curViewState").ToString());
+        Assert.Equal("MainView", game.Data.curViewState.ToString());
     }
 
     [Fact]
@@ -71,7 +57,7 @@ public class MainMenuTests
     {
         GameRun game = Menu();
         game.Do("tap VideoButton", "wait 3");
-        Assert.Equal(100, Data(game, "StarCount"));
+        Assert.Equal(100, (int)game.Data.StarCount);
         Assert.Contains("starNum: 100", game.Screen());
     }
 
@@ -105,7 +91,7 @@ public class MainMenuTests
         game = Menu(", \"Diamond\": 100");
         game.Do("tap BoxItem1", "tap openRightNowBtn_will", "tap openRightNowBtn_self");
         Assert.Contains("== UIOpenBoxView", game.Screen());
-        Assert.Equal(94, Data(game, "GetDiamond"));
+        Assert.Equal(94, (int)game.Data.GetDiamond());
     }
 
     [Fact]
@@ -137,7 +123,7 @@ public class MainMenuTests
         GameRun game = Menu(boxes: "1,1,2,0");
         game.Do("tap BoxItem1");
         Assert.Contains("star_label: +10", game.Screen());
-        Assert.Equal(10, Data(game, "StarCount"));
+        Assert.Equal(10, (int)game.Data.StarCount);
         game.Do("tap btn_Close");
         Assert.DoesNotContain("== UIOpenBoxView", game.Screen());
     }

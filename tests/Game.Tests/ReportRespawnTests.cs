@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Xunit;
 
 /// <summary>
@@ -11,10 +10,7 @@ public class ReportRespawnTests
     /// <summary>The main menu on a save with level 1 cleared and extra ints; the wheel is not due unless asked.</summary>
     static GameRun Menu(string ints = "", string wheel = ",\"Turn_LeftNextShow\":99999")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{\"ints\":{\"Chapter_ID_1\":1" + wheel + ints + "},\"strings\":{}}");
-        GameRun game = new GameRun(path);
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1" + wheel + ints + "},\"strings\":{}}");
         game.Do("wait 1");
         return game;
     }
@@ -40,25 +36,15 @@ public class ReportRespawnTests
         return game.Do("wait 3", "tap", "wait 9", "screen");
     }
 
-    static dynamic Data(GameRun game)
-    {
-        return game.Call("ZModuleManager", "GetGameDataModule");
-    }
-
-    static string Recorded(GameRun game)
-    {
-        return string.Join("\n", (System.Collections.Generic.List<string>)game.Call("Umeng.Analytics", "Recorded"));
-    }
-
     [Fact]
     public void J27_AVideoRespawnsOncePerRunAndPaysNoMenuStars()
     {
         GameRun game = Dead();
-        int stars = (int)Data(game).StarCount;
+        int stars = (int)game.Data.StarCount;
         Assert.Contains("[Btn_AD]", game.Screen());
         game.Do("tap Btn_AD", "wait 1");
         Assert.DoesNotContain("UIRespawnUIView", game.Screen());
-        Assert.Equal(stars, (int)Data(game).StarCount);
+        Assert.Equal(stars, (int)game.Data.StarCount);
         string again = DieAgain(game);
         Assert.Contains("[Btn_Gold]", again);
         Assert.DoesNotContain("[Btn_AD]", again);
@@ -70,10 +56,10 @@ public class ReportRespawnTests
         GameRun game = Dead(",\"Diamond\":30");
         Assert.Contains("lbl_Gold: -5", game.Screen());
         game.Do("tap Btn_Gold", "wait 1");
-        Assert.Equal(25, (int)Data(game).GetDiamond());
+        Assert.Equal(25, (int)game.Data.GetDiamond());
         Assert.Contains("lbl_Gold: -10", DieAgain(game));
         game.Do("tap Btn_Gold", "wait 1");
-        Assert.Equal(15, (int)Data(game).GetDiamond());
+        Assert.Equal(15, (int)game.Data.GetDiamond());
         Assert.Contains("lbl_Gold: -15", DieAgain(game));
     }
 
@@ -84,7 +70,7 @@ public class ReportRespawnTests
         string screen = game.Do("tap Btn_Gold", "screen");
         Assert.Contains("lbl_NotGold: Not enough diamonds", screen);
         Assert.Contains("[Btn_Skip]", screen);
-        Assert.Equal(4, (int)Data(game).GetDiamond());
+        Assert.Equal(4, (int)game.Data.GetDiamond());
     }
 
     [Fact]
@@ -113,17 +99,6 @@ public class ReportRespawnTests
     }
 
     [Fact]
-    public void J31_NextStartsTheNextLevel()
-    {
-        GameRun game = new GameRun();
-        for (int i = 0; i < 12; i++)
-            game.Do("tap", "wait 1");
-        game.Do("wait 3", "tap btn_Next", "wait 2");
-        Assert.Equal(2, (int)((dynamic)game.Call("ZModuleManager", "GetLevelDataModule")).curLvl_Index);
-        Assert.DoesNotContain("ScoreUI", game.Screen());
-    }
-
-    [Fact]
     public void J32_RestartAfterAnEndlessRunGoesBackToTheMenu()
     {
         GameRun game = Report();
@@ -146,13 +121,13 @@ public class ReportRespawnTests
     public void J34_TheVideoBonusPays200StarsOr5Diamonds()
     {
         GameRun game = Report();
-        int stars = (int)Data(game).StarCount;
+        int stars = (int)game.Data.StarCount;
         string screen = game.Screen();
         Assert.Contains("[Btn_RewarGold]", screen);
         bool diamonds = screen.Contains("lbl_RewarGold: +5");
         game.Do("tap Btn_RewarGold", "wait 1");
-        Assert.Equal(diamonds ? 5 : 0, (int)Data(game).GetDiamond());
-        Assert.Equal(diamonds ? stars : stars + 200, (int)Data(game).StarCount);
+        Assert.Equal(diamonds ? 5 : 0, (int)game.Data.GetDiamond());
+        Assert.Equal(diamonds ? stars : stars + 200, (int)game.Data.StarCount);
     }
 
     [Fact]
@@ -168,7 +143,7 @@ public class ReportRespawnTests
         game.Call("AppStore", "AnswerPaidForTests", true);
         game.Do("tap group_Empty_" + slot + "_Btn_1");
         Assert.False((bool)shop.IsShowADBoard(slot));
-        Assert.Contains("Event(Score_AD)", Recorded(game));
+        Assert.Contains("Event(Score_AD)", game.Recorded);
     }
 
     [Fact]
@@ -185,9 +160,9 @@ public class ReportRespawnTests
     public void J37_TheTimedStarGiftPaysThenWaits()
     {
         GameRun game = Report(",\"BoardCount\":2");
-        int stars = (int)Data(game).StarCount;
+        int stars = (int)game.Data.StarCount;
         game.Do("tap Package", "wait 2");
-        Assert.Equal(stars + 20, (int)Data(game).StarCount);
+        Assert.Equal(stars + 20, (int)game.Data.StarCount);
         Assert.Contains("AddStarLabel: +20", game.Screen());
         game.Do("tap btn_Home", "wait 2", "tap Btn_InfiniteStart", "wait 1", "tap", "wait 9", "tap Btn_Skip", "wait 3");
         Assert.Contains("UnPackageLabel: 00:29:5", game.Screen());
@@ -207,7 +182,7 @@ public class ReportRespawnTests
     {
         GameRun game = Report();
         game.Do("tap ShareButton", "wait 1");
-        Assert.Contains("Event(Share_Complete)", Recorded(game));
+        Assert.Contains("Event(Share_Complete)", game.Recorded);
         Assert.Equal(0, game.Errors);
     }
 

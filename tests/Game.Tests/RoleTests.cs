@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -10,11 +9,8 @@ public class RoleTests
 {
     static GameRun Game(string ints = "", string strings = "")
     {
-        string path = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid() + ".json");
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockMainBtn_RoleView\": 1" + ints +
+        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockMainBtn_RoleView\": 1" + ints +
             " }, \"floats\": {}, \"strings\": { " + strings + " } }");
-        GameRun game = new GameRun(path);
         game.Do("wait 1");
         return game;
     }
@@ -29,7 +25,7 @@ public class RoleTests
 
     static int Stars(GameRun game)
     {
-        return ((dynamic)game.Call("ZModuleManager", "GetGameDataModule")).StarCount;
+        return game.Data.StarCount;
     }
 
     [Fact]
@@ -52,7 +48,7 @@ public class RoleTests
         Assert.Contains("[btn_Fighted]", game.Screen());
         game = game.Restart();
         game.Do("wait 1", "tap Btn_InfiniteStart", "wait 1");
-        Assert.Contains("Event(shiyongjueseid, 2)", string.Join("\n", (System.Collections.Generic.List<string>)game.Call("Umeng.Analytics", "Recorded")));
+        Assert.Contains("Event(shiyongjueseid, 2)", game.Recorded);
     }
 
     [Fact]
@@ -133,10 +129,12 @@ public class RoleTests
         Assert.DoesNotContain("lbl_Specia_Name", game.Screen());
     }
 
+    const string DayCome = "\"FirstLoginTime\": \"638000000000000000\"";
+
     [Fact]
     public void J61_TheNextDayGiftIsClaimedOnceTheDayHasComeAndWaitsBefore()
     {
-        GameRun game = Game(strings: "\"FirstLoginTime\": \"638000000000000000\"");
+        GameRun game = Game(strings: DayCome);
         game.Do("tap NextDayButton", "wait 1", "tap RoleLockButton", "wait 1");
         Assert.DoesNotContain("[NextDayButton]", game.Screen());
         Assert.Contains("\"PullNextDay\": 1", File.ReadAllText(game.Restart().PrefsPath));
@@ -145,8 +143,6 @@ public class RoleTests
         Assert.Contains("[ReturnButton]", game.Screen());
         Assert.DoesNotContain("[RoleLockButton]", game.Screen());
     }
-
-    const string DayCome = "\"FirstLoginTime\": \"638000000000000000\"";
 
     [Fact]
     public void J08_TheGiftRoleInFrontOfTheCannonIsUnlockedWithStars()
