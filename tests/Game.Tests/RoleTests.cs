@@ -200,6 +200,7 @@ public class RoleTests
         game.Do("tap btnUnlock", "wait 1", "tap btnStar", "wait 1");
         Assert.Equal(10, Stars(game));
         Assert.Contains("Tips: New role unlocked!", game.Screen());
+        Assert.Contains("\"Prefs_RoleUnlocked_3\": 1", File.ReadAllText(game.Restart().PrefsPath)); // kept
     }
 
     [Fact]
