@@ -1468,6 +1468,11 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     void OnClick_Main()
     {
+        if (!m_togDic[ViewState.MainView.ToString()].value)
+        {
+            return;
+        }
+
         ZGameLauncher.instance.sunEffect.SetActive(true);
         viewState = ViewState.MainView;
         isFirst = true;

@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The role picker on the first cannon of an endless run: the role in front is played when it is
 /// unlocked (ChangeRoleCallback); a locked one is offered for its stars (RoleLock when the stars are
-/// there, RoleCoin when they are not). The next-day gift (ZET_GetMyNextDayGift) brings the first
-/// gift role (Z_gift_Sheet1) still locked to the front.
+/// there, RoleCoin when they are not). The next-day gift (ZET_GetMyNextDayGift, and once claimed,
+/// every start) brings the first gift role (Z_gift_Sheet1) still locked to the front.
 /// </summary>
 public class SelectRoleBehaviourScript : MonoBehaviour, ZEventExecute
 {
@@ -16,6 +16,11 @@ public class SelectRoleBehaviourScript : MonoBehaviour, ZEventExecute
     {
         ZEntity<ZEventManager>.GetEntity().EventRegister(ZEventTypeList.ZET_GetMyNextDayGift, this);
         ShowRole(ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.ID);
+        // A gift claimed before (in an earlier game too) is offered again while its role is locked.
+        if (ZModuleManager.GetGameDataModule().PullNextDay)
+        {
+            OperateEvent(null);
+        }
     }
 
     public void OperateEvent(ZEventData eventObject)

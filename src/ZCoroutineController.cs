@@ -3,32 +3,40 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Runs the views' and modules' coroutines, one per ZCoroutineType key, so a key's coroutine can
+/// Runs the views' and modules' coroutines under ZCoroutineType keys, so a key's coroutines can
 /// be stopped from anywhere. They run on the launcher, which lives as long as the game.
 /// </summary>
 public class ZCoroutineController
 {
-    private static Dictionary<ZCoroutineType, Coroutine> m_running = new Dictionary<ZCoroutineType, Coroutine>();
+    private static Dictionary<ZCoroutineType, List<Coroutine>> m_running = new Dictionary<ZCoroutineType, List<Coroutine>>();
 
     /// <summary>
-    /// Starts routine under type, stopping the one that ran under it.
+    /// Starts routine under type, beside the ones already running under it.
     /// </summary>
     public static void CoroutineInit(ZCoroutineType type, IEnumerator routine)
     {
-        RemoveCoroutine(type);
-        m_running[type] = ZGameLauncher.instance.StartCoroutine(routine);
+        List<Coroutine> routines;
+        if (!m_running.TryGetValue(type, out routines))
+        {
+            routines = new List<Coroutine>();
+            m_running[type] = routines;
+        }
+        routines.Add(ZGameLauncher.instance.StartCoroutine(routine));
     }
 
     /// <summary>
-    /// Stops the coroutine running under type, if any.
+    /// Stops every coroutine running under type.
     /// </summary>
     public static void RemoveCoroutine(ZCoroutineType type)
     {
-        Coroutine routine;
-        if (m_running.TryGetValue(type, out routine))
+        List<Coroutine> routines;
+        if (m_running.TryGetValue(type, out routines))
         {
             m_running.Remove(type);
-            ZGameLauncher.instance.StopCoroutine(routine);
+            foreach (Coroutine routine in routines)
+            {
+                ZGameLauncher.instance.StopCoroutine(routine);
+            }
         }
     }
 }

@@ -12,6 +12,7 @@ public class PlayerSession
     public const float FrameTime = 1f / 30f;
     readonly TextWriter m_out;
     GameObject m_uiRoot;
+    Action m_touch;
 
     public PlayerSession(TextWriter output, string playerPrefsPath = null)
     {
@@ -84,7 +85,10 @@ public class PlayerSession
     {
         int frames = Math.Max(1, (int)Math.Round(seconds / FrameTime));
         for (int i = 0; i < frames; i++)
-            EngineHost.RunFrame(FrameTime);
+        {
+            EngineHost.RunFrame(FrameTime, m_touch);
+            m_touch = null;
+        }
     }
 
     public void Quit()
@@ -135,8 +139,12 @@ public class PlayerSession
         GameObject go = (tappable.Count > 0 ? tappable : found)[Math.Min(nth, Math.Max(tappable.Count, 1)) - 1];
         if (tappable.Count > 1 && nth == 1)
             m_out.WriteLine(tappable.Count + " objects named " + name + " take a tap; tapped " + PathOf(go) + " (use a path A/B)");
-        if (!UICamera.Tap(go))
-            m_out.WriteLine(name + " does not take a tap");
+        // Delivered in the next frame, after the Start of what was added before it, as in Unity.
+        m_touch = () =>
+        {
+            if (!UICamera.Tap(go))
+                m_out.WriteLine(name + " does not take a tap");
+        };
     }
 
     static bool TakesTap(GameObject go)

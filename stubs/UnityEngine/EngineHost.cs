@@ -3,7 +3,8 @@
 // EngineHost drives the game's objects the way Unity's player does. API for the host (player stand-in, tests):
 //   string PlayerPrefsPath   PlayerPrefs file; null = $UNITY_PLAYERPREFS, else PlayerPrefs.json in the working
 //                            folder. Set it before the first PlayerPrefs call.
-//   void RunFrame(float dt)  one frame of dt seconds of game time (order below)
+//   void RunFrame(float dt, Action touch)  one frame of dt seconds of game time (order below); touch, if
+//                            given, is the player's touch, handled after Start and before Update
 //   void Tap()               mouse button 0 is down during the next frame and up during the frame after
 //   void Drag(Vector3 delta) mouse button 0 goes down at the screen centre, moves by delta over five frames, goes up
 //   void Pause(bool paused)  OnApplicationPause(paused) to every behaviour on an active object
@@ -14,7 +15,7 @@
 //
 // Frame order in RunFrame(dt): Time advances (time, deltaTime = dt * timeScale, unscaledDeltaTime,
 // realtimeSinceStartup, frameCount); FixedUpdate and one physics step (skipped while deltaTime is 0);
-// Input state; Start for behaviours enabled since the last frame; Update; coroutines waiting on null /
+// Input state; Start for behaviours enabled since the last frame; the touch; Update; coroutines waiting on null /
 // WaitForSeconds / a nested coroutine; Invoke/InvokeRepeating; LateUpdate; WaitForEndOfFrame coroutines;
 // then pending Destroy calls (OnDisable, OnDestroy, detach).
 using System;
@@ -62,7 +63,7 @@ namespace UnityEngine
             Input.QueueDrag(delta, 5);
         }
 
-        public static void RunFrame(float dt)
+        public static void RunFrame(float dt, Action touch = null)
         {
             if (dt < 0f)
             {
@@ -78,6 +79,10 @@ namespace UnityEngine
 
             Input.NextFrame();
             RunStarts();
+            if (touch != null)
+            {
+                touch();
+            }
             RunMessage("Update");
             RunCoroutines(false);
             RunInvokes();

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Xunit;
 
 /// <summary>
@@ -7,30 +8,49 @@ using Xunit;
 public class MainMenuTests
 {
     /// <summary>A game on a save with level 1 cleared, the chest column unlocked and chests in its slots.</summary>
-    static GameRun Menu(string ints = "", string boxes = "1,1,0,0;2,1,0,0")
+    static GameRun Menu(string ints = "", string boxes = "1,1,0,0;2,1,0,0", string settle = "wait 1")
     {
         GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"UnlockBoxColumn\": 1" + ints +
             " }, \"floats\": {}, \"strings\": { \"Box_ColumnData\": \"" + boxes + "\" } }");
-        game.Do("wait 1");
+        game.Do(settle);
         return game;
     }
 
     [Fact]
-    public void J01_InfiniteStartLeavesTheMenuForARun()
+    public void J01_InfiniteStartAsTheFirstTapLeavesTheMenuForARun()
     {
-        GameRun game = Menu();
-        Assert.Contains("[Btn_InfiniteStart]", game.Screen());
+        GameRun game = Menu(settle: "");
         game.Do("tap Btn_InfiniteStart", "wait 1");
-        Assert.DoesNotContain("[Btn_InfiniteStart]", game.Screen());
+        Assert.Contains("== UIPlayUIView(Clone)", game.Screen());
+        Assert.Equal(0, game.Errors);
     }
 
     [Fact]
-    public void J03_AnUnlockedTabSwitchesThePageALockedOneTakesNoTap()
+    public void J02_TheSceneTapStartsARunAfterTheFirstSecondOnDayOneAndSpendsTheThemeTrial()
     {
-        GameRun game = Menu(", \"UnlockMainBtn_ThemeView\": 1");
-        game.Do("tap btn_Theme", "wait 1");
-        Assert.Equal("ThemeView", game.Data.curViewState.ToString());
-        Assert.Contains("btn_Role does not take a tap", game.Do("tap btn_Role"));
+        GameRun game = Menu(", \"Theme_Cur\": 1, \"Theme_TryTimes_1\": 1", settle: "");
+        game.Do("tap HAND", "wait 1");
+        Assert.Contains("[Btn_InfiniteStart]", game.Screen());
+        Assert.Matches("NextDayLabel: \\d\\d:", game.Screen());
+        game.Do("tap HAND", "wait 1");
+        Assert.Contains("== UIPlayUIView(Clone)", game.Screen());
+        Assert.Contains("\"Theme_TryTimes_1\": 0", File.ReadAllText(game.Restart().PrefsPath));
+    }
+
+    [Fact]
+    public void J03_EachUnlockedTabShowsItsPageAndMainBringsTheMainPageBackALockedOneTakesNoTap()
+    {
+        GameRun game = Menu(", \"UnlockMainBtn_ThemeView\": 1, \"UnlockMainBtn_RoleView\": 1");
+        foreach (string tab in new[] { "Role", "Theme" })
+        {
+            game.Do("tap btn_" + tab, "wait 1");
+            Assert.Equal(tab + "View", game.Data.curViewState.ToString());
+            Assert.DoesNotContain("[Btn_InfiniteStart]", game.Screen());
+            game.Do("tap btn_Main", "wait 1");
+            Assert.Equal("MainView", game.Data.curViewState.ToString());
+            Assert.Contains("[Btn_InfiniteStart]", game.Screen());
+        }
+        Assert.Contains("btn_Store does not take a tap", game.Do("tap btn_Store"));
     }
 
     [Fact]

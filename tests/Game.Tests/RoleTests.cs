@@ -150,6 +150,9 @@ public class RoleTests
         GameRun game = Game(", \"StarCount\": 120", DayCome);
         game.Do("tap NextDayButton", "wait 1", "tap RoleLockButton", "wait 1");
         Assert.Contains("CostNum: 100", game.Screen());
+        game = game.Restart();
+        game.Do("wait 1");
+        Assert.Contains("CostNum: 100", game.Screen());
         game.Do("tap UnlockButton", "wait 1");
         Assert.Equal(20, Stars(game));
         Assert.Equal(2, (int)((dynamic)game.Call("ZModuleManager", "GetRoleDataModule")).RoleSelectedID);
