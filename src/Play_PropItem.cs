@@ -36,12 +36,13 @@ public class Play_PropItem : MonoBehaviour
     }
 
     /// <summary>
-    /// The prop's buff started (true) or ended (false).
+    /// The prop's buff started (true) or ended (false); a prop chosen before the run was used for it.
     /// </summary>
     public void OnUsingEvent(bool isUsing)
     {
         m_using = isUsing;
         pic_Using.SetActive(isUsing);
+        OnRefreshCount();
     }
 
     public void OnLockedEvent(bool isLocked)

@@ -117,15 +117,22 @@ public class ViewTools
 
     #region Prompts and tips
 
+    private static GameObject m_prompt;
+
     /// <summary>
-    /// Shows text as a short prompt.
+    /// Shows text as a short prompt. The prompt is one label: a new text replaces the shown one and
+    /// its time starts again.
     /// </summary>
     public static void ShowPromptText(string text)
     {
-        GameObject prompt = new GameObject("PromptText");
-        prompt.transform.SetParent(ZGameLauncher.instance.m_uiRoot.transform, false);
-        prompt.AddComponent<UILabel>().text = text;
-        UnityEngine.Object.Destroy(prompt, 2f);
+        if (m_prompt != null)
+        {
+            UnityEngine.Object.Destroy(m_prompt);
+        }
+        m_prompt = new GameObject("PromptText");
+        m_prompt.transform.SetParent(ZGameLauncher.instance.m_uiRoot.transform, false);
+        m_prompt.AddComponent<UILabel>().text = text;
+        UnityEngine.Object.Destroy(m_prompt, 2f);
     }
 
     /// <summary>

@@ -42,6 +42,11 @@ public class ZViewSystemManager
                 item.root.transform.SetParent(ZGameLauncher.instance.m_uiRoot.transform, false);
             }
         }
+        // A view opened again while open stays as it is: ViewOpen runs only on a closed view.
+        if (item.isOpened)
+        {
+            return;
+        }
         // Marked open before ViewOpen, so that a ViewOpen which closes its own view leaves it closed.
         item.isOpened = true;
         if (item.root != null)

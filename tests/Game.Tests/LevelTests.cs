@@ -65,13 +65,16 @@ public class LevelTests
     }
 
     [Fact]
-    public void J24_J76_AnOwnedPropPickedBeforeTheLevelIsUsedUpInTheRun()
+    public void J24_J76_OwnedPropsPickedBeforeTheLevelAreUsedUpInTheRunAndTheBarShowsTheStockLeft()
     {
-        GameRun game = Map(", \"KeyPropHave_NewCannon\": 1");
-        game.Do("tap " + string.Format(Node, 2), "tap Item_NewCannon/Sprite_Icon");
+        GameRun game = Map(", \"Chapter_ID_2\": 1, \"Chapter_ID_3\": 1, \"curLvl_Index\": 4, \"KeyPropHave_NewCannon\": 1, \"KeyPropHave_SlowTime\": 1");
+        game.Do("tap " + string.Format(Node, 4), "tap Item_NewCannon/Sprite_Icon");
         Assert.Contains("lbl_ItemName: New cannon", game.Screen());
-        game.Do("tap btn_Start", "wait 2");
+        game.Do("tap Item_SlowTime/Sprite_Icon", "tap btn_Start", "wait 2");
         Assert.Equal(0, game.Call("ModulePrefs", "GetInt", "KeyPropHave_NewCannon", 9));
+        Assert.Contains("[PropItem_SlowTime]\n  lbl_Count: 0", game.Do(GameRun.Taps(2)) + game.Screen());
+        Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "Effect_dizuo")); // the safe pad on the cannon
+        Assert.Equal(0, game.Errors);
     }
 
     [Fact]
@@ -119,7 +122,9 @@ public class LevelTests
         GameRun game = new GameRun();
         game.Do(GameRun.Taps(6));
         Assert.Contains("[Btn_AD]", game.Do("wait 12", "screen"));
-        game.Do("tap Btn_AD", "wait 3");
+        string play = game.Do("tap Btn_AD", "wait 3", "screen");
+        Assert.Matches("lblCrownTime: [1-9]", play);
+        Assert.DoesNotContain("Progress_LevelInfo: 0%", play);
         Assert.Contains("lbl_ProssText_Pross: 100%", game.Do(GameRun.Taps(8)) + game.Do("wait 3", "screen"));
     }
 }

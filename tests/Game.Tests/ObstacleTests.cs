@@ -86,6 +86,19 @@ public class ObstacleTests
         Assert.True(Has(game, "NewCannon"));
     }
 
+    /// <summary>The shield prop taken into a run is on from its start until the first wall hit uses it up.</summary>
+    [Fact]
+    public void TheShieldPropLastsUntilTheFirstWallHit()
+    {
+        GameRun game = Run(",\"KeyPropHave_Shield\":2,\"KeyPropCheck_Shield\":1");
+        game.Do(Taps(6));
+        Assert.True(Has(game, "Shield"));
+        Assert.Equal(1, game.Call("ModulePrefs", "GetInt", "KeyPropHave_Shield", 9));
+        game.Do("tap", "wait 0.5");
+        Assert.Equal("MAIN (0.0, 29.0, 0.0)", At(game)); // through the wall
+        Assert.False(Has(game, "Shield"));
+    }
+
     [Fact]
     public void ASwitchOpensTheGateForARocketRideAndTurnsBackInTime()
     {

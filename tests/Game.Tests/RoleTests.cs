@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -198,7 +199,7 @@ public class RoleTests
     {
         GameRun game = Game(Cleared4 + ", \"StarCount\": 40");
         game.Do("tap btnUnlock", "wait 1", "tap btnStar", "wait 0.5");
-        Assert.Contains("PromptText: Not enough stars.", game.Screen());
+        Assert.Single(Regex.Matches(game.Screen(), "PromptText: Not enough stars."));
         game = Game(Cleared4 + ", \"StarCount\": 60");
         game.Do("tap btnUnlock", "wait 1", "tap btnStar", "wait 1");
         Assert.Equal(10, Stars(game));
