@@ -8,6 +8,11 @@ using UnityEngine;
 /// </summary>
 public class OpenBoxViewModule : IZViewInterface
 {
+    /// <summary>
+    /// Whether the next open grants the chest; ViewTools.OpenBoxView(false) only shows a chest already kept in a slot.
+    /// </summary>
+    public static bool m_isGet = true;
+
     private UITexture tex_Box;
     private Camera_RenderTex m_renderTex;
     private BoxDetailItem m_detail;
@@ -44,15 +49,21 @@ public class OpenBoxViewModule : IZViewInterface
 
         List<int> roles = new List<int>(ZModuleManager.GetRoleDataModule().dicRole.Keys);
         int roleID = roles[Random.Range(0, roles.Count)];
-        ViewTools.DoAward(AwardType.Star, element.starMin);
-        ViewTools.DoAward(AwardType.Rolepiece, element.totalNum, roleID);
+        if (m_isGet)
+        {
+            ViewTools.DoAward(AwardType.Star, element.starMin);
+            ViewTools.DoAward(AwardType.Rolepiece, element.totalNum, roleID);
+        }
         int diamonds = 0;
         BoxFixedRewardInfo[] fixedRewards = boxDM.GetBoxFixedRewarInfo(element);
         if (fixedRewards != null)
         {
             foreach (BoxFixedRewardInfo info in fixedRewards)
             {
-                ViewTools.DoAward(info.type, info.num);
+                if (m_isGet)
+                {
+                    ViewTools.DoAward(info.type, info.num);
+                }
                 diamonds += info.type == AwardType.Diamonds ? info.num : 0;
             }
         }
@@ -68,6 +79,7 @@ public class OpenBoxViewModule : IZViewInterface
 
     public void ViewClose()
     {
+        m_isGet = true;
         EventDispatcher.Instance.InvokeTrigger(EventNameList.On_CloseBoxView, null);
     }
 

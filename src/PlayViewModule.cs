@@ -699,7 +699,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
                 {
                     tempValue = 1f;
                 }
-                lbl_Icon_Current_Progress.text = string.Format("{0}%", System.Math.Round(tempValue, 2) * 100);
+                lbl_Icon_Current_Progress.text = string.Format("{0}%", (float)(System.Math.Round(tempValue, 2) * 100));
             }
         }
         else if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level)
@@ -725,7 +725,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
                 {
                     tempProcess = 1f;
                 }
-                lbl_Icon_Current_Progress_LevelInfo.text = string.Format("{0}%", System.Math.Round(tempProcess, 2) * 100);
+                lbl_Icon_Current_Progress_LevelInfo.text = string.Format("{0}%", (float)(System.Math.Round(tempProcess, 2) * 100));
             }
             else
             {

@@ -504,7 +504,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			{
 				num = 1f;
 			}
-			lbl_ProssText_Pross.text = $"{Math.Round(num, 2) * 100.0}%";
+			lbl_ProssText_Pross.text = $"{(float)(Math.Round(num, 2) * 100.0)}%";
 		}
 		GetGameDataModule().tempBoardCount++;
 		group_ShareDiamond.SetActive(ZModuleManager.GetGameDataModule().CanShareReward());

@@ -305,10 +305,11 @@ public class ViewTools
     }
 
     /// <summary>
-    /// Opens the box opening view on box boxID.
+    /// Opens the box opening view on box boxID; flag false shows it without granting it.
     /// </summary>
     public static void OpenBoxView(bool flag, int boxID)
     {
+        OpenBoxViewModule.m_isGet = flag;
         ZModuleManager.GetGameDataModule().BoxDM.showBoxID = boxID;
         ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.OPENBOX_VIEW);
     }

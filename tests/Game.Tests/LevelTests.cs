@@ -31,7 +31,8 @@ public class LevelTests
     {
         GameRun game = new GameRun();
         Assert.Contains("lbl_LevelName: Level 1", game.Screen());
-        game.Do(GameRun.Taps(12));
+        Assert.Contains("lbl_Icon_Current_Progress_LevelInfo: 55%", game.Do(GameRun.Taps(7)) + game.Screen());
+        game.Do(GameRun.Taps(5));
         string report = game.Do("wait 3", "screen");
         Assert.Contains("[btn_Next]", report);
         Assert.Contains("lbl_ProssText_Pross: 100%", report);

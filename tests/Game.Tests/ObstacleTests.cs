@@ -144,8 +144,24 @@ public class ObstacleTests
         string promotion = game.Do("wait 9", "tap Btn_Skip", "wait 6", "screen");
         Assert.Contains("Ladder_IP_Icon_Img_2_up: II", promotion);
         Assert.Contains("Ladder_IP_Reward_Star_Num: ×50", promotion);
+        int stars = (int)game.Data.StarCount;
         game.Do("tap Ladder_IP_BtnOK", "wait 2", "tap btn_Close", "wait 1");
+        Assert.Equal(stars, (int)game.Data.StarCount); // the chest is shown; it is got from its slot
         Assert.Contains("ScoreNumber", game.Do("tap btn_Ladder_IP_BtnClose", "wait 1", "screen"));
+    }
+
+    /// <summary>Without a best score the first sections are 1, 6000, 101 (double score), 6000, 101, 102 (line).</summary>
+    [Fact]
+    public void J75_DoubleScoreAndLinePickupsGiveTheirBuffs()
+    {
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1,\"UnlockGameLadder\":1}}");
+        game.Do("wait 1", "tap Btn_InfiniteStart", "wait 1");
+        string screen = game.Do(GameRun.Taps(8)) + game.Screen();
+        Assert.True(Has(game, "doubleScore"));
+        Assert.NotNull(Find(game, "group_doubleScore"));
+        Assert.Contains("lbl_Icon_Current_Progress: 29%", screen); // 14.67 of the league's 50
+        game.Do(GameRun.Taps(8));
+        Assert.True(Has(game, "Line"));
     }
 
     [Fact]

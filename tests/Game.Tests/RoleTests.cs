@@ -88,6 +88,7 @@ public class RoleTests
         Assert.Contains("lbl_LevelUp_Off", game.Screen());
         game.Do("tap btn_CloseNewSkill", "wait 1");
         Assert.DoesNotContain("lbl_NewSkillName", game.Screen());
+        Assert.Contains("lbl_Piece: 5/20", game.Screen()); // an unlocked role shows its pieces
     }
 
     [Fact]

@@ -43,6 +43,7 @@ public class RunTests
         string report = game.Do("wait 8", "screen");
         Assert.Contains("[Restart]", report);
         Assert.DoesNotContain("[btn_Next]", report);
+        Assert.Contains("lbl_ProssText_Pross: 7%", report);
     }
 
     [Fact]

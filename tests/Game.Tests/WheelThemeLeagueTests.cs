@@ -88,6 +88,7 @@ public class WheelThemeLeagueTests
         GameRun game = Menu(", \"Diamond\": 300");
         game.Do("tap btn_Theme", "wait 1");
         game.Do("drag up", "wait 0.5");
+        Assert.NotNull(((dynamic)game.Call("UnityEngine.GameObject", "Find", "WindowBackground3(Clone)")).GetComponent(game.FindType("UISprite")).atlas);
         game.Do("tap unlockBtn");
         Assert.Equal(0, Diamonds(game));
         Assert.DoesNotContain("[unlockBtn]", game.Screen());
