@@ -6,7 +6,7 @@ using UnityEngine;
 /// The level entry view where props are picked before a level. A view module under
 /// ViewNames.CustomspassUI: CustomspassItem gets it with GetViewModule and closes it with CloseView.
 /// </summary>
-public class CustomspassViewModule : IZViewInterface
+public class CustomspassViewModule : IZViewInterface, ITutorialView
 {
     /// <summary>
     /// Props may be bought with stars straight from their slot.
@@ -71,7 +71,37 @@ public class CustomspassViewModule : IZViewInterface
             item.ToCheckStarCost(start);
         }
         ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
+        ZTutorialManager.instance.closeTutorial();
         m_callback(start);
+        if (start)
+        {
+            ZTutorialManager.instance.StartPropTutorial(ViewNames.PLAY_VIEW, m_levelID);
+        }
+    }
+
+    public GameObject ViewRootObj
+    {
+        get { return m_gameObject; }
+    }
+
+    /// <summary>
+    /// Gives the prop of the tutorial's slot up to the tutorial's count, so that the slot can be picked.
+    /// </summary>
+    public void SetTutorialItemData()
+    {
+        ZTutorialManager.TutorialItem tutorial = ZTutorialManager.instance.GetTutorialItem;
+        foreach (CustomspassItem item in m_items)
+        {
+            if (item.name == tutorial.stepList[0].PointToObjName)
+            {
+                int count = PropsDataModule.GetInstance.GetPropCount(item.PType);
+                if (count < tutorial.itemCount)
+                {
+                    PropsDataModule.GetInstance.SetPropCount(item.PType, tutorial.itemCount - count);
+                }
+                item.Init();
+            }
+        }
     }
 
     public void ViewOpen()
@@ -82,6 +112,7 @@ public class CustomspassViewModule : IZViewInterface
         {
             item.Init();
         }
+        ZTutorialManager.instance.StartPropTutorial(GetName(), m_levelID);
     }
 
     public void ViewClose()

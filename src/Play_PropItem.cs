@@ -70,6 +70,11 @@ public class Play_PropItem : MonoBehaviour
         {
             return;
         }
+        // A tutorial that points at the prop moves on once it is used.
+        if (ZTutorialManager.instance.getTutorialView() != null)
+        {
+            ZTutorialManager.instance.getTutorialView().StartTutorial(null);
+        }
         PropsDataModule.GetInstance.UseProp(PType);
         OnRefreshCount();
         EventDispatcher.Instance.InvokeTrigger(EventNameList.e_BuffRegister, PropsDataModule.GetInstance.SwitchBuff(PType));

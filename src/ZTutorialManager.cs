@@ -67,6 +67,54 @@ public class ZTutorialManager
     public static ZTutorialManager instance = new ZTutorialManager();
 
     /// <summary>
+    /// ModulePrefs key (+ PropType) of a prop tutorial that is done.
+    /// </summary>
+    private const string KEY_PROP_DONE = "Prefs_PropTutorial_";
+
+    private PropsDataModule.PropType m_propType;
+
+    /// <summary>
+    /// The prop tutorial. The first time the player enters the level at which a prop becomes usable
+    /// (GameDefine.KVP_Props), it points at the prop's slot in the props view (CustomspassUI), then at
+    /// the prop's button in the level (PLAY_VIEW), where it holds the game until the prop is used; then
+    /// it is done. A prop with no button in the level is done once its level is entered.
+    /// </summary>
+    public void StartPropTutorial(string view, int levelID)
+    {
+        foreach (KeyValuePair<PropsDataModule.PropType, int> prop in GameDefine.KVP_Props)
+        {
+            if (prop.Value + 1 != levelID || ModulePrefs.GetBool(KEY_PROP_DONE + prop.Key, false))
+            {
+                continue;
+            }
+            bool inLevel = view == ViewNames.PLAY_VIEW;
+            TutorialStep step = new TutorialStep();
+            step.PointToObjName = inLevel ? prop.Key.ToString() : "Item_" + prop.Key;
+            if (!ViewTools.collectAllGameObjects(GetViewByType(view).ViewRootObj).ContainsKey(step.PointToObjName))
+            {
+                ModulePrefs.SetBool(KEY_PROP_DONE + prop.Key, true);
+                return;
+            }
+            step.isHaveDialogBg = true;
+            step.dialogTitle = PropsDataModule.GetInstance.GetShopLanguageID(prop.Key);
+            step.dialogText = inLevel ? 1271 : 1270;
+            TutorialItem item = new TutorialItem();
+            item.stepList = new List<TutorialStep>();
+            item.stepList.Add(step);
+            item.view = view;
+            item.isPauseGame = inLevel;
+            item.itemCount = 1;
+            m_propType = prop.Key;
+
+            ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.TutorialViewModule);
+            getTutorialView().SetTutorialItem(item);
+            GetViewByType(view).SetTutorialItemData();
+            getTutorialView().StartTutorial();
+            return;
+        }
+    }
+
+    /// <summary>
     /// The tutorial running now (the one the open tutorial view walks through), or null.
     /// </summary>
     public TutorialItem GetTutorialItem
@@ -81,9 +129,9 @@ public class ZTutorialManager
     /// <summary>
     /// The view module of view (a ViewNames key).
     /// </summary>
-    public static PlayViewModule GetViewByType(string view)
+    public static ITutorialView GetViewByType(string view)
     {
-        return ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<PlayViewModule>(view);
+        return ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<ITutorialView>(view);
     }
 
     /// <summary>
@@ -98,8 +146,16 @@ public class ZTutorialManager
         return ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<TutorialViewModule>(ViewNames.TutorialViewModule);
     }
 
+    /// <summary>
+    /// Closes the tutorial view; a prop tutorial is done once its step in the level is.
+    /// </summary>
     public void closeTutorial()
     {
+        TutorialItem item = GetTutorialItem;
+        if (item != null && item.IsCompleter && item.view == ViewNames.PLAY_VIEW)
+        {
+            ModulePrefs.SetBool(KEY_PROP_DONE + m_propType, true);
+        }
         ZEntity<ZViewSystemManager>.GetEntity().CloseView(ViewNames.TutorialViewModule);
     }
 }

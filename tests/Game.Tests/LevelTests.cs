@@ -7,14 +7,16 @@ public class LevelTests
 {
     const string Node = "lvl_1_{0}/UIPool_lvlItem/btn";
 
-    /// <summary>The main menu on a save with level 1 cleared and level 2 next.</summary>
+    /// <summary>The main menu on a save with level 1 cleared and level 2 next, the tutorials of props 1-3 done.</summary>
     static GameRun Map(string ints = "", string strings = "")
     {
-        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"curLvl_Index\": 2" + ints +
+        GameRun game = new GameRun(prefsJson: "{ \"ints\": { \"Chapter_ID_1\": 1, \"curLvl_Index\": 2" + Tutorials + ints +
             " }, \"floats\": {}, \"strings\": { " + strings + " } }");
         game.Do("wait 1");
         return game;
     }
+
+    const string Tutorials = ", \"Prefs_PropTutorial_NewCannon\": 1, \"Prefs_PropTutorial_BuffLine\": 1, \"Prefs_PropTutorial_SlowTime\": 1";
 
     [Fact]
     public void J20_TheNextLevelStartsThroughThePropsViewALockedOneShowsText1011()
@@ -107,6 +109,35 @@ public class LevelTests
         Assert.Contains("Label_Count: x1", game.Do("tap btn_Buy", "screen"));
         Assert.Contains("PromptText: Not enough stars.", game.Do("tap btn_BuyShop", "screen"));
         Assert.Contains("Label_Count: x1", game.Do("tap btn_Close", "screen"));
+    }
+
+    /// <summary>Level 4, where slow time becomes usable, entered for the first time teaches the prop.</summary>
+    [Fact]
+    public void ThePropTutorialPointsAtTheSlotThenHoldsTheLevelUntilTheButtonIsUsedAndShowsOnce()
+    {
+        GameRun game = Map(", \"Chapter_ID_2\": 1, \"Chapter_ID_3\": 1, \"Prefs_PropTutorial_SlowTime\": 0");
+        string slot = game.Do("tap " + string.Format(Node, 4), "screen");
+        Assert.Contains("TutorialUI_lblTitle: Slow time / TutorialUI_lblText: Pick this prop to take it into the level.".Replace(" / ", "\n  "), slot);
+        Assert.Contains("Label_Count: x1", slot); // given for the tutorial
+        Assert.Equal(13, (int)Find(game, "Item_SlowTime").layer); // lifted above the mask
+        Assert.NotNull(Find(game, "TutorialUI_picArrow"));
+        game.Do("tap Item_SlowTime/Sprite_Icon");
+        Assert.DoesNotContain("UITutorialUIView", game.Screen());
+        Assert.Contains("TutorialUI_lblText: Tap the prop to use it now.", game.Do("tap btn_Start", "wait 2", "tap", "wait 1", "screen"));
+        Assert.Equal(13, (int)Find(game, "SlowTime").layer);
+        Assert.Contains("Progress_LevelInfo: 0%", game.Screen()); // held: the tap launched nothing
+        string used = game.Do("tap PropItem_SlowTime", "wait 1", "screen");
+        Assert.DoesNotContain("UITutorialUIView", used);
+        Assert.Contains("[PropItem_SlowTime]\n  lbl_Count: 0", used);
+        Assert.Equal(0.3f, (float)game.Call("ZGameController", "speedMultiply"));
+        game = game.Restart();
+        game.Do("wait 1", "tap " + string.Format(Node, 4));
+        Assert.DoesNotContain("UITutorialUIView", game.Screen());
+    }
+
+    static dynamic Find(GameRun game, string name)
+    {
+        return game.Call("UnityEngine.GameObject", "Find", name);
     }
 
     [Fact]

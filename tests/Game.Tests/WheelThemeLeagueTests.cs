@@ -156,35 +156,4 @@ public class WheelThemeLeagueTests
         Assert.Contains("[btn_FBLogin]", game.Screen());
         Assert.False((bool)game.Call("Facebook.Unity.FB", "IsLoggedIn"));
     }
-
-    /// <summary>No line of the game starts a tutorial; this test's own calls start one on the play screen.</summary>
-    [Fact]
-    public void ATutorialStepLiftsItsTargetAboveTheMaskAndTheLastStepClosesIt()
-    {
-        GameRun game = new GameRun();
-        game.Do("wait 1");
-        Type views = game.FindType("ZEntity`1").MakeGenericType(game.FindType("ZViewSystemManager"));
-        ((dynamic)views.GetMethod("GetEntity").Invoke(null, null)).OpenView("TutorialViewModule");
-        dynamic step = Activator.CreateInstance(game.FindType("ZTutorialManager+TutorialStep"));
-        step.PointToObjName = "ScoreLabel";
-        step.isHaveDialogBg = true;
-        step.dialogText = 1040;
-        step.dialogTitle = 1002;
-        dynamic steps = Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(((object)step).GetType()));
-        steps.Add(step);
-        dynamic item = Activator.CreateInstance(game.FindType("ZTutorialManager+TutorialItem"));
-        item.stepList = steps;
-        item.view = "PlayViewModule";
-        dynamic view = ((dynamic)game.Call("ZTutorialManager", "instance")).getTutorialView();
-        view.SetTutorialItem(item);
-        view.StartTutorial(null);
-        dynamic target = ((object)view).GetType().GetField("pointToTarget", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view);
-        Assert.Equal("ScoreLabel", (string)target.name);
-        Assert.Equal(13, (int)target.layer);
-        Assert.Equal(101, (int)((dynamic)target.GetComponent(game.FindType("UIPanel"))).depth);
-        Assert.Contains("TutorialUI_lblText: Not enough diamonds.", game.Screen());
-        view.StartTutorial(null);
-        Assert.True((bool)item.IsCompleter);
-        Assert.DoesNotContain("UITutorialUIView", game.Screen());
-    }
 }
