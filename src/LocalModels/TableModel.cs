@@ -20,8 +20,16 @@ namespace LocalModels
         {
             Type type = typeof(T);
             string[] lines = ZLoadManager.Load<TextAsset>("LocalModels/" + type.Name).text.Replace("\r", "").Split('\n');
-            FieldInfo[] fields = Array.ConvertAll(lines[0].Split('\t'),
-                name => type.GetField(name) ?? throw new MissingFieldException(type.Name, name));
+            string[] names = lines[0].Split('\t');
+            FieldInfo[] fields = new FieldInfo[names.Length];
+            for (int f = 0; f < names.Length; f++)
+            {
+                fields[f] = type.GetField(names[f]);
+                if (fields[f] == null)
+                {
+                    throw new MissingFieldException(type.Name, names[f]);
+                }
+            }
             FieldInfo idField = type.GetField("ID");
             for (int i = 1; i < lines.Length; i++)
             {
