@@ -7,21 +7,15 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         private float m_Speed = 1f;
-        private string m_CurrentState;
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
 
-        /// <summary>Not Unity API: the last state given to Play (null before any).</summary>
-        public string CurrentState { get { return m_CurrentState; } }
-
         public void Play(string stateName)
         {
-            m_CurrentState = stateName;
         }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
-            m_CurrentState = stateName;
         }
     }
 
@@ -71,14 +65,11 @@ namespace UnityEngine
 
     public sealed class ParticleSystem : Component
     {
-        private bool m_IsPlaying;
         private float m_Duration = 5f;
-
-        public bool isPlaying { get { return m_IsPlaying; } }
 
         public float duration { get { return m_Duration; } }
 
-        public void Play() { m_IsPlaying = true; }
-        public void Stop() { m_IsPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 }

@@ -628,17 +628,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine c in s_Coroutines)
-            {
-                if (c.m_Owner == owner && c.m_Routine == routine)
-                {
-                    c.m_Done = true;
-                }
-            }
-        }
-
         internal static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in s_Coroutines)
@@ -682,7 +671,7 @@ namespace UnityEngine
         {
             foreach (InvokeEntry e in s_Invokes)
             {
-                if (!e.Done && ReferenceEquals(e.Owner, owner) && (name == null || e.Name == name))
+                if (!e.Done && ReferenceEquals(e.Owner, owner) && e.Name == name)
                 {
                     return true;
                 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         internal bool m_ActiveSelf = true;
         /// <summary>False for asset objects (loaded by Resources.Load): no messages, not found by Find.</summary>
         internal bool m_InScene;
-        internal bool m_DontDestroyOnLoad;
         private string m_Tag = "Untagged";
         private int m_Layer;
 

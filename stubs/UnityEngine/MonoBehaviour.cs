@@ -25,11 +25,6 @@ namespace UnityEngine
             EngineHost.StopCoroutine(this, routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            EngineHost.StopCoroutine(this, routine);
-        }
-
         public void StopAllCoroutines()
         {
             EngineHost.StopAllCoroutines(this);
@@ -53,11 +48,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             EngineHost.CancelInvoke(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return EngineHost.IsInvoking(this, null);
         }
 
         public bool IsInvoking(string methodName)

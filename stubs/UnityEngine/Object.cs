@@ -104,17 +104,9 @@ namespace UnityEngine
             EngineHost.ScheduleDestroy(obj, t);
         }
 
+        /// <summary>There is one scene here and it is never unloaded: nothing to do.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
-            GameObject go = target as GameObject;
-            if (go == null && target is Component)
-            {
-                go = ((Component)target).gameObject;
-            }
-            if (go != null)
-            {
-                go.transform.root.gameObject.m_DontDestroyOnLoad = true;
-            }
         }
 
         // ---- Find ----

@@ -5,15 +5,7 @@ namespace UnityEngine
 {
     public class UnityException : Exception
     {
-        public UnityException() : base()
-        {
-        }
-
         public UnityException(string message) : base(message)
-        {
-        }
-
-        public UnityException(string message, Exception innerException) : base(message, innerException)
         {
         }
     }

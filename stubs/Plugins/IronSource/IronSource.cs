@@ -2,7 +2,7 @@
 using System;
 
 /// <summary>
-/// No ad is shown here. Banners and interstitials only keep their state. A rewarded video is always
+/// No ad is shown here. Banners do nothing; interstitials only keep their state. A rewarded video is always
 /// available, and showing one completes on the next frame: onRewardedVideoAdRewardedEvent, then
 /// onRewardedVideoAdClosedEvent, are raised (the game's own IronSourceEvents listens to them).
 /// </summary>
@@ -10,7 +10,6 @@ public class IronSource
 {
     private static IronSource s_agent;
 
-    private bool m_bannerShown;
     private bool m_interstitialReady;
 
     private IronSource()
@@ -38,17 +37,14 @@ public class IronSource
     /// <summary>Loads a banner, which the SDK then shows at the position.</summary>
     public void loadBanner(IronSourceBannerSize size, IronSourceBannerPosition position)
     {
-        m_bannerShown = true;
     }
 
     public void hideBanner()
     {
-        m_bannerShown = false;
     }
 
     public void displayBanner()
     {
-        m_bannerShown = true;
     }
 
     public void loadInterstitial()

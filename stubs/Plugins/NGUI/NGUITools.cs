@@ -1,7 +1,7 @@
 // Stand-in for NGUI's NGUITools (NGUI plugin); see README.
 using UnityEngine;
 
-/// <summary>NGUI's helpers for objects: layers, new children, activation.</summary>
+/// <summary>NGUI's helpers for objects: layers, new children.</summary>
 public static class NGUITools
 {
     /// <summary>Sets the layer of the object and of everything below it.</summary>
@@ -29,11 +29,6 @@ public static class NGUITools
         GameObject go = Object.Instantiate(prefab);
         if (go != null && parent != null) Attach(go, parent);
         return go;
-    }
-
-    public static void SetActive(GameObject go, bool state)
-    {
-        if (go != null) go.SetActive(state);
     }
 
     static void Attach(GameObject go, GameObject parent)

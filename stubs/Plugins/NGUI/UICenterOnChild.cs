@@ -15,14 +15,8 @@ public class UICenterOnChild : MonoBehaviour
     /// <summary>While false, Recenter does nothing (the game turns it off around its own CenterOn).</summary>
     public bool IsRecenter = true;
 
-    GameObject mCenteredObject;
     bool mSpringing;
     Vector3 mSpringTarget;
-
-    public GameObject centeredObject
-    {
-        get { return mCenteredObject; }
-    }
 
     void Start()
     {
@@ -81,8 +75,7 @@ public class UICenterOnChild : MonoBehaviour
                 mSpringing = true;
             }
         }
-        mCenteredObject = target != null ? target.gameObject : null;
-        if (onCenter != null) onCenter(mCenteredObject);
+        if (onCenter != null) onCenter(target != null ? target.gameObject : null);
     }
 
     void Update()
