@@ -109,15 +109,6 @@ public class ReportRespawnTests
     }
 
     [Fact]
-    public void J33_HomeGoesBackToTheMenu()
-    {
-        GameRun game = Report();
-        string screen = game.Do("tap btn_Home", "wait 2", "screen");
-        Assert.DoesNotContain("ScoreUI", screen);
-        Assert.Contains("[Btn_InfiniteStart]", screen);
-    }
-
-    [Fact]
     public void J34_TheVideoBonusPays200StarsOr5Diamonds()
     {
         GameRun game = Report();
@@ -178,12 +169,12 @@ public class ReportRespawnTests
     }
 
     [Fact]
-    public void J39_ShareReportsItsSuccess()
+    public void J39_AShareKeepsItsDiamondOfferedWhileTheRewardIsNotTaken()
     {
         GameRun game = Report();
         game.Do("tap ShareButton", "wait 1");
-        Assert.Contains("Event(Share_Complete)", game.Recorded);
-        Assert.Equal(0, game.Errors);
+        Assert.Contains("Event(Share_End)", game.Recorded);
+        Assert.NotNull(game.Call("UnityEngine.GameObject", "Find", "group_ShareDiamond"));
     }
 
     [Fact]

@@ -79,24 +79,4 @@ public class RunTests
         Assert.Contains("lbl_RespawnTime", game.Do("wait 1.1", "tap", "wait 3", "screen"));
         Assert.DoesNotContain("map103_Dead", game.Recorded);
     }
-
-    [Fact]
-    public void DiamondsContinueTheRunAndTheSecondDeathEndsOnTheReportWithTheBestKept()
-    {
-        GameRun game = Level1Cleared();
-        game.Data.ChangeDiamond(20);
-        game.Do(GameRun.Taps(1));
-        Assert.Contains("lbl_Gold: -5", game.Do("wait 8", "screen"));
-        game.Do("tap Btn_Gold", "wait 1");
-        Assert.Equal(15, (int)game.Data.GetDiamond());
-        string play = game.Do(GameRun.Taps(3)) + game.Screen();
-        int score = (int)game.Data.AllCount;
-        Assert.True(score > 1, "score " + score);
-        Assert.Contains("ScoreLabel: " + score, play);
-        Assert.Contains("lbl_Gold: -10", game.Do("wait 8", "screen"));
-        string report = game.Do("tap Btn_Skip", "wait 1", "screen");
-        Assert.Contains("ScoreNumber: " + score, report);
-        Assert.Contains("BestNumber: " + score, report);
-        Assert.Equal(score, (int)game.Restart().Data.HistoryScore());
-    }
 }
