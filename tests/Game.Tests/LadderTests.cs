@@ -1,45 +1,51 @@
 using System;
 using Xunit;
 
+/// <summary>
+/// The league's season: endless runs on a save past level 1 with the league unlocked (the wheel not due).
+/// </summary>
 public class LadderTests
 {
-    static dynamic Ladder(GameRun game)
+    static GameRun League(string ints = "", string strings = "")
     {
-        game.Call("GameDataModule", "UnlockGameLadder");
-        return game.Call("ZModuleManager", "GetLadderDataModule");
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1,\"UnlockGameLadder\":1,\"Turn_LeftNextShow\":99999" + ints +
+            "},\"strings\":{" + strings + "}}");
+        game.Do("wait 1");
+        return game;
+    }
+
+    /// <summary>An endless run of count launches that dies and is given up; its score.</summary>
+    static int Run(GameRun game, int count)
+    {
+        game.Do("tap Btn_InfiniteStart", "wait 1");
+        game.Do(GameRun.Taps(count, "wait 0.5"));
+        game.Do("wait 9", "tap Btn_Skip", "wait 3");
+        return (int)game.Data.AllCount;
+    }
+
+    static int SeasonBest(GameRun game)
+    {
+        return ((dynamic)game.Call("ZModuleManager", "GetLadderDataModule")).GetMyScore();
     }
 
     [Fact]
-    public void ARunKeepsTheSeasonBestAndReachingTheTargetPromotesForGood()
+    public void ARunSetsTheSeasonBestAndAWeakerRunKeepsIt()
     {
-        GameRun game = new GameRun();
-        dynamic ladder = Ladder(game);
-        ladder.AddScore(30);
-        ladder.AddScore(20);
-        Assert.Equal(30, (int)ladder.GetMyScore());
-        Assert.Equal(1, (int)ladder.LadderElement.LadderData.ID);
-
-        ladder.AddScore(60); // tier 1's instantScore is 50
-        game = game.Restart();
-        ladder = Ladder(game);
-        Assert.Equal(2, (int)ladder.LadderElement.LadderData.ID);
-        Assert.Equal(0, (int)ladder.GetMyScore());
-        dynamic result = Activator.CreateInstance(game.FindType("LadderResultElement"), 1);
-        Assert.True((bool)result.IsComplate);
-        Assert.Equal(60, (int)result.ComplateScore);
-        Assert.Equal(1, (int)ladder.ShowRewardID);
+        GameRun game = League();
+        int best = Run(game, 4);
+        Assert.True(best > 1, "score " + best);
+        Assert.Equal(best, SeasonBest(game));
+        game.Do("tap btn_Home", "wait 2");
+        Assert.True(Run(game, 1) < best);
+        Assert.Equal(best, SeasonBest(game));
     }
 
     [Fact]
     public void ASeasonOverInWallTimeMovesTheTierAndItsRewardWaits()
     {
-        GameRun game = new GameRun();
-        dynamic ladder = Ladder(game);
-        ladder.AddScore(48); // above every rival (under 95% of 50), below the target
-        Assert.Equal(1, (int)ladder.GetMyRanking());
-        game.Call("ModulePrefs", "SetString", "Prefs_Ladder_SeasonStart", DateTime.Now.AddDays(-7.5).Ticks.ToString());
-        game = game.Restart();
-        ladder = Ladder(game);
+        // 48 is above every rival (under 95% of tier 1's target of 50) and below the target
+        GameRun game = League(",\"Prefs_Ladder_Score\":48", "\"Prefs_Ladder_SeasonStart\":\"" + DateTime.Now.AddDays(-7.5).Ticks + "\"");
+        dynamic ladder = game.Call("ZModuleManager", "GetLadderDataModule");
         Assert.Equal(2, (int)ladder.LadderElement.LadderData.ID);
         Assert.Equal(0, (int)ladder.GetMyScore());
         Assert.Equal(1, (int)ladder.ShowRewardID);
@@ -49,11 +55,8 @@ public class LadderTests
     [Fact]
     public void AClockSetBackStopsTheLeague()
     {
-        GameRun game = new GameRun();
-        dynamic ladder = Ladder(game);
-        game.Call("ModulePrefs", "SetString", "Prefs_Ladder_LastTime", DateTime.Now.AddDays(1).Ticks.ToString());
-        Assert.False((bool)game.Call("LocalTime", "HaveLocal"));
-        ladder.AddScore(30);
-        Assert.Equal(0, (int)ladder.GetMyScore());
+        GameRun game = League("", "\"Prefs_Ladder_LastTime\":\"" + DateTime.Now.AddDays(1).Ticks + "\"");
+        Assert.True(Run(game, 4) > 1);
+        Assert.Equal(0, SeasonBest(game));
     }
 }

@@ -110,7 +110,11 @@ public class LevelTests
     {
         GameRun game = new GameRun();
         Assert.Contains("lblCrownTime: 26", game.Do("tap", "wait 3", "screen"));
+        Assert.Null(game.Call("UnityEngine.GameObject", "Find", "picFailIcon"));
         Assert.Contains("lblCrownTime: 35", game.Do(GameRun.Taps(7, "wait 5")) + game.Screen());
+        dynamic crowns = ((dynamic)game.Call("UnityEngine.GameObject", "Find", "CrownView")).GetComponent(game.FindType("CrownView"));
+        Assert.Equal(2, (int)crowns.GetCrownCount());
+        Assert.Equal("CrownItem1", (string)((dynamic)game.Call("UnityEngine.GameObject", "Find", "picFailIcon")).transform.parent.name);
     }
 
     [Fact]

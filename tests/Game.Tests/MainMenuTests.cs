@@ -54,11 +54,15 @@ public class MainMenuTests
     }
 
     [Fact]
-    public void J04_DiamondsWithTheStoreLockedStayOnTheMainPage()
+    public void J04_DiamondsOpenTheStorePageOnceItIsUnlocked()
     {
         GameRun game = Menu();
-        game.Do("tap DiamondAdd", "wait 1");
+        game.Do("tap Diamond", "wait 1");
         Assert.Equal("MainView", game.Data.curViewState.ToString());
+        game = Menu(", \"UnlockMainBtn_StoreView\": 1");
+        game.Do("tap DiamondAdd", "wait 1");
+        Assert.Equal("StoreView", game.Data.curViewState.ToString());
+        Assert.Contains("[btn_Diamond]", game.Screen());
     }
 
     [Fact]

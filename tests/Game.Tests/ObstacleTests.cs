@@ -146,6 +146,11 @@ public class ObstacleTests
         Assert.Contains("Ladder_IP_Reward_Star_Num: ×50", promotion);
         game.Do("tap Ladder_IP_BtnOK", "wait 2", "tap btn_Close", "wait 1");
         Assert.Contains("ScoreNumber", game.Do("tap btn_Ladder_IP_BtnClose", "wait 1", "screen"));
+        int score = (int)game.Data.AllCount;
+        dynamic ladder = game.Restart().Call("ZModuleManager", "GetLadderDataModule");
+        Assert.Equal(2, (int)ladder.LadderElement.LadderData.ID);
+        Assert.True((bool)ladder.dicLadderResult[1].IsComplate);
+        Assert.Equal(score, (int)ladder.dicLadderResult[1].ComplateScore);
     }
 
     [Fact]

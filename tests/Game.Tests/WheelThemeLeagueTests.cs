@@ -57,12 +57,8 @@ public class WheelThemeLeagueTests
     [Fact]
     public void J63_TheSpinsOfTheDayAreCountedAndANewDayResetsThem()
     {
-        GameRun game = Menu("");
-        dynamic wheel = game.Call("ZModuleManager", "GetTurntableDataModule");
-        wheel.TurnTimes++;
-        wheel.TurnTimes++;
-        game = game.Restart();
-        Assert.Contains("group_Main_Turntable_Remain: 18/20", game.Do("wait 1", "screen"));
+        GameRun game = Menu(", \"Turn_Times\": 2");
+        Assert.Contains("group_Main_Turntable_Remain: 18/20", game.Screen());
 
         game.Do("quit");
         JsonNode prefs = JsonNode.Parse(File.ReadAllText(game.PrefsPath));
@@ -148,12 +144,11 @@ public class WheelThemeLeagueTests
     }
 
     [Fact]
-    public void TheRankingOffersFacebookLoginWhichIsCancelledHere()
+    public void TheOptionsPageOffersFacebookLoginAndACancelledLoginKeepsTheOffer()
     {
         GameRun game = Menu("");
-        game.Do("tap btn_Options", "wait 1", "tap btn_FBLogin", "wait 1");
-        Assert.Contains("[btn_FBLogin]", game.Screen());
-        Assert.False((bool)game.Call("Facebook.Unity.FB", "IsLoggedIn"));
+        Assert.Contains("[btn_FBLogin]", game.Do("tap btn_Options", "wait 1", "screen"));
+        Assert.Contains("[btn_FBLogin]", game.Do("tap btn_FBLogin", "wait 1", "screen"));
     }
 
     /// <summary>No line of the game starts a tutorial; this test's own calls start one on the play screen.</summary>
