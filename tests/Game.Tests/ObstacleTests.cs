@@ -161,6 +161,11 @@ public class ObstacleTests
         game.Do("tap Ladder_IP_BtnOK", "wait 2", "tap btn_Close", "wait 1");
         Assert.Equal(stars, (int)game.Data.StarCount); // the chest is shown; it is got from its slot
         Assert.Contains("ScoreNumber", game.Do("tap btn_Ladder_IP_BtnClose", "wait 1", "screen"));
+        int score = (int)game.Data.AllCount;
+        dynamic ladder = game.Restart().Call("ZModuleManager", "GetLadderDataModule");
+        Assert.Equal(2, (int)ladder.LadderElement.LadderData.ID);
+        Assert.True((bool)ladder.dicLadderResult[1].IsComplate);
+        Assert.Equal(score, (int)ladder.dicLadderResult[1].ComplateScore);
     }
 
     /// <summary>Without a best score the first sections are 1, 6000, 101 (double score), 6000, 101, 102 (line).</summary>
