@@ -71,8 +71,6 @@ public class ZTutorialManager
     /// </summary>
     private const string KEY_PROP_DONE = "Prefs_PropTutorial_";
 
-    private PropsDataModule.PropType m_propType;
-
     /// <summary>
     /// The prop tutorial. The first time the player enters the level at which a prop becomes usable
     /// (GameDefine.KVP_Props), it points at the prop's slot in the props view (CustomspassUI), then at
@@ -104,7 +102,6 @@ public class ZTutorialManager
             item.view = view;
             item.isPauseGame = inLevel;
             item.itemCount = 1;
-            m_propType = prop.Key;
 
             ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.TutorialViewModule);
             getTutorialView().SetTutorialItem(item);
@@ -147,14 +144,15 @@ public class ZTutorialManager
     }
 
     /// <summary>
-    /// Closes the tutorial view; a prop tutorial is done once its step in the level is.
+    /// Closes the tutorial view; a prop tutorial is done once its step in the level (which points at
+    /// the button's parent, named after the prop) is.
     /// </summary>
     public void closeTutorial()
     {
         TutorialItem item = GetTutorialItem;
         if (item != null && item.IsCompleter && item.view == ViewNames.PLAY_VIEW)
         {
-            ModulePrefs.SetBool(KEY_PROP_DONE + m_propType, true);
+            ModulePrefs.SetBool(KEY_PROP_DONE + item.stepList[0].PointToObjName, true);
         }
         ZEntity<ZViewSystemManager>.GetEntity().CloseView(ViewNames.TutorialViewModule);
     }
