@@ -42,10 +42,10 @@ public class ZViewSystemManager
                 item.root.transform.SetParent(ZGameLauncher.instance.m_uiRoot.transform, false);
             }
         }
-        // A view opened again while open stays as it is: ViewOpen runs only on a closed view.
+        // A view opened again while open is closed first, so that its ViewOpen and ViewClose stay paired.
         if (item.isOpened)
         {
-            return;
+            CloseView(name);
         }
         // Marked open before ViewOpen, so that a ViewOpen which closes its own view leaves it closed.
         item.isOpened = true;

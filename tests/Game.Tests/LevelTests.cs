@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -157,10 +158,15 @@ public class LevelTests
     {
         GameRun game = new GameRun();
         game.Do(GameRun.Taps(6));
-        Assert.Contains("[Btn_AD]", game.Do("wait 12", "screen"));
-        string play = game.Do("tap Btn_AD", "wait 3", "screen");
-        Assert.Matches("lblCrownTime: [1-9]", play);
-        Assert.DoesNotContain("Progress_LevelInfo: 0%", play);
-        Assert.Contains("lbl_ProssText_Pross: 100%", game.Do(GameRun.Taps(8)) + game.Do("wait 3", "screen"));
+        string dead = game.Do("wait 12", "screen");
+        Assert.Contains("[Btn_AD]", dead);
+        Assert.Matches("lblCrownTime: [1-9]", game.Do("tap Btn_AD", "wait 3", "screen"));
+        Assert.True(Progress(game.Do("tap", "wait 1", "screen")) > Progress(dead));
+        Assert.Contains("lbl_ProssText_Pross: 100%", game.Do(GameRun.Taps(7)) + game.Do("wait 3", "screen"));
+    }
+
+    static int Progress(string screen)
+    {
+        return int.Parse(Regex.Match(screen, "Progress_LevelInfo: (\\d+)%").Groups[1].Value);
     }
 }

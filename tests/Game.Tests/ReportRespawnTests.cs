@@ -55,7 +55,7 @@ public class ReportRespawnTests
     {
         GameRun game = Dead(",\"Diamond\":30");
         Assert.Contains("lbl_Gold: -5", game.Screen());
-        game.Do("tap Btn_Gold", "wait 1");
+        Assert.Contains("DiamondNum: 25", game.Do("tap Btn_Gold", "wait 1", "screen"));
         Assert.Equal(25, (int)game.Data.GetDiamond());
         Assert.Contains("lbl_Gold: -10", DieAgain(game));
         game.Do("tap Btn_Gold", "wait 1");

@@ -114,6 +114,9 @@ public class WheelThemeLeagueTests
         Assert.Equal("Point1", data.ThemeDM.curThemeType.ToString());
         dynamic maps = ((dynamic)game.Call("ZSceneController", "instance")).m_maps;
         Assert.StartsWith("1_map", (string)maps[0].name);
+        string themes = game.Do("tap btn_Theme", "wait 1", "screen");
+        Assert.Contains("nameLabel: Classic\n  [selectBtn]", themes);
+        Assert.DoesNotContain("nameLabel: Night\n  [selectBtn]", themes);
     }
 
     [Fact]
