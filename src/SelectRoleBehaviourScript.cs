@@ -5,21 +5,25 @@ using UnityEngine;
 /// <summary>
 /// The role picker on the first cannon of an endless run: the role in front is played when it is
 /// unlocked (ChangeRoleCallback); a locked one is offered for its stars (RoleLock when the stars are
-/// there, RoleCoin when they are not). The next-day gift (ZET_GetMyNextDayGift, and once claimed,
-/// every start) brings the first gift role (Z_gift_Sheet1) still locked to the front.
+/// there, RoleCoin when they are not, again whenever the stars change). The next-day gift
+/// (ZET_GetMyNextDayGift) brings the first gift role (Z_gift_Sheet1) still locked to the front; every
+/// later start brings that role again while it is locked.
 /// </summary>
 public class SelectRoleBehaviourScript : MonoBehaviour, ZEventExecute
 {
+    private const string GiftRoleKey = "NextDayGift_RoleID";
     private int m_roleID;
 
     void Start()
     {
         ZEntity<ZEventManager>.GetEntity().EventRegister(ZEventTypeList.ZET_GetMyNextDayGift, this);
+        ZEntity<ZEventManager>.GetEntity().EventRegister(ZEventTypeList.playGameUi_ChangeStarCount, this);
         ShowRole(ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.ID);
-        // A gift claimed before (in an earlier game too) is offered again while its role is locked.
-        if (ZModuleManager.GetGameDataModule().PullNextDay)
+        // The role a gift claimed before (in an earlier game too) brought is offered again while it is locked.
+        int giftRoleID = ModulePrefs.GetInt(GiftRoleKey, -1);
+        if (giftRoleID != -1 && !ZModuleManager.GetRoleDataModule().GetRoleAsID(giftRoleID).IsUnLock)
         {
-            OperateEvent(null);
+            ShowRole(giftRoleID);
         }
     }
 
@@ -30,10 +34,20 @@ public class SelectRoleBehaviourScript : MonoBehaviour, ZEventExecute
         {
             return;
         }
+        if (eventObject.m_eventId == ZEventTypeList.playGameUi_ChangeStarCount)
+        {
+            // A locked role in front follows the stars the player has now.
+            if (!ZModuleManager.GetRoleDataModule().GetRoleAsID(m_roleID).IsUnLock)
+            {
+                ShowRole(m_roleID);
+            }
+            return;
+        }
         foreach (Z_gift_Sheet1 gift in ZEntity<LocalModelManager>.GetEntity().GetZ_gift_Sheet1ModelInstance().GetAllElements())
         {
             if (!ZModuleManager.GetRoleDataModule().GetRoleAsID(gift.ID).IsUnLock)
             {
+                ModulePrefs.SetInt(GiftRoleKey, gift.ID);
                 ShowRole(gift.ID);
                 return;
             }

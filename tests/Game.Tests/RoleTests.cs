@@ -159,15 +159,21 @@ public class RoleTests
         Assert.Equal(20, Stars(game));
         Assert.Equal(2, (int)((dynamic)game.Call("ZModuleManager", "GetRoleDataModule")).RoleSelectedID);
         Assert.Contains("[HAND]", game.Screen());
+        string next = game.Restart().Do("wait 1", "screen");
+        Assert.Contains("[HAND]", next);
+        Assert.DoesNotContain("CostNum", next);
     }
 
     [Fact]
-    public void J08_TooFewStarsLeaveTheGiftRoleLocked()
+    public void J08_TooFewStarsLeaveTheGiftRoleLockedUntilAVideoBringsThem()
     {
         GameRun game = Game(", \"StarCount\": 50", DayCome);
         game.Do("tap NextDayButton", "wait 1", "tap RoleLockButton", "wait 1", "tap UnlockButton", "wait 1");
         Assert.Contains("PomptLabel: Get more stars!", game.Screen());
         Assert.Equal(50, Stars(game));
+        game.Do("tap VideoButton", "wait 3", "tap UnlockButton", "wait 1");
+        Assert.Equal(50, Stars(game));
+        Assert.Contains("[HAND]", game.Screen());
     }
 
     const string Cleared4 = ", \"Chapter_ID_2\": 1, \"Chapter_ID_3\": 1, \"Chapter_ID_4\": 1, \"curLvl_Index\": 4";
