@@ -38,6 +38,8 @@ public class RoleTests
         Assert.Null(game.Call("UnityEngine.GameObject", "Find", "Role_Item_RadPiont"));
         game.Do("tap UIRoleUI_ItemView(Clone)[3]", "wait 1");
         Assert.Contains("lblStartNumber: X 50", game.Screen());
+        Assert.Contains("lbl_role_name: Cannonball", game.Do("tap btn_Main", "wait 1", "tap btn_Role", "wait 1", "screen"));
+        Assert.Equal(0, game.Errors);
         Assert.NotNull(Roles(1, ", \"Prefs_RoleAttr_Piece_2\": 10").Call("UnityEngine.GameObject", "Find", "Role_Item_RadPiont"));
     }
 
