@@ -36,6 +36,6 @@ public class Effect_Safe : MonoBehaviour
 
     private void Play(string state)
     {
-        GetComponentInChildren<Animator>().Play(state, 0, 0);
+        GetComponentInChildren<Animator>(true).Play(state, 0, 0);
     }
 }

@@ -82,6 +82,17 @@ public class LevelTests
     }
 
     [Fact]
+    public void J24_APropUsedUpInALevelShowsItsPriceWithoutTheOldCountWhenTheSlotsOpenAgain()
+    {
+        GameRun game = Map(", \"Chapter_ID_2\": 1, \"Chapter_ID_3\": 1, \"curLvl_Index\": 4, \"KeyPropHave_NewCannon\": 1");
+        game.Do("tap " + string.Format(Node, 4), "tap Item_NewCannon/Sprite_Icon", "tap btn_Start", "wait 2");
+        game.Do(GameRun.Taps(4, "wait 12"));
+        string slots = game.Do("tap Btn_Skip", "wait 3", "tap btn_Home", "wait 2", "tap " + string.Format(Node, 4), "wait 1", "screen");
+        Assert.Contains("[btn_Close]\n  [Sprite_Icon]\n  costNum: 30", slots); // the first slot, the new cannon
+        Assert.Equal(0, game.Errors);
+    }
+
+    [Fact]
     public void J25_APropIsBoughtWithStarsClosingGivesThemBack()
     {
         GameRun game = Map(", \"StarCount\": 100");
