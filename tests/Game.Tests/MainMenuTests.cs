@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -74,6 +75,25 @@ public class MainMenuTests
         Assert.Contains("lbl_Sound: OFF", screen);
         Assert.Contains("HANDLabel: 点击开始", screen);
         Assert.False((bool)game.Call("ZAudioManager", "Instantiate").GetType().GetProperty("SoundOn").GetValue(game.Call("ZAudioManager", "Instantiate")));
+    }
+
+    [Fact]
+    public void J05_WithSoundOffNothingPlaysAndSwitchedOnTheStatesMusicPlays()
+    {
+        GameRun game = Menu(", \"SoundOn\": 0");
+        Assert.Equal("", Playing(game));
+        game.Do("tap Opition", "tap btn_Sound");
+        Assert.Equal("LoopBackGroundMusic_0", Playing(game));
+        game.Do("tap btn_Sound", "tap btn_Close", "tap Btn_InfiniteStart", "wait 1", "tap", "wait 1");
+        Assert.Equal("", Playing(game)); // the run's music and the launch's effect
+    }
+
+    /// <summary>The clips that the game's sound sources are playing.</summary>
+    static string Playing(GameRun game)
+    {
+        Type source = game.FindType("UnityEngine.AudioSource");
+        Array sources = (Array)game.FindType("UnityEngine.Object").GetMethod("FindObjectsOfType").MakeGenericMethod(source).Invoke(null, null);
+        return string.Join(",", sources.Cast<dynamic>().Where(s => s.isPlaying).Select(s => (string)s.clip.name));
     }
 
     [Fact]
