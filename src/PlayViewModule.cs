@@ -364,7 +364,11 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         pic_Icon_Current_LevelInfo.spriteName = ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.icon;
         LevelInfo_Bar_Current.value = 0;
         lbl_Icon_Current_Progress_LevelInfo.text = "0%";
-        m_gameobjectDic["CrownView"].GetComponent<CrownView>().InitView(m_gameobjectDic, ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data);
+        // A respawn reopens this view: the crowns go on as they stood.
+        if (!ZModuleManager.GetGameDataModule().isRespawn)
+        {
+            m_gameobjectDic["CrownView"].GetComponent<CrownView>().InitView(m_gameobjectDic, ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data);
+        }
 
         if (ZGameLauncher.instance.isDebugCannon)
         {
@@ -405,7 +409,11 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
     /// </summary>
     public void ViewClose()
     {
-        m_gameobjectDic["CrownView"].GetComponent<CrownView>().GameOver();
+        // The run's end after a respawn stops them in DoOver, which clears isRespawn first.
+        if (!ZModuleManager.GetGameDataModule().isRespawn)
+        {
+            m_gameobjectDic["CrownView"].GetComponent<CrownView>().GameOver();
+        }
     }
 
     /// <summary>
@@ -834,7 +842,10 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         {
             Umeng.GA.StartLevel("level" + ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data.index);
             te_LevelTile = ViewTools.PlayTweenElement_Once(te_LevelTile, Group_AnchorTopLevel.transform, TweentriggerType._selected, 0);
-            m_gameobjectDic["CrownView"].GetComponent<CrownView>().StartTimer();
+            if (!ZModuleManager.GetGameDataModule().isRespawn)
+            {
+                m_gameobjectDic["CrownView"].GetComponent<CrownView>().StartTimer();
+            }
         }
 
         ViewTools.setGameObjectActive(Btn_InfiniteStart, false);

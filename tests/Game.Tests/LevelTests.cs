@@ -162,6 +162,10 @@ public class LevelTests
         dynamic crowns = ((dynamic)game.Call("UnityEngine.GameObject", "Find", "CrownView")).GetComponent(game.FindType("CrownView"));
         Assert.Equal(2, (int)crowns.GetCrownCount());
         Assert.Equal("CrownItem1", (string)((dynamic)game.Call("UnityEngine.GameObject", "Find", "picFailIcon")).transform.parent.name);
+        // A respawn keeps the lost crown lost and the countdown going.
+        Assert.Contains("lblCrownTime: 31", game.Do("wait 4", "screen"));
+        Assert.Contains("lblCrownTime: 28", game.Do("tap Btn_AD", "wait 3", "screen"));
+        Assert.Equal(2, (int)crowns.GetCrownCount());
     }
 
     [Fact]
