@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The role picker on the first cannon of an endless run: the role in front is played when it is
 /// unlocked (ChangeRoleCallback); a locked one is offered for its stars (RoleLock when the stars are
-/// there, RoleCoin when they are not, again whenever the stars change). The next-day gift
+/// there, RoleCoin when they are not, again whenever the stars change; unlocked on the Role page, it
+/// gives way to the role the player plays). The next-day gift
 /// (ZET_GetMyNextDayGift) brings the first gift role (Z_gift_Sheet1) still locked to the front; every
 /// later start brings that role again while it is locked.
 /// </summary>
@@ -18,6 +19,7 @@ public class SelectRoleBehaviourScript : MonoBehaviour, ZEventExecute
     {
         ZEntity<ZEventManager>.GetEntity().EventRegister(ZEventTypeList.ZET_GetMyNextDayGift, this);
         ZEntity<ZEventManager>.GetEntity().EventRegister(ZEventTypeList.playGameUi_ChangeStarCount, this);
+        EventDispatcher.Instance.AddListenerTrigger(EventNameList.Refresh_RoleUnlock, OnRoleUnlock);
         ShowRole(ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.ID);
         // The role a gift claimed before (in an earlier game too) brought is offered again while it is locked.
         int giftRoleID = ModulePrefs.GetInt(GiftRoleKey, -1);
@@ -51,6 +53,17 @@ public class SelectRoleBehaviourScript : MonoBehaviour, ZEventExecute
                 ShowRole(gift.ID);
                 return;
             }
+        }
+    }
+
+    /// <summary>
+    /// The role in front unlocked elsewhere (the Role page) leaves the cannon to the role the player plays.
+    /// </summary>
+    private void OnRoleUnlock(object roleID)
+    {
+        if (this != null && (int)roleID == m_roleID)
+        {
+            ShowRole(ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.ID);
         }
     }
 

@@ -178,6 +178,16 @@ public class RoleTests
         Assert.Contains("[HAND]", game.Screen());
     }
 
+    [Fact]
+    public void J08_TheGiftRoleUnlockedOnTheRolePageLeavesTheCannon()
+    {
+        GameRun game = Game(", \"StarCount\": 60, \"Prefs_RoleAttr_Piece_2\": 10", DayCome);
+        game.Do("tap NextDayButton", "wait 1", "tap RoleLockButton", "wait 1", "tap btn_Role", "wait 1");
+        game.Do("tap UIRoleUI_ItemView(Clone)[2]", "wait 1", "tap btn_Unlock", "wait 1", "tap btn_Main", "wait 1");
+        Assert.Contains("[HAND]", game.Screen());
+        Assert.DoesNotContain("CostNum", game.Screen());
+    }
+
     const string Cleared4 = ", \"Chapter_ID_2\": 1, \"Chapter_ID_3\": 1, \"Chapter_ID_4\": 1, \"curLvl_Index\": 4";
 
     [Fact]
