@@ -282,9 +282,8 @@ public class BoxManager : MonoBehaviour {
 
 
     /// <summary>
-    /// Returns true only when this cut finishes the chest. The immediate tick that follows takes
-    /// one more second off and also advances the shop and homepage timers. Example: 100 left,
-    /// CutTime(30) gives 70, then the tick gives 69.
+    /// Returns true only when this cut finishes the chest. Example: 100 left, CutTime(30) gives 70,
+    /// and the chest's time label is refreshed at once.
     /// </summary>
     public bool CutTime(int v)
     {
@@ -300,7 +299,7 @@ public class BoxManager : MonoBehaviour {
                 SaveCurBoxData();
                 ret = true;
             }
-            OnUpdateOfFrame();
+            EventDispatcher.Instance.InvokeTrigger(EventNameList.box_refreshTime, leftTime);
         }
         return ret;
     }

@@ -226,9 +226,12 @@ public class Camera_RenderTex : MonoBehaviour
 
     public static void ClearAllCamera_RenderTex()
     {
+        // The camera objects and their render textures go too, not only the scripts.
         for (int i = 0; i < cam_RenderTexList.Count; i++)
         {
-            Destroy(cam_RenderTexList[i]);
+            if (cam_RenderTexList[i] == null) continue;
+            Destroy(cam_RenderTexList[i].RenderTex);
+            Destroy(cam_RenderTexList[i].gameObject);
         }
 
         cam_RenderTexList.Clear();

@@ -211,8 +211,8 @@ public class CrownView : MonoBehaviour
     private bool isTimePause;
 
     /// <summary>
-    /// Ignored outside level matches. Pausing saves the animation state and resuming restores it. A
-    /// resumed fill uses the 0.2-second speed.
+    /// Ignored outside level matches. Pausing saves the animation state and whether the countdown
+    /// runs, and resuming restores both.
     /// </summary>
     public bool IsTimePause
     {
@@ -232,6 +232,7 @@ public class CrownView : MonoBehaviour
             if (isTimePause)
             {
                 effect.gameObject.SetActive(false);
+                lastIsStartTimer = isStartTimer;
                 isStartTimer = false;
                 lastAniState = aniState;
                 aniState = 0;
@@ -240,8 +241,7 @@ public class CrownView : MonoBehaviour
             {
                 effect.gameObject.SetActive(true);
                 aniState = lastAniState;
-                isInit = false;
-                isStartTimer = true;
+                isStartTimer = lastIsStartTimer;
             }
         }
     }
@@ -276,6 +276,8 @@ public class CrownView : MonoBehaviour
     private bool isInit;
 
     private bool isStartTimer = false;
+
+    private bool lastIsStartTimer = false;
 
     private float lastTime;
 
@@ -407,13 +409,14 @@ public class CrownView : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the crown reveal coroutine and any bar animation. The field is cleared directly,
-    /// bypassing the setter.
+    /// Stops the crown reveal coroutine, any bar animation and the countdown. The field is cleared
+    /// directly, bypassing the setter.
     /// </summary>
     public void GameOver()
     {
         StopAllCoroutines();
         aniState = 0;
+        isStartTimer = false;
         nowCrownCondition = null;
     }
     IEnumerator OnGameTimer()

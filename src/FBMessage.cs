@@ -40,6 +40,11 @@ public class FBMessage : MonoBehaviour {
 
 	public bool Call_bool(string MethonName, params object[] args)
 	{
+		// The activity is looked up on the first call and kept for later ones.
+		if (m_AndroidObject == null)
+		{
+			m_AndroidObject = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+		}
 		return m_AndroidObject.Call<bool>(MethonName, args);
 	}
 

@@ -78,7 +78,7 @@ public class FBRanking : MonoBehaviour {
 	{
 		if(FB.IsLoggedIn)
 		{
-			FB.API("YOUR_FACEBOOK_APP_ID/scores?fields=user,score", HttpMethod.GET, HandleResult_GetRankingList);
+			FB.API("app/scores?fields=user,score", HttpMethod.GET, HandleResult_GetRankingList);
 			Status = "Get score";
 		}
 	}

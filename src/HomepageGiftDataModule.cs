@@ -505,11 +505,11 @@ public class HomepageGiftDataModule :
     bool popuped_GameTimes = false;
 
     public void CheckHomepageGameTimes() {
-        // After 8 boards the offer activates for first-start players. OnResume runs again for them
-        // because earlier calls returned early while inactive.
+        // After 8 boards the offer activates for first-start players. OnResume runs for them once,
+        // when they become active, because earlier calls returned early while inactive.
         if (!popuped_GameTimes && GameDM.tempBoardCount >= 8) {
-            isCanActive = true;
-            if (oldGameTime <= 1) {
+            if (!isCanActive) {
+                isCanActive = true;
                 OnResume();
             }
             ZCoroutineController.CoroutineInit(ZCoroutineType.Box, DelayCheckHomePage());
@@ -523,6 +523,7 @@ public class HomepageGiftDataModule :
            CanShowHomePageGiftLimit() &&
            GameDM.MainUIState == 1 &&
            isPopup &&
+           !popuped &&
            !HasBuyHomePageGift_Node_Key(curNode.key)) {
             ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.SaleViewModule);
             UmengUtils.m_builder.SendMessageByID(GAEventType.Store_StarterPack_Show, showID.ToString());

@@ -319,8 +319,10 @@ public class LadderInstantViewModule : IZViewInterface, ILanguage, ZEventExecute
 			if(!box_renderTexDic.ContainsKey(1)){
 				box_renderTexDic [1] = Camera_RenderTex.LoadRenderTex (Ladder_IP_Reward_Chest_Icon.transform);
 			}
-			ViewTools.ShowBox(Ladder_IP_Reward_Chest_Icon,Ladder_IP_Reward_Chest_Icon.transform,_reward.chest,box_renderTexDic[1]);
-			ViewTools.SaveBoxData(_reward.chest);
+			if (_reward != null) {
+				ViewTools.ShowBox(Ladder_IP_Reward_Chest_Icon,Ladder_IP_Reward_Chest_Icon.transform,_reward.chest,box_renderTexDic[1]);
+				ViewTools.SaveBoxData(_reward.chest);
+			}
 			// The pending reward markers and the main red point are cleared only once the reward
 			// panel has been shown.
 			ZModuleManager.GetLadderDataModule ().SetShowRewardID (-1);

@@ -67,6 +67,9 @@ public class LadderViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     public void ViewDestory()
     {
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.e_Ladder_PerSecond, e_Ladder_PerSecond);
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.e_RefreshLadderRanking, e_RefreshLadderRanking);
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.e_RefreshLadderID, e_RefreshLadderID);
     }
 
     /// <summary>
@@ -471,6 +474,8 @@ public class LadderViewModule : IZViewInterface, ILanguage, ZEventExecute
             Z_Box_Sheet1 box = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Box_Sheet1ModelInstance().GetElementById(mReward.chest);
             // The field is overwritten for each bar, so afterwards it holds the last bar deployed.
             RankUI_Bar_Chest = mBar.Find("RankUI_Bar_Chest").GetComponent<UITexture>(); ;
+            // A pooled bar may come from a chest-less reward, which hid the chest.
+            RankUI_Bar_Chest.gameObject.SetActive(true);
             if (!box_renderTexDic.ContainsKey(mReward.chest))
             {
                 box_renderTexDic[mReward.chest] = Camera_RenderTex.LoadRenderTex(RankUI_Bar_Chest.transform);

@@ -122,8 +122,10 @@ public class LevelItemModule : MonoBehaviour {
         string[] data = o.ToString().Split('|');
         int chapterID = int.Parse(data[0]);
         int levelID = int.Parse(data[1]);
+        // levelID is the node's index in the chapter; the unlock checks take the level's config ID.
+        int configID = ZModuleManager.GetLevelDataModule().GetChapterDataElement(chapterID).GetLevelAsIndexNew(levelID).data.ID;
         //是否解锁该地图
-        if (ZModuleManager.GetLevelDataModule().GetNextLevelID() == levelID || ZModuleManager.GetLevelDataModule().IsUnLockLevel(levelID))
+        if (ZModuleManager.GetLevelDataModule().GetNextLevelID() == configID || ZModuleManager.GetLevelDataModule().IsUnLockLevel(configID))
         {
             // Reached only when the level is the next one to play or already unlocked; otherwise
             // prompt 1011 is shown.

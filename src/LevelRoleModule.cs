@@ -130,11 +130,12 @@ public class LevelRoleModule : MonoBehaviour
     }
 
     /// <summary>
-    /// Preview mode: overlays are hidden, normal unlock taps are blocked, and fromUI makes taps
-    /// play animations instead.
+    /// Preview mode: overlays are hidden, the gift countdown stops, normal unlock taps are blocked,
+    /// and fromUI makes taps play animations instead.
     /// </summary>
     public void HideUI()
     {
+        CancelInvoke("On_RoleGiftTimer");
         sprLock.gameObject.SetActive(false);
         sprChest.gameObject.SetActive(false);
         btnUnlock.gameObject.SetActive(false);

@@ -481,8 +481,8 @@ public class LevelViewModule :
         ChapterLVLItem.isSelect = false;
 
         m_sg.ClearChild();
-        // Rebuilt with the level count / 12 rows, without the three extra rows ViewOpen adds.
-        m_sg.SetGrid(ZModuleManager.GetLevelDataModule().ltl.Count / 12 , setItem);
+        // Rebuilt with the same rows as ViewOpen: the level count / 12 plus three.
+        m_sg.SetGrid(ZModuleManager.GetLevelDataModule().ltl.Count / 12+3, setItem);
 
         ///检测是否需要滚动
 

@@ -120,9 +120,11 @@ public class Level_PathItem : MonoBehaviour {
 		}
 
 
-		// Each Init call adds these listeners again. The payload is parsed as an int, and any
-		// unlocked level above LevelID lights every lamp and refreshes the role.
-		EventDispatcher.Instance.AddListenerTrigger(EventNameList.On_Unlock_Level, delegate(object obj)
+		// Each Init call replaces the listeners of the one before, and OnDestroy removes them. The
+		// payload is parsed as an int, and any unlocked level above LevelID lights every lamp and
+		// refreshes the role.
+		RemoveListeners();
+		onUnlockLevel = delegate(object obj)
 		{
 		    int value = int.Parse(obj.ToString());
             if (LevelID < value)
@@ -138,16 +140,15 @@ public class Level_PathItem : MonoBehaviour {
 		        }
                 SetRole();
             }
-		});
+		};
+		EventDispatcher.Instance.AddListenerTrigger(EventNameList.On_Unlock_Level, onUnlockLevel);
 
-        EventDispatcher.Instance.AddListenerTrigger(EventNameList.Refresh_RoleUnlock, delegate (object obj)
+        onRefreshRole = delegate (object obj)
 		{
             SetRole();
-        });
-		EventDispatcher.Instance.AddListenerTrigger(EventNameList.On_ChangeChapter, delegate (object obj)
-		{
-            SetRole();
-        });
+        };
+        EventDispatcher.Instance.AddListenerTrigger(EventNameList.Refresh_RoleUnlock, onRefreshRole);
+		EventDispatcher.Instance.AddListenerTrigger(EventNameList.On_ChangeChapter, onRefreshRole);
 
 		// Only rolePoint's transform is used, as the parent of the role.
 		if (rolePoint != null)
@@ -155,6 +156,21 @@ public class Level_PathItem : MonoBehaviour {
 		SetRole();
 	}
 	
+	private System.Action<object> onUnlockLevel;
+	private System.Action<object> onRefreshRole;
+
+	void OnDestroy()
+	{
+		RemoveListeners();
+	}
+
+	void RemoveListeners()
+	{
+		EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.On_Unlock_Level, onUnlockLevel);
+		EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.Refresh_RoleUnlock, onRefreshRole);
+		EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.On_ChangeChapter, onRefreshRole);
+	}
+
 	private System.Action callback;
 	/// <summary>
 	/// An already lit path snaps to light without the tween, and callback is then not called.

@@ -128,6 +128,15 @@ public class ObstacleGold : ObstacleBase
             // The prefab path is built from the enum name, for example
             // PropObstacleType.doubleScore loads "Prefabs/GamePre/GameObs/Prop_doubleScore".
             propObj = UnityEngine.Object.Instantiate(ZLoadManager.Load<UnityEngine.GameObject>(string.Format("Prefabs/GamePre/GameObs/Prop_{0}", propType, this.ToString())));
+            // Higher-level stars left from an earlier use are hidden with the star.
+            if (starobj_2)
+            {
+                starobj_2.SetActive(false);
+            }
+            if (starobj_3)
+            {
+                starobj_3.SetActive(false);
+            }
             if (starObj != null)
             {
                 starObj.SetActive(false);
@@ -400,10 +409,8 @@ public class ObstacleGold : ObstacleBase
     }
     void OnDestroy()
     {
-        if (propType == PropObstacleType.star)
-        {
-            EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.e_RefreshDoubleGold, e_RefreshDoubleGold);
-        }
+        // Added in Awake whatever the prop type, so it is removed whatever the prop type.
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.e_RefreshDoubleGold, e_RefreshDoubleGold);
         DespawnEffect();
     }
 

@@ -149,7 +149,7 @@ public class ObstacleReflex : ObstacleBase
     public void DoReflect()
     {
         Debug.Log("DoReflect");
-        ZPlayerController.instance.transform.up = Vector3.Reflect(transform.position, ZPlayerController.instance.transform.up);
+        ZPlayerController.instance.transform.up = Vector3.Reflect(ZPlayerController.instance.transform.up, transform.up);
     }
     public Vector3 GetRight(Vector3 mPosition)
     {

@@ -477,7 +477,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     }
     public void SetPropTimes(PropType propType, int count = 1)
     {
-        UsedDic[propType] ++;
+        UsedDic[propType] += count;
     }
 
     public void ClearBettleData()

@@ -304,7 +304,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		group_Ladder_Info_Next = m_gameobjectDic["group_Ladder_Info_Next"];
 		lbl_LadderRanking_Next = m_gameobjectDic["lbl_LadderRanking_Next"].GetComponent<UILabel>();
 		lbl_LadderScore_Next = m_gameobjectDic["lbl_LadderScore_Next"].GetComponent<UILabel>();
-		pic_Ladder_Type_Next = m_gameobjectDic["pic_Ladder_Type_Current"].GetComponent<UISprite>();
+		pic_Ladder_Type_Next = m_gameobjectDic["pic_Ladder_Type_Next"].GetComponent<UISprite>();
 		Group_Ladder_Info = m_gameobjectDic["Group_Ladder_Info"];
 		Score_Window_0 = m_gameobjectDic["Score_Window_0"].GetComponent<UITexture>();
 		Group_Short = m_gameobjectDic["Group_Short"];

@@ -596,6 +596,11 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     void OnClick_Skip()
     {
+        // A respawn already chosen goes on; the round is not ended under it.
+        if (isClickRespawn)
+        {
+            return;
+        }
         DoSkip();
     }
     #endregion

@@ -314,8 +314,9 @@ public class RoleDataElement
         }
         else
         {
-            // The leftover pieces are kept. With 30 pieces and a cost of 20, 10 remain.
-            int p = PieceNum - levelUpData.pieceNum;
+            // The role's unlock cost, as canUnlock checks it. The leftover pieces are kept. With 30
+            // pieces and a cost of 20, 10 remain.
+            int p = PieceNum - roleData.pieceNum;
             if (p >= 0)
             {
                 SetIsUnLock(true);

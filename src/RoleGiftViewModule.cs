@@ -195,7 +195,7 @@ public class RoleGiftViewModule : IZViewInterface, ZEventExecute
 
     public void ViewDestory()
     {
-
+        EventDispatcher.Instance.RemoveListenerTrigger(EventNameList.On_RoleGiftTime, On_RoleGiftTimer);
     }
 
     #endregion

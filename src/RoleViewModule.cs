@@ -263,7 +263,7 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
         btn_Unlock.onClick.Add(new EventDelegate(OnClick_Unlock));
         btn_UpNormalSkill = m_gameobjectDic["btn_UpNormalSkill"].GetComponent<UIButton>();
         btn_UpNormalSkill.onClick.Add(new EventDelegate(OnClick_UpNormalSkill));
-        btn_UpNormalSkill_Max = m_gameobjectDic["btn_UpNormalSkill"].GetComponent<UIButton>();
+        btn_UpNormalSkill_Max = m_gameobjectDic["btn_UpNormalSkill_Max"].GetComponent<UIButton>();
         btn_UpNormalSkill_Max.onClick.Add(new EventDelegate(OnClick_UpNormalSkill_Max));
         btn_LevelUp = m_gameobjectDic["btn_LevelUp"].GetComponent<UIButton>();
         btn_LevelUp.onClick.Add(new EventDelegate(OnClick_LevelUp));
@@ -469,9 +469,10 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
     private void DeployUpNormalView()
     {
         Group_UpNormalSkill.SetActive(true);
-        // The max-level branch below hides this button, so it is shown again every time the panel
-        // opens.
+        // The max-level branch below hides this button and shows the Max button, so both are reset
+        // every time the panel opens.
         btn_UpNormalSkill.gameObject.SetActive(true);
+        btn_UpNormalSkill_Max.gameObject.SetActive(false);
         lbl_UpNormalSkill_Name.text = string.Format("{0}",
             ZLanguageManager.GetInfoByID(currNormalSkill.skillName), upNormal_currSkill_Level);
         // "+1" is shown only while the level is below the absolute cap upNormal_Highest.

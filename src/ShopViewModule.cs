@@ -288,6 +288,8 @@ public class ShopViewModule : IZViewInterface, ILanguage, ZEventExecute
             {
                 item.picFirstItemIcon.gameObject.SetActive(false);
             }
+            // Cells left from a fill with more rewards are hidden.
+            SetObjState(item.childItemList, listReward.Count - 1);
             for (int j = 1; j < listReward.Count; j++)
             {
                 var childItem = GetObjT(item.childItemList, j - 1, item.childItem, item.itemGrid.transform);

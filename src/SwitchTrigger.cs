@@ -128,8 +128,8 @@ public class SwitchTrigger : ObstacleBase
         }
     }
     /// <summary>
-    /// Counts down in one-second steps and toggles once the counter lands exactly on 0. For
-    /// example, time 3 toggles after about 3 s.
+    /// Counts down in one-second steps and toggles once the counter reaches 0 or below. For
+    /// example, time 3 toggles after about 3 s, and time 2.5 after about 3 s.
     /// </summary>
     IEnumerator YiledStartTime(float time)
     {
@@ -139,7 +139,7 @@ public class SwitchTrigger : ObstacleBase
             yield return new WaitForSeconds(1);
             switchTimeCount--;
         }
-        if (switchTimeCount == 0)
+        if (switchTimeCount <= 0)
         {
             ChangeSwitchState();
         }

@@ -316,7 +316,8 @@ public class ThemeUIViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     void OnViewVideo_Theme(object mValue)
     {
-        // Null and non-Reward results are ignored, and in those cases isViewVideo stays true.
+        // Null results are ignored. Any other result ends the wait for this screen's ad, but only
+        // Reward grants the try.
         if (mValue == null)
             return;
 
@@ -324,10 +325,10 @@ public class ThemeUIViewModule : IZViewInterface, ILanguage, ZEventExecute
         {
             return;
         }
+        isViewVideo = false;
         VideoCallBack callback = (VideoCallBack)mValue;
         if (callback == VideoCallBack.Reward)
         {
-            isViewVideo = false;
             // Grants one try, saves it, then applies the theme and returns to the main view, the
             // same as the Use button.
             centerThemeDataInfo.tryTimes = 1;
@@ -400,6 +401,11 @@ public class ThemeUIViewModule : IZViewInterface, ILanguage, ZEventExecute
             newBg.SetParent(bg.parent);
             newBg.localPosition = Vector3.zero;
             newBg.localScale = Vector3.one;
+            // The Point effect sits under the scene's own background, so the clone's copy of it goes.
+            if (bgEffDic.ContainsKey(ThemeType.Point))
+            {
+                GameObject.Destroy(newBg.Find(bgEffDic[ThemeType.Point].name).gameObject);
+            }
             UISprite sprite = newBg.GetComponent<UISprite>();
             Z_Theme_sheet element = localModelM.GetZ_Theme_sheetModelInstance().GetElementById((int)centerThemeDataInfo.type);
             sprite.atlas = Resources.Load<UIAtlas>("Atlas/" + element.bgAtlas);

@@ -31,6 +31,7 @@ public class TutorialViewModule : IZViewInterface, ILanguage, ZEventExecute
 	private int tutorialIndex;
 	private UnityEngine.GameObject pointToTarget;
 	private int poinToTargetLayer;
+	private bool isAddPanel;
 	
 	public string GetName()
 	{
@@ -81,13 +82,13 @@ public class TutorialViewModule : IZViewInterface, ILanguage, ZEventExecute
 		groupDialogBg.SetActive(false);
 		
 		// Undoes the previous step's changes before moving on: restores the saved layer and
-		// removes the UIPanel added to the target.
+		// removes, at once, the UIPanel added to the target; a panel of the target's own stays.
 		if (null != pointToTarget)
 		{
 			NGUITools.SetLayer(pointToTarget.gameObject, poinToTargetLayer);
-			if (null != pointToTarget.GetComponent<UIPanel>())
+			if (isAddPanel && null != pointToTarget.GetComponent<UIPanel>())
 			{
-				UnityEngine.Object.Destroy(pointToTarget.GetComponent<UIPanel>());
+				UnityEngine.Object.DestroyImmediate(pointToTarget.GetComponent<UIPanel>());
 			}
 		}
 		
@@ -110,7 +111,8 @@ public class TutorialViewModule : IZViewInterface, ILanguage, ZEventExecute
 		// The step's object name must exist under the view root, or the dictionary indexer throws.
 		pointToTarget = ViewTools.collectAllGameObjects(obj)[tutorialItem.stepList[tutorialIndex].PointToObjName];
 		
-		if (null == pointToTarget.GetComponent<UIPanel>())
+		isAddPanel = null == pointToTarget.GetComponent<UIPanel>();
+		if (isAddPanel)
 			pointToTarget.AddComponent<UIPanel>();
 		poinToTargetLayer = pointToTarget.gameObject.layer;
 		// The target gets its own UIPanel one depth above this overlay, so it draws over the mask.
@@ -144,7 +146,7 @@ public class TutorialViewModule : IZViewInterface, ILanguage, ZEventExecute
 		
 		twnArrowPos.from = picArrow.transform.localPosition;
 		// The arrow bobs up 70 units from there.
-		twnArrowPos.to.Set(picArrow.transform.localPosition.x, picArrow.transform.localPosition.y + 70, picArrow.transform.position.z);
+		twnArrowPos.to.Set(picArrow.transform.localPosition.x, picArrow.transform.localPosition.y + 70, picArrow.transform.localPosition.z);
 		twnArrowPos.PlayForward();
 
 		if (tutorialItem.stepList[tutorialIndex].isHaveDialogBg)

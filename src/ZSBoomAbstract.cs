@@ -182,7 +182,7 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
                 }
                 else
                 {
-                    if(mboom.m_endAngle - mboom.m_startAngle < -360)
+                    if(mboom.m_endAngle - mboom.m_startAngle <= -360)
                     {
                         data.to = data.from + Vector3.forward * 360;
                     }
@@ -387,7 +387,7 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
 
     /// <summary>
     /// BoomRod never changes state. For a guide cannon, the rotate guide opens 0.3 s after loading
-    /// and closes on launch.
+    /// and closes on launch; a launch within those 0.3 s keeps it from opening.
     /// </summary>
     public void SwitchBoomType(BoomType _boomType)
     {
@@ -405,12 +405,17 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
                 OnFull();
                 if(this is BoomDriRotation && (this as BoomDriRotation).isGuide)
                 {
-                    StartCoroutine(OpenGuide());
+                    openGuideCoroutine = StartCoroutine(OpenGuide());
                 }
                 break;
             case BoomType.LAUNCH_TYPE:
                 if (this is BoomDriRotation && (this as BoomDriRotation).isGuide)
                 {
+                    // A guide still waiting to open is dropped, so it cannot open after the launch.
+                    if (openGuideCoroutine != null)
+                    {
+                        StopCoroutine(openGuideCoroutine);
+                    }
                     ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<PlayViewModule>(ViewNames.PLAY_VIEW).CloseCannonRotateGuide();
                 }
                 OnLaunch();
@@ -420,6 +425,8 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
         }
     }
 
+
+    Coroutine openGuideCoroutine;
 
     System.Collections.IEnumerator OpenGuide()
     {

@@ -344,9 +344,10 @@ public class ZSceneController : MonoBehaviour
 
         // Keeps one star effect per section, since a pooled section can already carry one. Point
         // uses the unsuffixed prefab; other themes append their number.
-        if (curMap.transform.Find("Effect_star(Clone)") == null)
+        string effStarName = $"Effect_Stars{(curTheme == ThemeType.Point ? string.Empty : ((int)curTheme).ToString())}";
+        if (curMap.transform.Find(effStarName + "(Clone)") == null)
         {
-            var effStar = ZLoadManager.Load<GameObject>($"Prefabs/GameEffect/Effect_Stars{(curTheme == ThemeType.Point ? string.Empty : ((int)curTheme).ToString())}");
+            var effStar = ZLoadManager.Load<GameObject>("Prefabs/GameEffect/" + effStarName);
             GameObject effStarObj = Instantiate(effStar);
             effStarObj.transform.position = curMap.transform.position;
             effStarObj.transform.parent = curMap.transform;
@@ -380,7 +381,7 @@ public class ZSceneController : MonoBehaviour
             if (createObstacle2Num == waveIdList2.Count)
             {
                 createObstacle2Num = 0;
-            int allcount2 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_waveModelInstance()
+            int allcount2 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_wave2ModelInstance()
                             .GetAllElements().Count;
                 if (curCannonWave2.ID + 1 <= allcount2)
                 {

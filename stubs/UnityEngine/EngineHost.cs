@@ -758,7 +758,7 @@ namespace UnityEngine
             }
         }
 
-        private static void DestroyNow(Object obj)
+        internal static void DestroyNow(Object obj)
         {
             if (Object.IsNativeNull(obj))
             {

@@ -104,6 +104,11 @@ namespace UnityEngine
             EngineHost.ScheduleDestroy(obj, t);
         }
 
+        public static void DestroyImmediate(Object obj)
+        {
+            EngineHost.DestroyNow(obj);
+        }
+
         /// <summary>There is one scene here and it is never unloaded: nothing to do.</summary>
         public static void DontDestroyOnLoad(Object target)
         {

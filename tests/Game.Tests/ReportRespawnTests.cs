@@ -64,6 +64,15 @@ public class ReportRespawnTests
     }
 
     [Fact]
+    public void J28_ASkipRightAfterADiamondRespawnDoesNotEndTheRun()
+    {
+        GameRun game = Dead(",\"Diamond\":30");
+        int games = (int)game.Call("ModulePrefs", "GetInt", "GameTimes", 0);
+        Assert.Contains("UIPlayUIView", game.Do("tap Btn_Gold", "tap Btn_Skip", "wait 2", "screen"));
+        Assert.Equal(games, game.Call("ModulePrefs", "GetInt", "GameTimes", 0));
+    }
+
+    [Fact]
     public void J28_TooFewDiamondsShowNotGoldAndTheScreenStays()
     {
         GameRun game = Dead(",\"Diamond\":4");

@@ -121,6 +121,10 @@ public class RoleTests
         game.Do("tap btn_NormalSkill_1", "wait 1");
         Assert.Contains("lbl_UpNormalSkill: Max level", game.Screen());
         Assert.DoesNotContain("[btn_UpNormalSkill]", game.Screen());
+        Assert.Contains("[btn_UpNormalSkill_Max]", game.Screen());
+        game.Do("tap btn_CloseUpNormalSkill", "tap btn_NormalSkill_2", "wait 1");
+        Assert.Contains("[btn_UpNormalSkill]", game.Screen());
+        Assert.DoesNotContain("[btn_UpNormalSkill_Max]", game.Screen());
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -66,5 +67,17 @@ public class ShopTests
         Assert.Contains("DiamondNum: 50", screen);
         Assert.DoesNotContain("lbl_Name", screen);
         Assert.DoesNotContain("group_Main_Sale", screen);
+    }
+
+    [Fact]
+    public void J15_AClosedStarterPackDoesNotPopUpAgainAfterEightGames()
+    {
+        GameRun game = new GameRun(prefsJson: "{\"ints\":{\"Chapter_ID_1\":1,\"GameStartTimes\":1,\"Turn_LeftNextShow\":99999}}");
+        Assert.Contains("lbl_Name: Starter pack", game.Do("wait 1", "screen"));
+        game.Do("tap btn_Close", "wait 1");
+        for (int i = 0; i < 8; i++)
+            game.Do("tap Btn_InfiniteStart", "wait 1", "tap", "wait 9", "tap Btn_Skip", "wait 3", "tap btn_Home", "wait 2");
+        Assert.DoesNotContain("lbl_Name: Starter pack", game.Screen());
+        Assert.Single(Regex.Matches(game.Recorded, "Store_StarterPack_Show"));
     }
 }

@@ -84,7 +84,9 @@ public class WheelThemeLeagueTests
         GameRun game = Menu(", \"Diamond\": 300");
         game.Do("tap btn_Theme", "wait 1");
         game.Do("drag up", "wait 0.5");
-        Assert.NotNull(((dynamic)game.Call("UnityEngine.GameObject", "Find", "WindowBackground3(Clone)")).GetComponent(game.FindType("UISprite")).atlas);
+        dynamic background = game.Call("UnityEngine.GameObject", "Find", "WindowBackground3(Clone)");
+        Assert.NotNull(background.GetComponent(game.FindType("UISprite")).atlas);
+        Assert.Equal(1, (int)background.transform.childCount);
         game.Do("tap unlockBtn");
         Assert.Equal(0, Diamonds(game));
         Assert.DoesNotContain("[unlockBtn]", game.Screen());
