@@ -104,7 +104,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     }
 
 
-    private IEnumerator OnisCanClickMainUISprite()
+    private IEnumerator EnableOpenAfterDelay()
     {
         yield return new WaitForSeconds(1f);
         m_isCanOpen = true;
@@ -146,7 +146,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         // This is the wait in seconds before the run starts after the ladder start effect.
         // WaitForSeconds runs on scaled time, so it does not advance while the tutorial holds
         // Time.timeScale at 0.
-        float _time = GameDefine.Ladder_StartEffect_Time;
+        float _startWait = GameDefine.Ladder_StartEffect_Time;
         //每日挑战开始新手引导
         if (ZModuleManager.GetGameController.m_mathchType == MatchType.Normal
             && GameDataModule.IsUnlockGameLadder()
@@ -158,9 +158,9 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
             // Read once before the tutorial runs. When it is false this coroutine ends after the
             // wait, and the tutorial step callbacks start the run through LadderStartStep instead.
-            bool isdoneTask = ZModuleManager.GetLadderDataModule().GetLadderTask_isDone(1);
+            bool isStep1Done = ZModuleManager.GetLadderDataModule().GetLadderTask_isDone(1);
 
-            if (isdoneTask == false)
+            if (isStep1Done == false)
             {
                 ViewTools.Ladder_TaskStep(ZLanguageManager.GetInfoByID(1175).Replace("\\n", "\n"), 1, 1f, (bool mValue) =>
                 {
@@ -172,12 +172,12 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 KEngine.KAsync.Start().WaitForSeconds(1f).Then(()=> { Time.timeScale = 0f; });
             }
 
-            yield return new WaitForSeconds(_time);
+            yield return new WaitForSeconds(_startWait);
 
             // The start-up effect is marked as shown so these conditions fail on the next run and
             // the tutorial branch is skipped.
             ZModuleManager.GetLadderDataModule().LadderElement.SetIsShowStartUpEffect();
-            if (isdoneTask == false)
+            if (isStep1Done == false)
                 yield break;
             else
                 LadderStartStep();
@@ -196,8 +196,8 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         Time.timeScale = 1f;
         EventDispatcher.Instance.InvokeTrigger(EventNameList.e_LadderTutorial_Step, 1);
 
-        bool isdone_step_2 = ZModuleManager.GetLadderDataModule().GetLadderTask_isDone(2);
-        if (isdone_step_2 == false)
+        bool isStep2Done = ZModuleManager.GetLadderDataModule().GetLadderTask_isDone(2);
+        if (isStep2Done == false)
         {
             KEngine.KAsync.Start().WaitForSeconds(2f).Then(() =>
             {
@@ -247,9 +247,8 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     void CheckProps()
     {
-        foreach (object o in Enum.GetValues(typeof(PropsDataModule.PropType)))
+        foreach (PropsDataModule.PropType _propType in Enum.GetValues(typeof(PropsDataModule.PropType)))
         {
-            PropsDataModule.PropType _propType = (PropsDataModule.PropType) o;
             // Props with no count left are unchecked first, so UseProp is never reached for an
             // empty prop.
             if (PropsDataModule.GetInstance.GetPropCount(_propType) <= 0)
@@ -503,15 +502,15 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         }
 
         MainBtnStateInfo _MainView = new MainBtnStateInfo();
-        _MainView.ar = m_gameobjectDic["Group_btn_Main"].GetComponent<Animator>();
+        _MainView.animator = m_gameobjectDic["Group_btn_Main"].GetComponent<Animator>();
         MainBtnStateInfo _RoleView = new MainBtnStateInfo();
-        _RoleView.ar = m_gameobjectDic["Group_btn_Role"].GetComponent<Animator>();
+        _RoleView.animator = m_gameobjectDic["Group_btn_Role"].GetComponent<Animator>();
         MainBtnStateInfo _StoreView = new MainBtnStateInfo();
-        _StoreView.ar = m_gameobjectDic["Group_btn_Store"].GetComponent<Animator>();
+        _StoreView.animator = m_gameobjectDic["Group_btn_Store"].GetComponent<Animator>();
         MainBtnStateInfo _OptionsView = new MainBtnStateInfo();
-        _OptionsView.ar = m_gameobjectDic["Group_btn_Options"].GetComponent<Animator>();
+        _OptionsView.animator = m_gameobjectDic["Group_btn_Options"].GetComponent<Animator>();
         MainBtnStateInfo _ThemeView = new MainBtnStateInfo();
-        _ThemeView.ar = m_gameobjectDic["Group_btn_Theme"].GetComponent<Animator>();
+        _ThemeView.animator = m_gameobjectDic["Group_btn_Theme"].GetComponent<Animator>();
 
         mainBtnStateDic[ViewState.MainView] = _MainView;
         mainBtnStateDic[ViewState.RoleView] = _RoleView;
@@ -587,11 +586,11 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
         // Needs Chapter_Sign_P_1..4 and their "_1" highlight children. Chapters beyond four get no
         // sign.
-        int len = 4;
-        chapter_sign_ps = new GameObject[len];
-        chapter_sign_ps_ch = new GameObject[len];
+        int signCount = 4;
+        chapter_sign_ps = new GameObject[signCount];
+        chapter_sign_ps_ch = new GameObject[signCount];
 
-        for (int i = 0; i < len; i++)
+        for (int i = 0; i < signCount; i++)
         {
             chapter_sign_ps[i] = m_gameobjectDic["Chapter_Sign_P_" + (i + 1)];
             chapter_sign_ps_ch[i] = m_gameobjectDic["Chapter_Sign_P_" + (i + 1) + "_1"];
@@ -628,7 +627,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
         // The coroutine sets m_isCanOpen to true one second later. Until then MainUISpriteClick
         // ignores taps, so a tap that opened this screen cannot also start a run.
-        ZCoroutineController.CoroutineInit(ZCoroutineType.GAMESTARTVIEWMODULE, OnisCanClickMainUISprite());
+        ZCoroutineController.CoroutineInit(ZCoroutineType.GAMESTARTVIEWMODULE, EnableOpenAfterDelay());
         m_isCanOpen = false;
         if (!GetGameDataModule().PullNextDay)
         {
@@ -776,9 +775,9 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         SetHandState(false);
     }
 
-    private void SetHandState(bool stat)
+    private void SetHandState(bool visible)
     {
-        if (stat)
+        if (visible)
         {
             HAND.GetComponent<UISprite>().alpha = 1;
         }
@@ -789,7 +788,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         }
         // The tap collider follows the hand hint, so the main sprite accepts taps only while the
         // hint is visible.
-        MainUISprite.GetComponent<BoxCollider>().enabled = (stat);
+        MainUISprite.GetComponent<BoxCollider>().enabled = (visible);
     }
 
     void RefreshBtnFuns()
@@ -829,7 +828,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         }
 
         On_SelectMainSubView(ViewState.MainView);
-        mainBtnStateDic[ViewState.MainView].ar.Play("on");
+        mainBtnStateDic[ViewState.MainView].animator.Play("on");
 
         if (!GameDataModule.IsUnlockMainBtn_One())
         {
@@ -854,10 +853,10 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         int _preChapter = GetGameDataModule().LevelDM.curChapter - 1;
         int _nextChapter = GetGameDataModule().LevelDM.curChapter + 1;
         // Each arrow is enabled only when a chapter element exists on that side.
-        bool _checkPreChapter = GetGameDataModule().LevelDM.GetChapterDataElement(_preChapter) == null ? false : true;
-        bool _checkNextChapter = GetGameDataModule().LevelDM.GetChapterDataElement(_nextChapter) == null ? false : true;
-        chapter_leftBtn.isEnabled = _checkPreChapter;
-        chapter_rightBtn.isEnabled = _checkNextChapter;
+        bool _hasPreChapter = GetGameDataModule().LevelDM.GetChapterDataElement(_preChapter) == null ? false : true;
+        bool _hasNextChapter = GetGameDataModule().LevelDM.GetChapterDataElement(_nextChapter) == null ? false : true;
+        chapter_leftBtn.isEnabled = _hasPreChapter;
+        chapter_rightBtn.isEnabled = _hasNextChapter;
 
         int chapterNums = GetGameDataModule().LevelDM.chapterDic.Count;
         // There are four sign points at most: one is shown per existing chapter, and the current
@@ -1046,23 +1045,23 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
             }
         }
     }
-    IEnumerator PlayBornBox(Camera_RenderTex cr)
+    IEnumerator PlayBornBox(Camera_RenderTex renderTex)
     {
         yield return new WaitForSeconds(1.3f);
         isFlyBox = false;
-        cr.PlayAnim(BoxAnimType.Ilde.ToString(), 1f);
+        renderTex.PlayAnim(BoxAnimType.Ilde.ToString(), 1f);
         InitBoxCloumnState();
     }
-    void SetBoxArrowState(BoxColumnItem bi, bool state1, bool state2)
+    void SetBoxArrowState(BoxColumnItem item, bool showLocked, bool showUnlocked)
     {
-        bi.arrowLabelLocked.SetActive(state1);
-        bi.arrowLabelUnlocked.SetActive(state2);
+        item.arrowLabelLocked.SetActive(showLocked);
+        item.arrowLabelUnlocked.SetActive(showUnlocked);
     }
-    void SetBoxColumnState(BoxColumnItem bi, bool openState, bool lockState, bool timingState)
+    void SetBoxColumnState(BoxColumnItem item, bool openState, bool lockState, bool timingState)
     {
-        bi.openObj.SetActive(openState);
-        bi.lockObj.SetActive(lockState);
-        bi.timingObj.SetActive(timingState);
+        item.openObj.SetActive(openState);
+        item.lockObj.SetActive(lockState);
+        item.timingObj.SetActive(timingState);
     }
     #endregion
     public void ViewClose()
@@ -1079,14 +1078,13 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         foreach (var item in mainBtnStateDic)
         {
             // Every tab animator is returned to its default state.
-            item.Value.ar.Play("New State");
+            item.Value.animator.Play("New State");
         }
     }
 
     void CheckViewVideo()
     {
-        bool _isReady = false;
-        _isReady = IronSourceEvents.Instance.isReadyVideoAd();
+        bool _isReady = IronSourceEvents.Instance.isReadyVideoAd();
 
         VideoButton.gameObject.SetActive(_isReady);
         AddStarLabel.text = "+" + 100;
@@ -1216,10 +1214,10 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 }
                 break;
             case ZEventTypeList.playGameUi_RefreshStarCount:
-                int _count = (int)eventObject.m_eventObject;
+                int _starCount = (int)eventObject.m_eventObject;
                 if (starNum != null)
                 {
-                    starNum.text = _count.ToString();
+                    starNum.text = _starCount.ToString();
                 }
                 break;
 			
@@ -1284,29 +1282,29 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 return;
             }
 
-            var _mdDir = (Vector3)mObject;
-            _mdDir /= 640f;
+            var _dragPos = (Vector3)mObject;
+            _dragPos /= 640f;
 
-            // The first sample of a drag becomes the origin. _md is the change since the previous
+            // The first sample of a drag becomes the origin. _offset is the change since the previous
             // sample, measured from that origin.
             if (mDifference == Vector3.zero)
             {
-                mDifference = _mdDir;
+                mDifference = _dragPos;
             }
 
-            Vector3 _md = (_mdDir - mDifference) - mLastPos;
-            mLastPos = _mdDir - mDifference;
+            Vector3 _offset = (_dragPos - mDifference) - mLastPos;
+            mLastPos = _dragPos - mDifference;
 
-            if (_md.x != 0 ||
-            _md.y != 0 ||
-            _md.z != 0 )
+            if (_offset.x != 0 ||
+            _offset.y != 0 ||
+            _offset.z != 0 )
             {
                 // The step is flattened to the scroll view's local x axis, so only horizontal
                 // movement reaches MoveAbsolute.
-                _md = scroll_main.transform.InverseTransformDirection(_md);
-                _md.y = 0;
-                _md.z = 0;
-                _md = scroll_main.transform.TransformDirection(_md);
+                _offset = scroll_main.transform.InverseTransformDirection(_offset);
+                _offset.y = 0;
+                _offset.z = 0;
+                _offset = scroll_main.transform.TransformDirection(_offset);
             }
 
             if (scroll_main.dragEffect == UIScrollView.DragEffect.None)
@@ -1315,11 +1313,11 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
             }
             else
             {
-                mMomentum = Vector3.Lerp(mMomentum, mMomentum + _md * (0.01f * scroll_main.momentumAmount), 0.67f);
+                mMomentum = Vector3.Lerp(mMomentum, mMomentum + _offset * (0.01f * scroll_main.momentumAmount), 0.67f);
             }
             if (!scroll_main.iOSDragEmulation || scroll_main.dragEffect != UIScrollView.DragEffect.MomentumAndSpring)
             {
-                scroll_main.MoveAbsolute(_md);
+                scroll_main.MoveAbsolute(_offset);
             }
             else
             {
@@ -1328,12 +1326,12 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
                 // rubber-band feel.
                 if (_constraint.magnitude > 1f)
                 {
-                    scroll_main.MoveAbsolute(_md * 0.5f);
+                    scroll_main.MoveAbsolute(_offset * 0.5f);
                     mMomentum *= 0.5f;
                 }
                 else
                 {
-                    scroll_main.MoveAbsolute(_md);
+                    scroll_main.MoveAbsolute(_offset);
                 }
             }
         }
@@ -1402,17 +1400,17 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         {
             UmengUtils.m_builder.SendMessageByID(GAEventType.UI_Slide_Role);
         }
-        DragDirection _drGesture = (DragDirection)mObject;
+        DragDirection _direction = (DragDirection)mObject;
 
-        if (_drGesture == DragDirection.Left)
+        if (_direction == DragDirection.Left)
         {
             CenterOnHorizontal(false);
         }
-        else if (_drGesture == DragDirection.Right)
+        else if (_direction == DragDirection.Right)
         {
             CenterOnHorizontal(true);
         }
-        else if (_drGesture == DragDirection.None)
+        else if (_direction == DragDirection.None)
         {
             centerOn_View.Recenter();
         }
@@ -1485,7 +1483,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         //没有解锁
         if (!m_togDic[ViewState.StoreView.ToString()].value)
         {
-            mainBtnStateDic[ViewState.StoreView].ar.Play("off");
+            mainBtnStateDic[ViewState.StoreView].animator.Play("off");
             return;
         }
 
@@ -1501,7 +1499,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         //没有解锁
         if (!m_togDic[ViewState.RoleView.ToString()].value)
         {
-            mainBtnStateDic[ViewState.RoleView].ar.Play("off");
+            mainBtnStateDic[ViewState.RoleView].animator.Play("off");
             return;
         }
 
@@ -1520,7 +1518,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         //没有解锁
         if (!m_togDic[ViewState.ThemeView.ToString()].value)
         {
-            mainBtnStateDic[ViewState.ThemeView].ar.Play("off");
+            mainBtnStateDic[ViewState.ThemeView].animator.Play("off");
             return;
 
         }
@@ -1536,7 +1534,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         //没有解锁
         if (!m_togDic[ViewState.OptionsView.ToString()].value)
         {
-            mainBtnStateDic[ViewState.OptionsView].ar.Play("off");
+            mainBtnStateDic[ViewState.OptionsView].animator.Play("off");
             return;
 
         }
@@ -1594,16 +1592,16 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         {
             if (_state.Value.isSelected)
             {
-                _state.Value.ar.enabled = false;
-                _state.Value.ar.enabled = true;
+                _state.Value.animator.enabled = false;
+                _state.Value.animator.enabled = true;
                 if (_state.Key == _viewState)
                 {
-                    _state.Value.ar.Play("on");
+                    _state.Value.animator.Play("on");
                 }
                 else
                 {
                     _state.Value.isSelected = false;
-                    _state.Value.ar.Play("off");
+                    _state.Value.animator.Play("off");
                 }
             }
         }
@@ -1642,7 +1640,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     public class MainBtnStateInfo
     {
         public bool isSelected;
-        public Animator ar;
+        public Animator animator;
     }
 
 
@@ -1711,10 +1709,9 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
             if (!GameDataModule.IsUnlockBoxColumn())
             {
                 GameDataModule.UnlockBoxColumn();
-                TweenElement _te = null;
                 Panel_Box.transform.localPosition = Panel_Box.GetComponent<TweenPosition>().from;
                 Panel_Box.gameObject.SetActive(true);
-                _te = ViewTools.PlayTweenElement(_te, Panel_Box.transform);
+                ViewTools.PlayTweenElement(null, Panel_Box.transform);
             }
             curFlyBoxColumn.iconTex.transform.SetParent(curFlyBoxColumn.icon.transform);
             if (isOpenFly)
@@ -1758,9 +1755,9 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         GetGameDataModule().BoxDM.IsOpenedBoxDetial = state;
     }
 
-    void OnClickBoxColumn(GameObject obj)
+    void OnClickBoxColumn(GameObject clickedBtn)
     {
-        BoxColumnItem _item = boxColumnItems.FirstOrDefault(it => it.btn.gameObject == obj);
+        BoxColumnItem _item = boxColumnItems.FirstOrDefault(it => it.btn.gameObject == clickedBtn);
         int _index = boxColumnItems.ToList().IndexOf(_item);
         // Tapping the slot whose detail is already open closes it.
         if (boxColumnDetail.gameObject.activeSelf && _index == curBoxColumeIndex)
@@ -1961,42 +1958,42 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         RefreshTime(mValue);
     }
     /// <summary>
-    /// With judge false a zero or negative time does not trigger a rebuild. InitBoxCloumnState
+    /// With rebuildWhenDone false a zero or negative time does not trigger a rebuild. InitBoxCloumnState
     /// passes false because RefreshBoxColumn calls InitBoxCloumnState again, so an unlocking box at
     /// 0 seconds would otherwise recurse without end.
     /// </summary>
-    void RefreshTime(object mValue, bool judge = true)
+    void RefreshTime(object mValue, bool rebuildWhenDone = true)
     {
         int timeLeft = (int)mValue;
 
         // A finished countdown rebuilds the whole column instead of drawing "00:00:00". Example:
         // 3725 seconds formats as "01:02:05".
-        if (timeLeft <= 0 && judge)
+        if (timeLeft <= 0 && rebuildWhenDone)
         {
             RefreshBoxColumn();
 
             return;
         }
-        string _time = new TimeSpan(0, 0, timeLeft).ToString();
-        int index = GetGameDataModule().BoxDM.GetUnlockingBoxColumnIndex();
-        if (index < 0)
+        string _timeText = new TimeSpan(0, 0, timeLeft).ToString();
+        int _unlockingIndex = GetGameDataModule().BoxDM.GetUnlockingBoxColumnIndex();
+        if (_unlockingIndex < 0)
         {
             return;
         }
-        BoxDataInfo element = GetGameDataModule().BoxDM.GetBoxDataInfo(index);
-        if (element == null)
+        BoxDataInfo _info = GetGameDataModule().BoxDM.GetBoxDataInfo(_unlockingIndex);
+        if (_info == null)
         {
             return;
         }
-        boxColumnItems[index].CDLabel.text = _time;
+        boxColumnItems[_unlockingIndex].CDLabel.text = _timeText;
         //detail
         if (boxColumnDetail.gameObject.activeSelf && curBoxColumeIndex == GetGameDataModule().BoxDM.GetUnlockingBoxColumnIndex())
         {
 
-            boxColumnDetail.timeNumLeft_self.text = _time;
-            Z_Box_Sheet1 zelement = BoxDM.GetBoxElementByBoxID(element.boxID, GetGameDataModule().roleLvl);
+            boxColumnDetail.timeNumLeft_self.text = _timeText;
+            Z_Box_Sheet1 element = BoxDM.GetBoxElementByBoxID(_info.boxID, GetGameDataModule().roleLvl);
             // Cast to float so the ratio is not cut to 0 by integer division.
-            int _openCost = (int)Math.Ceiling(zelement.openCost * ((float)element.leftTime / (float)(zelement.time * 3600)));
+            int _openCost = (int)Math.Ceiling(element.openCost * ((float)_info.leftTime / (element.time * 3600)));
             boxColumnDetail.costNum_self.text = _openCost.ToString();
         }
     }
@@ -2028,19 +2025,16 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     public GameObject GetTurntableObj()
     {
-        var _obj = group_Main_Turntable;
-
         group_Main_Turntable_Remain.text = string.Format("{0}/{1}", (20 - TurnDM.TurnTimes), 20);
         group_Main_Turntable.SetActive(true);
 
-        return _obj;
+        return group_Main_Turntable;
     }
 
     public void StartFlyTurntableObj()
     {
         group_Main_Turntable.transform.SetParent(MainUISprite.transform);
-        TweenElement _te = null;
-        _te = ViewTools.PlayTweenElement(_te, group_Main_Turntable.transform);
+        ViewTools.PlayTweenElement(null, group_Main_Turntable.transform);
     }
 
     void OnTurntable_Miss_Left_Time(object obj)
@@ -2056,9 +2050,9 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     void OnClickTurntable(object obj)
     {
-        var _close = ZModuleManager.GetTurntableDataModule().IsAlreadyShowTurnTable();
+        var _isAlreadyShown = ZModuleManager.GetTurntableDataModule().IsAlreadyShowTurnTable();
         // The button stays visible only while the turntable is still due to be shown.
-        group_Main_Turntable.SetActive(_close);
+        group_Main_Turntable.SetActive(_isAlreadyShown);
         ZEntity<ZViewSystemManager>.GetEntity().OpenView("m_TurntableViewModule");
     }
 
@@ -2107,20 +2101,18 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     GameObject group_Main_Ladder;
     public GameObject GetMain_Ladder()
     {
-        var _obj = group_Main_Ladder;
         // The ladder group is handed out hidden for the fly animation. StartFlyMain_Ladder
         // re-enables its collider and the other ladder parts when it lands.
         group_Main_Ladder.SetActive(false);
 
         other_ladder.SetActive(false);
-        return _obj;
+        return group_Main_Ladder;
     }
     GameObject other_ladder;
     public void StartFlyMain_Ladder()
     {
         group_Main_Ladder.transform.SetParent(MainUISprite.transform);
-        TweenElement _te = null;
-        _te = ViewTools.PlayTweenElement(_te, group_Main_Ladder.transform);
+        ViewTools.PlayTweenElement(null, group_Main_Ladder.transform);
         group_Main_Ladder.GetComponent<BoxCollider>().enabled = true;
 
         other_ladder.SetActive(true);
@@ -2143,11 +2135,9 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     public GameObject GetFlyMainBtnObj(ViewState vs)
     {
-        var _obj = btnFunDic[vs].flyObj;
-
         // The fly copy is shown here and hidden again at the end of OnFlyMainBtnEnd.
         btnFunDic[vs].flyObj.SetActive(true);
-        return _obj;
+        return btnFunDic[vs].flyObj;
     }
 
     public void StartFlyMainBtnObj(ViewState vs)
@@ -2164,11 +2154,11 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         // The first main button to unlock also slides in the button bar.
         if (!GameDataModule.IsUnlockMainBtn_One())
         {
-            var _te = FunBtns.GetComponent<TweenPosition>();
-            FunBtns.transform.localPosition = _te.from;
+            var _tweenPos = FunBtns.GetComponent<TweenPosition>();
+            FunBtns.transform.localPosition = _tweenPos.from;
             FunBtns.gameObject.SetActive(true);
-            _te.ResetToBeginning();
-            _te.Play(true);
+            _tweenPos.ResetToBeginning();
+            _tweenPos.Play(true);
         }
 
         // The unlock is saved only after the fly tween has had 0.7 s. The frame waits separate
@@ -2297,8 +2287,7 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
         {
             return;
         }
-        bool _isReady = false;
-        _isReady = IronSourceEvents.Instance.isReadyVideoAd();
+        bool _isReady = IronSourceEvents.Instance.isReadyVideoAd();
         if (_isReady)
         {
             // One video per ready ad. The flag is set before the ad is shown, so a second tap
@@ -2335,10 +2324,10 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// <param name="mObject"></param>
     void RefreshFatigueCoolDown(object mObject)
     {
-        int mValue = (int)mObject;
+        int _secondsLeft = (int)mObject;
         // The format shows only minutes and seconds. Example: 125 seconds gives "02:05". The label
         // is empty while fatigue is at its maximum.
-        var _timeText = string.Format("{1:d2}:{2:d2}", (mValue / 3600), (mValue % 3600 / 60), (mValue % 60));
+        var _timeText = string.Format("{1:d2}:{2:d2}", (_secondsLeft / 3600), (_secondsLeft % 3600 / 60), (_secondsLeft % 60));
         lbl_FatigueTime.text = ZModuleManager.GetGameDataModule().FatiguePoint >= GameDefine.MaxFatiguePoint ? string.Empty : _timeText;
     }
 
@@ -2348,11 +2337,11 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// <param name="mData"></param>
     void OnRefresh_fatiguePoint(object mData)
     {
-        int v = (int)mData;
+        int _fatiguePoint = (int)mData;
         // Uses NGUI colour tags. The current value is red at 0 or below, and the "/max" part is
         // always white.
-        var aV = v > 0 ? "[ffffff]" : "[ff0000]";
-        lblFatiguePoint.text = string.Format("{0}{1}[ffffff]/{2}", aV, v, GameDefine.MaxFatiguePoint);
+        var _colorTag = _fatiguePoint > 0 ? "[ffffff]" : "[ff0000]";
+        lblFatiguePoint.text = string.Format("{0}{1}[ffffff]/{2}", _colorTag, _fatiguePoint, GameDefine.MaxFatiguePoint);
     }
     void OnClickInfiniteStart()
     {
@@ -2516,10 +2505,10 @@ public class GameStartViewModule : IZViewInterface, ILanguage, ZEventExecute
     }
     void e_Ladder_PerSecond(object mValue)
     {
-        int mTime = (int)mValue;
+        int _secondsLeft = (int)mValue;
         // Example: 3725 seconds gives "01:02:05". Exactly 0 clears the label.
-        var _timeText = string.Format("{0:d2}:{1:d2}:{2:d2}", (mTime / 3600), (mTime % 3600 / 60), (mTime % 60));
-        lbl_Main_Ladder_Time.text = mTime == 0 ? string.Empty : _timeText;
+        var _timeText = string.Format("{0:d2}:{1:d2}:{2:d2}", (_secondsLeft / 3600), (_secondsLeft % 3600 / 60), (_secondsLeft % 60));
+        lbl_Main_Ladder_Time.text = _secondsLeft == 0 ? string.Empty : _timeText;
     }
     void OnClickSprite_Ladder(object mObject)
     {
