@@ -120,12 +120,12 @@ public class RoleDataElement
             // Level-gated roles become unlockable once the next level ID reaches unlock_level, for
             // example 5 against 5. Other roles need enough pieces. An already unlocked role is
             // always false.
-            int l = ZModuleManager.GetLevelDataModule().GetNextLevelID();
+            int nextLevelId = ZModuleManager.GetLevelDataModule().GetNextLevelID();
             if (!IsUnLock)
             {
                 if (roleData.unlock_level > 0)
                 {
-                    if (roleData.unlock_level <= l)
+                    if (roleData.unlock_level <= nextLevelId)
                         return true;
                 }
                 else
@@ -230,10 +230,10 @@ public class RoleDataElement
         int[] defLevel = ExtendTools.ListStringToInt(roleData.skillNormal_DefLevel, ';').ToArray();
         for (int p = 0; p < needId.Length; p++)
         {
-            int dLevel = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, p+1), defLevel[p]);
-            Z_Role_skill_Normal ship = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(needId[p]);
-            NormalSkillElement eresh = new NormalSkillElement(ship, dLevel);
-            dicNoraml[eresh.template.ID] = eresh;
+            int skillLevel = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, p+1), defLevel[p]);
+            Z_Role_skill_Normal skillTemplate = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(needId[p]);
+            NormalSkillElement skillElement = new NormalSkillElement(skillTemplate, skillLevel);
+            dicNoraml[skillElement.template.ID] = skillElement;
         }
     }
 
@@ -316,11 +316,11 @@ public class RoleDataElement
         {
             // The role's unlock cost, as canUnlock checks it. The leftover pieces are kept. With 30
             // pieces and a cost of 20, 10 remain.
-            int p = PieceNum - roleData.pieceNum;
-            if (p >= 0)
+            int leftPieces = PieceNum - roleData.pieceNum;
+            if (leftPieces >= 0)
             {
                 SetIsUnLock(true);
-                SetPieceNum(p);
+                SetPieceNum(leftPieces);
                 EventDispatcher.Instance.InvokeTrigger(EventNameList.Refresh_RoleUnlock, roleData.ID);
                 ZModuleManager.GetExcelDataModule().ResolveRole(roleData.ID);
                 UmengUtils.m_builder.SendMessageByID(GAEventType.Role_Compose, roleData.ID.ToString());
@@ -356,12 +356,12 @@ public class RoleDataElement
     public bool DoStarUp()
     {
         // Pieces are only deducted if RealStarUp succeeds, so nothing is spent at max star.
-        int p = PieceNum - levelUpData.pieceNum;
-        if (p >= 0)
+        int leftPieces = PieceNum - levelUpData.pieceNum;
+        if (leftPieces >= 0)
         {
             if (RealStarUp())
             {
-                SetPieceNum(p);
+                SetPieceNum(leftPieces);
                 EventDispatcher.Instance.InvokeTrigger(EventNameList.Refresh_RoleStarUp, roleData.ID);
                 UmengUtils.m_builder.SendMessageByID(GAEventType.Role_Levelup, roleData.ID.ToString());
 				ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/legendary_arena_jingle_01_sound", 1f);
