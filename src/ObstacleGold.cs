@@ -67,7 +67,7 @@ public class ObstacleGold : ObstacleBase
     // GameDataModule
     private GameDataModule GetGameDataModule()
     {
-        return (GameDataModule)(ZModuleManager.GetGameDataModule());
+        return ZModuleManager.GetGameDataModule();
     }
 
     public override void Awake()
@@ -310,15 +310,15 @@ public class ObstacleGold : ObstacleBase
                 // The award is the integer value of starLevel, doubled while double gold is
                 // active. The same amount is added to the gold and star totals and shown as
                 // floating score.
-                int star_pieces = ZModuleManager.GetGameDataModule().IsDoubleGold ? 2 *(int) starLevel : (int)starLevel;
-                int pieces = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).GoldCount + star_pieces;
-                ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.GAME_GOLD_COUNT, pieces));
+                int starAward = ZModuleManager.GetGameDataModule().IsDoubleGold ? 2 *(int) starLevel : (int)starLevel;
+                int goldCount = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).GoldCount + starAward;
+                ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.GAME_GOLD_COUNT, goldCount));
 
-                int star = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).StarCount + star_pieces;
-                ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.GAME_STAR_COUNT, star));
+                int starCount = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).StarCount + starAward;
+                ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.GAME_STAR_COUNT, starCount));
 
                 ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.WAFTING_SCORE_ADD,
-                    new WaftingScoreData(m_obstacleObject, star_pieces.ToString())));
+                    new WaftingScoreData(m_obstacleObject, starAward.ToString())));
                 break;
 
             case PropObstacleType.doubleScore:
@@ -422,11 +422,11 @@ public class ObstacleGold : ObstacleBase
     {
         if (m_Gold_Double != null)
         {
-           Renderer[] re= m_Gold_Double.gameObject.GetComponentsInChildren<Renderer>();
+           Renderer[] renderers= m_Gold_Double.gameObject.GetComponentsInChildren<Renderer>();
 
-            for (int i = 0; i < re.Length; i++)
+            for (int i = 0; i < renderers.Length; i++)
             {
-                re[i].enabled = true;
+                renderers[i].enabled = true;
             }
 
             PoolManager.instance.poolEffect.DoDeSpawn(m_Gold_Double.transform);
@@ -453,12 +453,12 @@ public class ObstacleGold : ObstacleBase
     public override void OnTriggerEvent(System.Object mValue)
     {
         base.OnTriggerEvent(mValue);
-        ZEventData item = mValue as ZEventData;
-        int eventId = item.m_eventId;
+        ZEventData eventData = mValue as ZEventData;
+        int eventId = eventData.m_eventId;
         switch (eventId)
         {
             case (int)EventID.GAME_SPEED_CHANGED:
-                this.On_Refresh_SpeedSlow(item.m_eventObject);
+                this.On_Refresh_SpeedSlow(eventData.m_eventObject);
                 break;
             default:
                 break;
