@@ -45,9 +45,9 @@ public class UIRoleUnlockLimitView : MonoBehaviour
         var curShopC = GetCurShop;
         Debug.LogWarning("curShopC:" + (curShopC == null));
         var point=ShopDataModule.GetShopPointByID(curShopC.pointID);
-        var szie=ShopDataModule.GetPriceLanguage(point.price);
+        var priceText=ShopDataModule.GetPriceLanguage(point.price);
        
-        lblBuy.text = szie+"\n "+ZLanguageManager.GetInfoByID(1258);
+        lblBuy.text = priceText+"\n "+ZLanguageManager.GetInfoByID(1258);
         lblGet.text = ZLanguageManager.GetInfoByID(1259);
         // Draws the countdown now. CancelInvoke then keeps repeated SetData calls on a single
         // one-second timer.
@@ -58,11 +58,11 @@ public class UIRoleUnlockLimitView : MonoBehaviour
         EventDispatcher.Instance.AddListenerTrigger(EventNameList.RechargeSucess, OnRechargeSucess);
     }
 
-    private void OnRechargeSucess(object obj)
+    private void OnRechargeSucess(object mValue)
     {
         // The payload must be a boxed int or the cast throws. Any id other than 63 is ignored.
-        int obj_id = (int) obj;
-         if (obj_id == 63)
+        int shopId = (int) mValue;
+         if (shopId == 63)
         {
             DoVideoReward();
         }
@@ -79,14 +79,14 @@ public class UIRoleUnlockLimitView : MonoBehaviour
 
         UmengUtils.m_builder.SendMessageByID(GAEventType.UI_Tap_Role_Battle);
         LocalModels.Bean.Z_Turntable_table reward = ZModuleManager.GetTurntableDataModule().GetReward(1);
-        TurnReward obj = new TurnReward();
-        obj.num = 1;
-        obj.spriteName = "roleUI_touxiang3";
-        obj.type = 12;
+        TurnReward roleReward = new TurnReward();
+        roleReward.num = 1;
+        roleReward.spriteName = "roleUI_touxiang3";
+        roleReward.type = 12;
 
         TurntableTipsViewModule._reward = reward;
-        TurntableTipsViewModule.Reward = obj;
-        TurntableTipsViewModule.listReward.Add(obj);
+        TurntableTipsViewModule.Reward = roleReward;
+        TurntableTipsViewModule.listReward.Add(roleReward);
         TurntableTipsViewModule.IsInGame = true;
         // listReward holds at least one entry after the Add above, so the tips view always opens.
         if (TurntableTipsViewModule.listReward.Count > 0)
@@ -129,17 +129,17 @@ public class UIRoleUnlockLimitView : MonoBehaviour
     {
         get
         {
-            var v = Convert.ToInt64(ModulePrefs.GetString("role_end_time", "0"));
-            if (v == 0)
+            var endFileTime = Convert.ToInt64(ModulePrefs.GetString("role_end_time", "0"));
+            if (endFileTime == 0)
             {
                 var now = DateTime.Now;
-                v = new DateTime(now.Year, now.Month, now.Day, 23, 59, 59).ToFileTime();
-                ModulePrefs.SetString("role_end_time", v + "");
+                endFileTime = new DateTime(now.Year, now.Month, now.Day, 23, 59, 59).ToFileTime();
+                ModulePrefs.SetString("role_end_time", endFileTime + "");
             }
 
-            DateTime d = DateTime.FromFileTime(v);
+            DateTime endTime = DateTime.FromFileTime(endFileTime);
             // Truncated toward zero. Once the deadline has passed, the result is zero or negative.
-            return (int) (d - DateTime.Now).TotalSeconds;
+            return (int) (endTime - DateTime.Now).TotalSeconds;
         }
     }
 
@@ -259,15 +259,15 @@ public class UIRoleUnlockStarView : MonoBehaviour
         ZModuleManager.GetRoleDataModule().SetRoleSelectedID(role.roleData.ID);
 
         LocalModels.Bean.Z_Turntable_table reward = ZModuleManager.GetTurntableDataModule().GetReward(1);
-        TurnReward obj = new TurnReward();
-        obj.num = 1;
+        TurnReward roleReward = new TurnReward();
+        roleReward.num = 1;
         // Each role needs a sprite named "roleUI_touxiang" followed by its ID.
-        obj.spriteName = "roleUI_touxiang" + role.roleData.ID;
-        obj.type = 12;
+        roleReward.spriteName = "roleUI_touxiang" + role.roleData.ID;
+        roleReward.type = 12;
 
         TurntableTipsViewModule._reward = reward;
-        TurntableTipsViewModule.Reward = obj;
-        TurntableTipsViewModule.listReward.Add(obj);
+        TurntableTipsViewModule.Reward = roleReward;
+        TurntableTipsViewModule.listReward.Add(roleReward);
         TurntableTipsViewModule.IsInGame = true;
         if (TurntableTipsViewModule.listReward.Count > 0)
         {
