@@ -337,8 +337,8 @@ public class ThemeUIViewModule : IZViewInterface, ILanguage, ZEventExecute
             UmengUtils.m_builder.SendMessageByID(GAEventType.theme_try_video_complete);
             UmengUtils.m_builder.SendMessageByID(GAEventType.Theme_try_complete);
 
-            ZEventManager Event = ZEntity<ZEventManager>.GetEntity();
-            Event.EventDistribute(new ZEventData((int)EventTypes.Theme_ChangeTheme, centerThemeDataInfo.type));
+            ZEventManager eventManager = ZEntity<ZEventManager>.GetEntity();
+            eventManager.EventDistribute(new ZEventData((int)EventTypes.Theme_ChangeTheme, centerThemeDataInfo.type));
             EventDispatcher.Instance.InvokeTrigger(EventNameList.On_SelectMainSubView, GameStartViewModule.ViewState.MainView);
         }
     }
@@ -368,8 +368,8 @@ public class ThemeUIViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     void onClickUseCurTheme(object obj)
     {
-        ZEventManager Event = ZEntity<ZEventManager>.GetEntity();
-        Event.EventDistribute(new ZEventData((int)EventTypes.Theme_ChangeTheme, centerThemeDataInfo.type));
+        ZEventManager eventManager = ZEntity<ZEventManager>.GetEntity();
+        eventManager.EventDistribute(new ZEventData((int)EventTypes.Theme_ChangeTheme, centerThemeDataInfo.type));
         EventDispatcher.Instance.InvokeTrigger(EventNameList.On_SelectMainSubView, GameStartViewModule.ViewState.MainView);
     }
 
@@ -422,11 +422,11 @@ public class ThemeUIViewModule : IZViewInterface, ILanguage, ZEventExecute
             eff.transform.localPosition = Vector3.zero;
             eff.transform.localScale = Vector3.one;
             eff.SetActive(false);
-            UIPanelSort pl=eff.GetComponent<UIPanelSort>();
-            if (pl!=null)
+            UIPanelSort panelSort=eff.GetComponent<UIPanelSort>();
+            if (panelSort!=null)
             {
-                pl.m_panel= GameStartViewModule.m_MainScrollView.GetComponent<UIPanel>();
-                pl.Delay();
+                panelSort.m_panel= GameStartViewModule.m_MainScrollView.GetComponent<UIPanel>();
+                panelSort.Delay();
             }
            
             bgEffDic[centerThemeDataInfo.type] = eff;
