@@ -91,7 +91,7 @@ public class LadderInstantViewModule : IZViewInterface, ILanguage, ZEventExecute
 	}
 	public GameObject ViewInit ()
 	{
-		m_gameobject = GameObject.Instantiate (ZLoadManager.Load<GameObject> ("Prefabs/UIWindow/UILadder_InstantPromotionUIView")) as GameObject;
+		m_gameobject = GameObject.Instantiate (ZLoadManager.Load<GameObject> ("Prefabs/UIWindow/UILadder_InstantPromotionUIView"));
 		m_gameobjectDic = ViewTools.collectAllGameObjects (m_gameobject);
 		Ladder_IP_Icon_Img_1 = m_gameobjectDic ["Ladder_IP_Icon_Img_1"].GetComponent<UISprite> ();
 		Ladder_IP_Icon_Img_2 = m_gameobjectDic ["Ladder_IP_Icon_Img_2"].GetComponent<UILabel> ();
@@ -331,15 +331,15 @@ public class LadderInstantViewModule : IZViewInterface, ILanguage, ZEventExecute
 		});
 	}
 
-	private float pTime = 0f;
+	private float nextSlideSendTime = 0f;
 	/// <summary>
 	/// Throttles the slide event to at most one send per 2 s of Time.time. A center at t=10 sends;
 	/// the next send needs t&gt;12.
 	/// </summary>
 	public void ViewOnCenter(GameObject go)
 	{
-		if (Time.time > pTime) {
-			pTime = Time.time + 2f;
+		if (Time.time > nextSlideSendTime) {
+			nextSlideSendTime = Time.time + 2f;
 			UmengUtils.m_builder.SendMessageByID (GAEventType.UI_Slide_LadderInstant);
 		}
 	}
