@@ -46,7 +46,7 @@ public class RoleItemModule
         myElement = mRole;
 
         //进行基本设置
-        m_gameobject = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UIRoleUI_ItemView")) as GameObject;
+        m_gameobject = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UIRoleUI_ItemView"));
         m_gameobject.transform.parent = mParent;
         m_gameobject.transform.localPosition = Vector3.zero;
         m_gameobject.transform.localScale = Vector3.one;
@@ -148,9 +148,9 @@ public class RoleItemModule
     #region 角色 toggle 切换
     void OnToggleChange()
     {
-        int mSelectedID = ZModuleManager.GetRoleDataModule().RoleSelectedID;
+        int selectedID = ZModuleManager.GetRoleDataModule().RoleSelectedID;
         // Follows the data module's selection, not tog.value.
-        ground_Max.gameObject.SetActive(mSelectedID == myElement.roleData.ID);
+        ground_Max.gameObject.SetActive(selectedID == myElement.roleData.ID);
 
         if (tog.value)
         {
