@@ -31,8 +31,7 @@ public class CustomspassItem : MonoBehaviour {
 	{
 		get
 		{
-			bool rs = Sprite_Icon.GetComponent<BoxCollider>().enabled;
-			return rs;
+			return Sprite_Icon.GetComponent<BoxCollider>().enabled;
 		}
 		set
 		{
@@ -173,10 +172,10 @@ public class CustomspassItem : MonoBehaviour {
 		ShowStarCost = false;
 		// Level needed to unlock this prop. A PType missing from KVP_Props throws
 		// KeyNotFoundException.
-		int lv = GameDefine.KVP_Props[PType];
+		int unlockLevel = GameDefine.KVP_Props[PType];
 		
 		// 解锁等级，简单粗暴
-		if (!ZModuleManager.GetLevelDataModule().IsUnLockLevel(lv))
+		if (!ZModuleManager.GetLevelDataModule().IsUnLockLevel(unlockLevel))
 		{
 			// A locked slot cannot be selected or clicked. It returns before the count, the unlock
 			// tween and the CheckProp reset.
@@ -185,7 +184,7 @@ public class CustomspassItem : MonoBehaviour {
 			Check = false;
 			IsPlus = false;
 			this.CanClick = false;
-			SetLockDesc(lv);
+			SetLockDesc(unlockLevel);
 			return;
 		}
 		else
@@ -265,8 +264,8 @@ public class CustomspassItem : MonoBehaviour {
 				PropsDataModule.GetInstance.CheckProp(PType, true);
 				ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/anniu", 1f);
 				int langId = PropsDataModule.GetInstance.GetShopLanguageID(PType);
-				string varName = ZLanguageManager.GetInfoByID(langId);
-				ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<CustomspassViewModule>(ViewNames.CustomspassUI).SetItemName(varName, false);
+				string propName = ZLanguageManager.GetInfoByID(langId);
+				ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<CustomspassViewModule>(ViewNames.CustomspassUI).SetItemName(propName, false);
 				// 新手处理
 				if (ZTutorialManager.instance.getTutorialView() != null)
 				{
@@ -300,12 +299,12 @@ public class CustomspassItem : MonoBehaviour {
 						// Shortfall is price minus stars held: price 30 with 12 stars gives 18.
 						// The callback rebuilds the slot with Init, and on success clicks again so
 						// the purchase is retried.
-						CustomspassVideoViewModule.Show(ViewTools.GetPropName(this.PType), ZLanguageManager.GetInfoByID(1243).Replace("XXX", ViewTools.GetAddPropOnVideo(PType).ToString()), ViewTools.GetPropIconName(this.PType), lackOfStarNum, delegate(bool rs)
+						CustomspassVideoViewModule.Show(ViewTools.GetPropName(this.PType), ZLanguageManager.GetInfoByID(1243).Replace("XXX", ViewTools.GetAddPropOnVideo(PType).ToString()), ViewTools.GetPropIconName(this.PType), lackOfStarNum, delegate(bool isSuccess)
 						{
 							costNum.text = GetProCostStar(PType).ToString();
 							CheckGoldColor();
 							Init();
-							if(rs)
+							if(isSuccess)
 							{
 							 OnClickCheck();
 							}
@@ -330,20 +329,20 @@ public class CustomspassItem : MonoBehaviour {
 	/// </summary>
 	public void ToCheckStarCost(bool use=true)
 	{
-		bool bol = false;
+		bool shouldSkip = false;
 		if (PropCount > 0)
 		{
-			bol = true;
+			shouldSkip = true;
 		}
 		if (!CustomspassViewModule.isCostStarUseTools)
 		{
-			bol = true;
+			shouldSkip = true;
 		}
 		if (!Check)
 		{
-			bol = true;
+			shouldSkip = true;
 		}
-		if (bol)
+		if (shouldSkip)
 		{
 			return;
 		}
