@@ -26,15 +26,15 @@ public class ZCameraController : MonoBehaviour
 
     public static ZCameraController Builder(Camera camera)
     {
-        ZCameraController obj = camera.gameObject.AddComponent<ZCameraController>();
-        obj.m_camera = camera;
+        ZCameraController cameraController = camera.gameObject.AddComponent<ZCameraController>();
+        cameraController.m_camera = camera;
         // The camera needs a child named "Camera", otherwise .gameObject throws.
-        obj.slowCamera = camera.transform.Find("Camera").gameObject;
-        obj._blurSpt = camera.transform.GetComponent<CameraFilterPack_Blur_Movie>();
-        obj.SetSlow(false);
+        cameraController.slowCamera = camera.transform.Find("Camera").gameObject;
+        cameraController._blurSpt = camera.transform.GetComponent<CameraFilterPack_Blur_Movie>();
+        cameraController.SetSlow(false);
 
 
-        return obj;
+        return cameraController;
     }
 
     public GameState GetGameState
@@ -49,7 +49,7 @@ public class ZCameraController : MonoBehaviour
     {
         // The backdrop is spawned 1 unit behind this transform and parented before the camera
         // moves, so it moves along with the camera.
-        m_cameraBackGround = (GameObject)Instantiate(ZLoadManager.Load<GameObject>("Prefabs/GamePre/OtherObj/CameraBackGround"), transform.position + new Vector3(0, 0, 1), Quaternion.identity);
+        m_cameraBackGround = Instantiate(ZLoadManager.Load<GameObject>("Prefabs/GamePre/OtherObj/CameraBackGround"), transform.position + new Vector3(0, 0, 1), Quaternion.identity);
         m_cameraBackGround.transform.parent = m_camera.transform;
         m_camera.transform.position = new Vector3(0, 0, -10);
 
@@ -224,10 +224,10 @@ public class ZCameraController : MonoBehaviour
 
     void OnUpdateUI()
     {
-        float x = GameStartViewModule.m_MainScrollView.localPosition.x;
+        float scrollX = GameStartViewModule.m_MainScrollView.localPosition.x;
         // Moves this transform, not m_camera. Example: scroll x -1000 gives -1000 * 0.008 * -1 - 8
         // = 0.
-        this.transform.position = new Vector3(x * uiValue * -1f - 8.0f, this.transform.position.y, this.transform.position.z);
+        this.transform.position = new Vector3(scrollX * uiValue * -1f - 8.0f, this.transform.position.y, this.transform.position.z);
     }
 
     void OnUpdateCannon()
@@ -259,11 +259,11 @@ public class ZCameraController : MonoBehaviour
         OnMathfLerp(1f, 0.1f);
     }
 
-    void OnMathfLerp(float b, float speedscale)
+    void OnMathfLerp(float targetSize, float speedscale)
     {
         // Eases by deltaTime * m_speed * speedscale. At 60 fps, with m_speed 5 and speedscale 0.5,
         // about 4% of the gap closes each frame.
-        m_camera.orthographicSize = Mathf.Lerp(m_camera.orthographicSize, b, Time.deltaTime * m_speed * speedscale);
+        m_camera.orthographicSize = Mathf.Lerp(m_camera.orthographicSize, targetSize, Time.deltaTime * m_speed * speedscale);
     }
 
     public void DestroyLocal()
