@@ -126,8 +126,8 @@ public class Level_PathItem : MonoBehaviour {
 		RemoveListeners();
 		onUnlockLevel = delegate(object obj)
 		{
-		    int value = int.Parse(obj.ToString());
-            if (LevelID < value)
+		    int unlockedLevel = int.Parse(obj.ToString());
+            if (LevelID < unlockedLevel)
 		    {
 		        for (int i = 0; i < itemCount; i++)
 		        {
@@ -312,7 +312,7 @@ public class Level_PathItem : MonoBehaviour {
 		{
 			if (roleObj != null)
 				Destroy(roleObj.gameObject);
-			roleObj = Instantiate(record.GetUIRole()) as LevelRoleModule;
+			roleObj = Instantiate(record.GetUIRole());
             roleObj.transform.parent = rolePoint.transform;
             roleObj.transform.localPosition = Vector3.zero;		
             roleObj.transform.localScale = Vector3.one * 120f;
