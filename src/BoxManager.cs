@@ -113,9 +113,9 @@ public class BoxManager : MonoBehaviour {
         }
     } 
 
-    void OnApplicationPause(bool isPause_)
+    void OnApplicationPause(bool isPaused)
     {
-        if (isPause_)
+        if (isPaused)
         {
             OnPause();
         }
@@ -285,22 +285,22 @@ public class BoxManager : MonoBehaviour {
     /// Returns true only when this cut finishes the chest. Example: 100 left, CutTime(30) gives 70,
     /// and the chest's time label is refreshed at once.
     /// </summary>
-    public bool CutTime(int v)
+    public bool CutTime(int seconds)
     {
-        bool ret = false;
+        bool isFinished = false;
         if (IsTimer())//计时中
         {
-            leftTime -= v;
-            curBoxDataInfo.leftTime -= v;
+            leftTime -= seconds;
+            curBoxDataInfo.leftTime -= seconds;
             if (curBoxDataInfo.leftTime <= 0)
             {
                 leftTime = curBoxDataInfo.leftTime = 0;
 
                 SaveCurBoxData();
-                ret = true;
+                isFinished = true;
             }
             EventDispatcher.Instance.InvokeTrigger(EventNameList.box_refreshTime, leftTime);
         }
-        return ret;
+        return isFinished;
     }
 }
