@@ -49,12 +49,12 @@ public class ChapterLVLItem : MonoBehaviour, IEventObject
     private UICenterOnClick centerOnClick;
     private Level_PathItem refreshPath;
 
-    public void DoInit(LevelDataElement cd, Level_PathItem refreshPath = null)
+    public void DoInit(LevelDataElement levelElement, Level_PathItem refreshPath = null)
     {
         this.refreshPath = refreshPath;
-        int lvlState = cd.GetLVL_Process();
+        int lvlState = levelElement.GetLVL_Process();
         centerOnClick = GetComponent<UICenterOnClick>();
-        m_ID = cd.data.ID;
+        m_ID = levelElement.data.ID;
         if (!isEvent)
         {
             EventRegistrar.Builder.RegistrarObject(EventNameList.On_SaveLevelData, this);
@@ -80,12 +80,12 @@ public class ChapterLVLItem : MonoBehaviour, IEventObject
         // and 1.
         for (int i = 0; i < queIcons.Length; i++)
         {
-            queIcons[i].SetActive(i < cd.GetMaxStarIcon());
+            queIcons[i].SetActive(i < levelElement.GetMaxStarIcon());
         }
         btn.GetComponent<BoxCollider>().enabled = true;
 
 
-        lvlNum.text = cd.data.name.ToString();
+        lvlNum.text = levelElement.data.name.ToString();
     }
 
     LevelViewModule LevelViewModule
@@ -149,7 +149,7 @@ public class ChapterLVLItem : MonoBehaviour, IEventObject
             mark_Normal.SetActive(false);
         }
         // Level data is always read from chapter 1.
-        var cd = ZModuleManager.GetLevelDataModule().GetChapterDataElement(1).GetLevelAsIndexNew(m_ID);  //获取关卡星级
+        var levelElement = ZModuleManager.GetLevelDataModule().GetChapterDataElement(1).GetLevelAsIndexNew(m_ID);  //获取关卡星级
         // The next level whose incoming path is not lit yet shows state 0 until its unlock
         // animation runs.
         if (isnext && !LevelBoxDataModule.GetInstance.IsPathLight((m_ID - 1)))
@@ -158,7 +158,7 @@ public class ChapterLVLItem : MonoBehaviour, IEventObject
         }
         else
         {
-            InitButtonState(cd.GetLVL_Process());  //改变显示状态
+            InitButtonState(levelElement.GetLVL_Process());  //改变显示状态
         }
     }
     void Refresh_RoleSelectedID(object mValue)
