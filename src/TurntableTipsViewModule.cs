@@ -91,11 +91,11 @@ public class TurntableTipsViewModule : IZViewInterface, ILanguage, ZEventExecute
         {
             for (int i = 0; i < listReward.Count; i++)
             {
-                Transform t = PoolManager.instance.poolEffect.DoSpawn("UIItemEffect_TurntableTips", Grid_Sp.transform);
-                t.localPosition = Vector3.zero;
-                t.Find("Icon_Parts").GetComponent<UISprite>().spriteName = listReward[i].spriteName;
-                t.Find("Num").GetComponent<UILabel>().text = listReward[i].num + "";
-                listItemReward.Add(t);
+                Transform rewardItem = PoolManager.instance.poolEffect.DoSpawn("UIItemEffect_TurntableTips", Grid_Sp.transform);
+                rewardItem.localPosition = Vector3.zero;
+                rewardItem.Find("Icon_Parts").GetComponent<UISprite>().spriteName = listReward[i].spriteName;
+                rewardItem.Find("Num").GetComponent<UILabel>().text = listReward[i].num + "";
+                listItemReward.Add(rewardItem);
 
             }
             Grid_Sp.repositionNow = true;
