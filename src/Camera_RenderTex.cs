@@ -174,8 +174,8 @@ public class Camera_RenderTex : MonoBehaviour
             PlayAnim(BoxAnimType.Ilde.ToString());
             return resDic[res];
         }
-        var tobj = Resources.Load<GameObject>(path + res);
-        GameObject allbox = Instantiate(tobj, Vector3.zero, tobj.transform.rotation) as GameObject;
+        var boxPrefab = Resources.Load<GameObject>(path + res);
+        GameObject allbox = Instantiate(boxPrefab, Vector3.zero, boxPrefab.transform.rotation);
         allbox.transform.SetParent(obj.transform);
         allbox.transform.localPosition = Vector3.zero;
         allbox.transform.localEulerAngles = Vector3.zero;
@@ -199,10 +199,10 @@ public class Camera_RenderTex : MonoBehaviour
     /// <param name="parent"></param>
     public static Camera_RenderTex LoadRenderTex(Transform parent)
     {
-        var obj = Resources.Load<GameObject>("Prefabs/GamePre/GameRenderTex/Camera_RenderTex");
+        var renderTexPrefab = Resources.Load<GameObject>("Prefabs/GamePre/GameRenderTex/Camera_RenderTex");
         // Each camera is placed a further 1000 units left (1000, 2000, ...) so the chest models do
         // not show up in each other's views. counter never decreases.
-        GameObject c_RenderTex = Instantiate(obj, 1000 * Vector3.left * (counter + 1), obj.transform.rotation) as GameObject;
+        GameObject c_RenderTex = Instantiate(renderTexPrefab, 1000 * Vector3.left * (counter + 1), renderTexPrefab.transform.rotation);
         if (parent != null)
         {
             c_RenderTex.transform.SetParent(parent);
@@ -215,13 +215,13 @@ public class Camera_RenderTex : MonoBehaviour
             }
         }
         ++counter;
-        var c_Spt = c_RenderTex.GetComponent<Camera_RenderTex>();
+        var cameraRenderTex = c_RenderTex.GetComponent<Camera_RenderTex>();
         RenderTexture tempRenderTex = new RenderTexture(1024, 1024, 24);
         c_RenderTex.GetComponent<Camera>().targetTexture = tempRenderTex;
 
-        cam_RenderTexList.Add(c_Spt);
+        cam_RenderTexList.Add(cameraRenderTex);
 
-        return c_Spt;
+        return cameraRenderTex;
     }
 
     public static void ClearAllCamera_RenderTex()
