@@ -181,15 +181,15 @@ public class LevelBoxViewModule : IZViewInterface, ZEventExecute
         TweenAlpha.Begin(this.UIContainerObj, 0f, 1f);        
 
         bool isHiding = false;
-        float time = 0f;
-        while(time < AutoCloseSeconds)
+        float elapsed = 0f;
+        while(elapsed < AutoCloseSeconds)
         {            
             this.UIContainerObj.transform.position = Target.transform.position;
             this.UIContainerObj.transform.localPosition += Vector3.up * 165f;
 
-            time += Time.deltaTime;
+            elapsed += Time.deltaTime;
 
-            if(time >= (AutoCloseSeconds - 1f) && !isHiding)
+            if(elapsed >= (AutoCloseSeconds - 1f) && !isHiding)
             {
                 isHiding = true;
                 TweenAlpha.Begin(this.UIContainerObj, 1f, 0f);
