@@ -223,8 +223,8 @@ public class TurntableViewModule : IZViewInterface, ILanguage, ZEventExecute {
 		starSpriteLabel_Price.text = (5 * ZModuleManager.GetTurntableDataModule().TurnTimes + 5).ToString();	
 		Turntable_TimesRemain_2.text = (20 - ZModuleManager.GetTurntableDataModule().TurnTimes).ToString();
 
-		int _turnTimes = 20 - ZModuleManager.GetTurntableDataModule().TurnTimes;
-		btn_Diamon.isEnabled = _turnTimes > 0;
+		int turnsLeft = 20 - ZModuleManager.GetTurntableDataModule().TurnTimes;
+		btn_Diamon.isEnabled = turnsLeft > 0;
 	}
 
 	private void SetBtn_turnState(bool free, bool video, bool discount, bool diamon)
@@ -446,7 +446,7 @@ public class TurntableViewModule : IZViewInterface, ILanguage, ZEventExecute {
 			UnityEngine.Debug.Log("AwardType : " + (AwardType)_reward.type);
 			// Type 6 rolls a role by weight from the ';'-separated weightPiece. Role IDs are that
 			// index + 1. The popup then shows the matching award icon when one exists.
-			if(_reward.type == 6)  //get coat
+			if(_reward.type == (int)AwardType.Rolepiece)  //get coat
 			{
 				mState = TurntableState.idle;
 				//roll icon
@@ -565,7 +565,7 @@ public class TurntableViewModule : IZViewInterface, ILanguage, ZEventExecute {
 		}
 		
 		LocalModels.Bean.Z_Turntable_table _reward = ZModuleManager.GetTurntableDataModule().GetReward(mID);	
-		if (_reward.type == 2)
+		if (_reward.type == (int)AwardType.Diamonds)
 		{
 			ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/JieShu2", 1);
 		}
@@ -615,8 +615,8 @@ public class TurntableViewModule : IZViewInterface, ILanguage, ZEventExecute {
 		}
 		
 		// Re-checks the diamond button because TurnTimes may have changed during the spin.
-		int turnTimes = 20 - ZModuleManager.GetTurntableDataModule().TurnTimes;
-		btn_Diamon.isEnabled = turnTimes > 0;
+		int turnsLeft = 20 - ZModuleManager.GetTurntableDataModule().TurnTimes;
+		btn_Diamon.isEnabled = turnsLeft > 0;
 	}
 	
 	System.Collections.IEnumerator YieldShowFast(int mID)
@@ -654,18 +654,18 @@ public class TurntableViewModule : IZViewInterface, ILanguage, ZEventExecute {
 			arrayItemGround[i].gameObject.SetActive(false);
 		}
 
-		int insideIndex = mID * 2;
-		int insideIndex_1 = insideIndex - 1;
-		if (insideIndex_1 < 0) insideIndex_1 = 15;
-		int insideIndex1 = insideIndex + 1;
-		if (insideIndex1 > 15) insideIndex1 = 0;
+		int centerIndex = mID * 2;
+		int previousIndex = centerIndex - 1;
+		if (previousIndex < 0) previousIndex = 15;
+		int nextIndex = centerIndex + 1;
+		if (nextIndex > 15) nextIndex = 0;
 
-		pics_InsidePoint[insideIndex].gameObject.SetActive(true);
-		pics_InsidePoint[insideIndex_1].gameObject.SetActive(true);
-		pics_InsidePoint[insideIndex1].gameObject.SetActive(true);
-		pics_OutsidePoint[insideIndex].gameObject.SetActive(true);
-		pics_OutsidePoint[insideIndex_1].gameObject.SetActive(true);
-		pics_OutsidePoint[insideIndex1].gameObject.SetActive(true);
+		pics_InsidePoint[centerIndex].gameObject.SetActive(true);
+		pics_InsidePoint[previousIndex].gameObject.SetActive(true);
+		pics_InsidePoint[nextIndex].gameObject.SetActive(true);
+		pics_OutsidePoint[centerIndex].gameObject.SetActive(true);
+		pics_OutsidePoint[previousIndex].gameObject.SetActive(true);
+		pics_OutsidePoint[nextIndex].gameObject.SetActive(true);
 		arrayItemGround[mID].gameObject.SetActive(true);
 	}
 	
