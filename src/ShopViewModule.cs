@@ -171,18 +171,18 @@ public class ShopViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// list.Count. Callers must ask for indices in order from 0, because a gap would index past the
     /// end. A reused item keeps whatever state its last fill left on it.
     /// </summary>
-    private T GetObjT<T>(List<T> list, int index, T pre, Transform parent) where T : MonoBehaviour
+    private T GetObjT<T>(List<T> list, int index, T template, Transform parent) where T : MonoBehaviour
     {
         if (index >= list.Count)
         {
-            T go = GameObject.Instantiate(pre);
+            T item = GameObject.Instantiate(template);
             if (parent != null)
             {
-                go.transform.SetParent(parent);
-                go.transform.localPosition = Vector3.zero;
-                go.transform.localScale = Vector3.one;
+                item.transform.SetParent(parent);
+                item.transform.localPosition = Vector3.zero;
+                item.transform.localScale = Vector3.one;
             }
-            list.Add(go);
+            list.Add(item);
         }
         list[index].gameObject.SetActive(true);
         return list[index];
@@ -211,21 +211,21 @@ public class ShopViewModule : IZViewInterface, ILanguage, ZEventExecute
 
         //礼包
         giftView.transform.localPosition = new Vector3(0, offfsetY, 0);
-        var GiftListCount = giftData.Count;
+        var giftListCount = giftData.Count;
         giftView.shopItem.gameObject.SetActive(false);
         // Sorts in place by descending sortIndex, so an entry with sortIndex 5 is listed before
         // one with 2.
         giftData.Sort((x, y) => { return -x.sortIndex.CompareTo(y.sortIndex); });//排序奖品 倒序
         initDelayList.Clear();
-        UITweener[] _tweens = giftView.shopItem.GetComponents<UITweener>();
-        for (int t = 0; t < _tweens.Length; t++) { initDelayList.Add(_tweens[t].delay); }
-        SetObjState(giftItemList, GiftListCount);
-        for (int i = 0; i < GiftListCount; i++)
+        UITweener[] templateTweens = giftView.shopItem.GetComponents<UITweener>();
+        for (int t = 0; t < templateTweens.Length; t++) { initDelayList.Add(templateTweens[t].delay); }
+        SetObjState(giftItemList, giftListCount);
+        for (int i = 0; i < giftListCount; i++)
         {
             var item = GetObjT(giftItemList, i, giftView.shopItem, giftView.grid.transform);
             // Gift rows stagger in reverse, so the last row starts first. With 3 gifts the offsets
             // are 0.2, 0.1 and 0 seconds.
-            SetTweenDelay(item.GetComponents<UITweener>(), initDelayList, forwordTime * (GiftListCount - i - 1));
+            SetTweenDelay(item.GetComponents<UITweener>(), initDelayList, forwordTime * (giftListCount - i - 1));
             var data = giftData[i];
             item.group_bargain.SetActive(data.isSuper == 1);
             item.icon.spriteName = data.icon;
@@ -312,13 +312,13 @@ public class ShopViewModule : IZViewInterface, ILanguage, ZEventExecute
         }
         // The background is one cell per gift plus a 30 unit bottom margin. For example, 3 gifts
         // at a cellHeight of 200 give 630.
-        giftView.bg.height = (int)(giftView.grid.cellHeight * GiftListCount) + gridBottomHeight;
+        giftView.bg.height = (int)(giftView.grid.cellHeight * giftListCount) + gridBottomHeight;
         giftView.grid.enabled = true;
         giftView.grid.Reposition();
-        giftView.gameObject.SetActive(GiftListCount != 0);
+        giftView.gameObject.SetActive(giftListCount != 0);
         // The running offset drops by the gift block height plus a 20 unit gap, and not at all
         // when there are no gifts.
-        offfsetY -= GiftListCount == 0 ? 0 : GiftListCount * giftView.grid.cellHeight + 20;
+        offfsetY -= giftListCount == 0 ? 0 : giftListCount * giftView.grid.cellHeight + 20;
 
 
         //钻石
@@ -327,8 +327,8 @@ public class ShopViewModule : IZViewInterface, ILanguage, ZEventExecute
         diamonView.shopItem.gameObject.SetActive(false);
         diamonData.Sort((x, y) => { return -x.sortIndex.CompareTo(y.sortIndex); });
         initDelayList.Clear();
-        _tweens = diamonView.shopItem.GetComponents<UITweener>();
-        for (int t = 0; t < _tweens.Length; t++) { initDelayList.Add(_tweens[t].delay); }
+        templateTweens = diamonView.shopItem.GetComponents<UITweener>();
+        for (int t = 0; t < templateTweens.Length; t++) { initDelayList.Add(templateTweens[t].delay); }
         SetObjState(diamonItemList, diamonListCount);
         for (int i = 0; i < diamonListCount; i++)
         {
@@ -424,26 +424,26 @@ public class ShopViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// Hides every pooled item at or after count. It runs before the fill loop, which turns the
     /// needed ones back on.
     /// </summary>
-    void SetObjState<T>(List<T> list, int index) where T : MonoBehaviour
+    void SetObjState<T>(List<T> list, int count) where T : MonoBehaviour
     {
         for (int i = 0; i < list.Count; i++)
         {
-            list[i].gameObject.SetActive(i < index);
+            list[i].gameObject.SetActive(i < count);
         }
     }
     /// <summary>
     /// Records the tapped item's world position and the fly type before the action runs, so later
     /// effects know where the tap came from.
     /// </summary>
-    void SetBtnFun(GameObject go, Action<System.Object> ac, System.Object obj)
+    void SetBtnFun(GameObject go, Action<System.Object> action, System.Object arg)
     {
         UIEventListener.Get(go).onClick = (obb) =>
           {
               effStartPos = go.transform.position;
               ViewTools.SetFlyForType(GetType());
-              if (ac != null)
+              if (action != null)
               {
-                  ac(obj);
+                  action(arg);
               }
           };
 
@@ -535,28 +535,28 @@ public class SurprisViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// Previously spawned rewards go back to the pool first, so reopening the popup doesn't
     /// duplicate cells.
     /// </summary>
-    public void SetReward(List<Z_Shop_Reward> rws,Z_Shop_Config config)
+    public void SetReward(List<Z_Shop_Reward> rewards,Z_Shop_Config config)
     {
         
         ClearList();
-        for (int i = 0; i < rws.Count; i++)
+        for (int i = 0; i < rewards.Count; i++)
         {
             // Each reward cell is spawned from the effect pool under the grid and tracked so
             // ClearList can return it.
-            Transform t = PoolManager.instance.poolEffect.DoSpawn("UIItemEffect_Surpris", uiGrid.transform);
-            t.localPosition = Vector3.zero;
-            Z_Item_Award award = ZModuleManager.GetShopDataModule().GetItem_AwardByID(rws[i].ItemID);
-            t.Find("Center/pic_icon").GetComponent<UISprite>().spriteName = award.icon;
-            t.Find("Center/lbl_num").GetComponent<UILabel>().text = rws[i].num.ToString();
-            listReward.Add(t);
+            Transform cell = PoolManager.instance.poolEffect.DoSpawn("UIItemEffect_Surpris", uiGrid.transform);
+            cell.localPosition = Vector3.zero;
+            Z_Item_Award award = ZModuleManager.GetShopDataModule().GetItem_AwardByID(rewards[i].ItemID);
+            cell.Find("Center/pic_icon").GetComponent<UISprite>().spriteName = award.icon;
+            cell.Find("Center/lbl_num").GetComponent<UILabel>().text = rewards[i].num.ToString();
+            listReward.Add(cell);
         }
         // getWay 1 shows the localized point price and getWay 2 shows the in-game cost. Exactly
         // one label is active afterwards for these two values.
         switch (config.getWay)
         {
             case 1://获取方式 1 点击money  2 点击点券
-                Z_Shop_Point pintid = ShopDataModule.GetShopPointByID(config.pointID);
-                priceLabelPoint.text = ZLanguageManager.GetInfoByID(pintid.priceIndex);
+                Z_Shop_Point point = ShopDataModule.GetShopPointByID(config.pointID);
+                priceLabelPoint.text = ZLanguageManager.GetInfoByID(point.priceIndex);
                 priceLabelPoint.gameObject.SetActive(true);
                 numPriceLabel.gameObject.SetActive(false);
                 break;
