@@ -322,8 +322,8 @@ public class LadderViewModule : IZViewInterface, ILanguage, ZEventExecute
         switch (eventObject.m_eventId)
         {
             case (int)EventDefine.LanguageChange:
-                LanguageType m_languageType = (LanguageType)eventObject.m_eventObject;
-                OnLanguageChange(m_languageType);
+                LanguageType languageType = (LanguageType)eventObject.m_eventObject;
+                OnLanguageChange(languageType);
                 break;
         }
     }
@@ -349,12 +349,12 @@ public class LadderViewModule : IZViewInterface, ILanguage, ZEventExecute
         // With upNum 0 there is no Up bar and the first loop adds nothing.
         if (upNum != 0)
         {
-            Transform bar1 = DoSpawn("field_UIEffect_LadderUI_Bar", uiGrid.transform);
+            Transform upBar = DoSpawn("field_UIEffect_LadderUI_Bar", uiGrid.transform);
             DeployBar(
-                bar1,
+                upBar,
                 LadderReportType.Up,
                 ZModuleManager.GetLadderDataModule().LadderElement.GetUpReward);
-            listPlayer.Add(bar1);
+            listPlayer.Add(upBar);
         }
         for (int i = 0; i < upNum; i++)
         {
@@ -367,12 +367,12 @@ public class LadderViewModule : IZViewInterface, ILanguage, ZEventExecute
             }
         }
 
-        Transform bar2 = DoSpawn("field_UIEffect_LadderUI_Bar", uiGrid.transform);
+        Transform stayBar = DoSpawn("field_UIEffect_LadderUI_Bar", uiGrid.transform);
         DeployBar(
-            bar2,
+            stayBar,
             LadderReportType.Stay,
             ZModuleManager.GetLadderDataModule().LadderElement.GetStayReward);
-        listPlayer.Add(bar2);
+        listPlayer.Add(stayBar);
 
         for (int i = upNum; i < upNum + stayNum; i++)
         {
@@ -391,12 +391,12 @@ public class LadderViewModule : IZViewInterface, ILanguage, ZEventExecute
         // The Down bar is left out when the two zones add up to exactly 15.
         if (upNum + stayNum != 15)
         {
-            Transform bar3 = DoSpawn("field_UIEffect_LadderUI_Bar", uiGrid.transform);
+            Transform downBar = DoSpawn("field_UIEffect_LadderUI_Bar", uiGrid.transform);
             DeployBar(
-                bar3,
+                downBar,
                 LadderReportType.Down,
                 ZModuleManager.GetLadderDataModule().LadderElement.GetDownReward);
-            listPlayer.Add(bar3);
+            listPlayer.Add(downBar);
         }
 
         for (int i = showPlayerIndex; i < listPlayers.Count; i++)
@@ -435,28 +435,28 @@ public class LadderViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// An m_ID of "-1" marks the local player's row. It gets the role's own head icon and the
     /// "mine" background, and its UICenterOnClick is kept for centering in ViewOpen.
     /// </summary>
-    void DeplyPlayer(Transform mBar, LadderPlayer mPlayer, int mIndex)
+    void DeplyPlayer(Transform mRow, LadderPlayer mPlayer, int mIndex)
     {
-        mBar.Find("Rank_Player_Rank").GetComponent<UILabel>().text =
+        mRow.Find("Rank_Player_Rank").GetComponent<UILabel>().text =
             mIndex.ToString();
-        mBar.Find("Rank_Player_Name").GetComponent<UILabel>().text =
+        mRow.Find("Rank_Player_Name").GetComponent<UILabel>().text =
             mPlayer.m_Name;
-        mBar.Find("Rank_Player_Point").GetComponent<UILabel>().text =
+        mRow.Find("Rank_Player_Point").GetComponent<UILabel>().text =
             mPlayer.m_Score.ToString();
         if (mPlayer.m_ID != "-1")
         {
-            mBar.Find("Rank_Player_Head").GetComponent<UISprite>().spriteName =
+            mRow.Find("Rank_Player_Head").GetComponent<UISprite>().spriteName =
                 mPlayer.icon;
-            mBar.Find("Rank_Player_BGMine").gameObject.SetActive(false);
-            mBar.Find("Rank_Player_BGOther").gameObject.SetActive(true);
+            mRow.Find("Rank_Player_BGMine").gameObject.SetActive(false);
+            mRow.Find("Rank_Player_BGOther").gameObject.SetActive(true);
         }
         else
         {
-            mBar.Find("Rank_Player_Head").GetComponent<UISprite>().spriteName =
+            mRow.Find("Rank_Player_Head").GetComponent<UISprite>().spriteName =
                 ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.icon;
-            mBar.Find("Rank_Player_BGOther").gameObject.SetActive(false);
-            mBar.Find("Rank_Player_BGMine").gameObject.SetActive(true);
-            centerClick = mBar.GetComponent<UICenterOnClick>();
+            mRow.Find("Rank_Player_BGOther").gameObject.SetActive(false);
+            mRow.Find("Rank_Player_BGMine").gameObject.SetActive(true);
+            centerClick = mRow.GetComponent<UICenterOnClick>();
         }
     }
 
