@@ -40,7 +40,7 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// Diamond price of a respawn. It is not reset on open. DeployGold either sets it back to 5 or
     /// adds 5 to the last price, so the price goes 5, 10, 15.
     /// </summary>
-    int const_GoldRespawn;
+    int respawnPrice;
     private TweenScale tweenScaleSkip;
     private UISprite timeSprite;
     private UISprite timeSprite1;
@@ -142,8 +142,8 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// </summary>
     public void On_ApplicationPause(object mValue)
     {
-        bool successed = (bool)mValue;
-        if (!successed)
+        bool isPaused = (bool)mValue;
+        if (!isPaused)
         {
             ZCoroutineController.RemoveCoroutine(ZCoroutineType.RESPAWN_TIME);
 
@@ -191,7 +191,7 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
         // 100 gives 0.8, and lbl_Stat shows 20. Exactly 100 matches neither branch. With a best of
         // 0, the float ratio is infinity or NaN, so this test fails and only the greater-than
         // branch can apply.
-        if ((float)currentScore / (float)maxScore >= 0.7f && (float)currentScore / (float)maxScore < 1)
+        if ((float)currentScore / maxScore >= 0.7f && (float)currentScore / maxScore < 1)
         {
             lbl_Hint.gameObject.SetActive(false);
             lbl_Score.gameObject.SetActive(true);
@@ -226,16 +226,16 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
 
         // When the video button is visible, the gold button moves 120 to the left so both fit.
         // Otherwise it is centered.
-        float pos = GameDataModule.IsCanVideoRespawn() ? -120 : 0;
-        group_Gold.transform.localPosition = new Vector3(pos, group_Gold.transform.localPosition.y, group_Gold.transform.localPosition.z);
+        float goldX = GameDataModule.IsCanVideoRespawn() ? -120 : 0;
+        group_Gold.transform.localPosition = new Vector3(goldX, group_Gold.transform.localPosition.y, group_Gold.transform.localPosition.z);
 
         // The panel depth is read a frame after opening. The ladder info is placed one level above
         // it so it draws over this view.
         KEngine.KAsync.Start().WaitForFrames(1)
             .Then(() =>
             {
-                int up = m_gameobject.GetComponent<UIPanel>().depth + 1;
-                ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<PlayViewModule>(ViewNames.PLAY_VIEW).SetLadderInfoDepth(up);
+                int ladderInfoDepth = m_gameobject.GetComponent<UIPanel>().depth + 1;
+                ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<PlayViewModule>(ViewNames.PLAY_VIEW).SetLadderInfoDepth(ladderInfoDepth);
             });
 
         // Overrides the activation set above. The score only shows in Infinite matches.
@@ -262,7 +262,7 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
         int maxScore = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).HistoryScore();
         int currentScore = (int)ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).AllCount;
 
-        if ((float)currentScore / (float)maxScore >= 0.7f && (float)currentScore / (float)maxScore < 1)
+        if ((float)currentScore / maxScore >= 0.7f && (float)currentScore / maxScore < 1)
         {
             UmengUtils.m_builder.SendMessageByID(GAEventType.fuhuoUI2);
         }
@@ -302,7 +302,7 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
         int maxScore = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).HistoryScore();
         int currentScore = (int)ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).AllCount;
 
-        if ((float)currentScore / (float)maxScore >= 0.7f && (float)currentScore / (float)maxScore < 1)
+        if ((float)currentScore / maxScore >= 0.7f && (float)currentScore / maxScore < 1)
         {
             UmengUtils.m_builder.SendMessageByID(GAEventType.jinbiUI2);
         }
@@ -316,19 +316,19 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
         // Fewer than one previous respawn restarts the price at 5.
         if (mRespawnTimes < 1)
         {
-            const_GoldRespawn = 5;
+            respawnPrice = 5;
         }
         else
         {
-            const_GoldRespawn += 5;
+            respawnPrice += 5;
         }
 
-        lbl_Gold.text = string.Format("-{0}", const_GoldRespawn);
+        lbl_Gold.text = string.Format("-{0}", respawnPrice);
 
         sprite_icon_gold.spriteName = "jineng_zuanshi";
         star_NotGold.spriteName = "jineng_zuanshi";
         // Flags the controller when the current diamonds cannot cover the price.
-        if (GetGameDataModule().GetDiamond() < const_GoldRespawn)
+        if (GetGameDataModule().GetDiamond() < respawnPrice)
         {
             GetGameState.GetGameController.isShowViewGold = true;
         }
@@ -376,8 +376,8 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
         while (_waitTime > 0)
         {
             _waitTime -= Time.deltaTime;
-            int _waitTime_I = (int)_waitTime;
-            lbl_RespawnTime.text = _waitTime_I.ToString();
+            int wholeSeconds = (int)_waitTime;
+            lbl_RespawnTime.text = wholeSeconds.ToString();
             timeSprite.fillAmount = _waitTime / 7;
             timeSprite1.fillAmount = _waitTime / 7;
             yield return new WaitForEndOfFrame();
@@ -435,8 +435,7 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
     /// </summary>
     private void DeployVideoBtn()
     {
-        bool isVideoReady = false;
-        isVideoReady = IronSourceEvents.Instance.isReadyVideoAd();
+        bool isVideoReady = IronSourceEvents.Instance.isReadyVideoAd();
         bool video = GetGameDataModule().AllCount >= 15 && isVideoReady;
     }
     /// <summary>
@@ -455,7 +454,7 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
             int maxScore = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).HistoryScore();
             int currentScore = (int)ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).AllCount;
 
-            if ((float)currentScore / (float)maxScore >= 0.7f && (float)currentScore / (float)maxScore < 1)
+            if ((float)currentScore / maxScore >= 0.7f && (float)currentScore / maxScore < 1)
             {
                 UmengUtils.m_builder.SendMessageByID(GAEventType.fuhuoOK2);
             }
@@ -525,11 +524,11 @@ public class RespawnViewModule : IZViewInterface, ILanguage, ZEventExecute
         UmengUtils.m_builder.SendMessageByID(GAEventType.UI_zuanshifuhuo);
         // Consumption takes a negative amount, so paying 10 diamonds is passed as -10. The
         // callback reports whether the payment succeeded.
-        ViewTools.DoConsumption(-1 * const_GoldRespawn, CurrencyType.Diamonds, (suss) =>
+        ViewTools.DoConsumption(-1 * respawnPrice, CurrencyType.Diamonds, (isPaid) =>
         {
-            if (suss)
+            if (isPaid)
             {
-                UmengUtils.m_builder.SendMessageByID(GAEventType.Revive_Diamond, const_GoldRespawn.ToString());
+                UmengUtils.m_builder.SendMessageByID(GAEventType.Revive_Diamond, respawnPrice.ToString());
 
                 UmengUtils.m_builder.SendMessageByID(GAEventType.UI_zuanshifuhuook);
                 DoRespawn();
