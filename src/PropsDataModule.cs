@@ -115,7 +115,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
 
     public static PropsDataModule GetInstance
     {
-        get { return (PropsDataModule)ZEntity<ZDataSystemController>.GetEntity().GetDataModule<PropsDataModule>(DataNames.Props); }
+        get { return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<PropsDataModule>(DataNames.Props); }
     }
 
     #region 道具明细
@@ -137,7 +137,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 查找道具
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public Z_Props_Details FindProp(PropType propType)
     {
@@ -149,7 +149,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具名字ID
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public int GetNameID(PropType propType)
     {
@@ -159,7 +159,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具描述ID
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public int GetDescID(PropType propType)
     {
@@ -169,7 +169,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具开放等级
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public int GetOpen(PropType propType)
     {
@@ -179,7 +179,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具时长
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public int GetDuration(PropType propType)
     {
@@ -189,7 +189,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具使用次数
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public int GetTimes(PropType propType)
     {
@@ -199,7 +199,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具冷却时间
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public int GetCoolDown(PropType propType)
     {
@@ -209,7 +209,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具图标
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public string GetIcon(PropType propType)
     {
@@ -291,8 +291,8 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
 
                 // Built once from the Props shop entries by following the chain rewardID →
                 // Z_Shop_Reward → Z_Item_Award. The award's roleID is taken as the PropType.
-                List<Z_Shop_Config> sConfigs = GetShopDataModule.GetShopConfigs(ShopItemType.Props);
-                foreach (Z_Shop_Config config in sConfigs)
+                List<Z_Shop_Config> propConfigs = GetShopDataModule.GetShopConfigs(ShopItemType.Props);
+                foreach (Z_Shop_Config config in propConfigs)
                 {
                     int rewardID = int.Parse(config.rewardID);
                     Z_Shop_Reward reward = GetShopDataModule.GetShopRewardByID(rewardID);
@@ -300,16 +300,16 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
 
                     PropType propType = (PropType)award.roleID;
                     CostType cType = (CostType)config.getWay;
-                    ShopProp ShopProp = new ShopProp()
+                    ShopProp shopProp = new ShopProp()
                     {
                         PType = propType,
                         CType = cType,
-                        Number = (int)config.cost,
+                        Number = config.cost,
                         Icon = config.icon,
                         Desc = award.describe,
                         LanguageID = award.nameIndex
                     };
-                    _ShopPropsList.Add(ShopProp);
+                    _ShopPropsList.Add(shopProp);
                 }
             }
             return _ShopPropsList;
@@ -319,7 +319,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 查找商品
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public ShopProp FindShopProp(PropType propType)
     {
@@ -330,7 +330,7 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     /// <summary>
     /// 获取道具图标
     /// </summary>
-    /// <param name="propID"></param>
+    /// <param name="propType"></param>
     /// <returns></returns>
     public string GetShopIcon(PropType propType)
     {
@@ -383,13 +383,13 @@ public class PropsDataModule : IZDataInterface, ZEventExecute
     {
         // A negative amount means spend. Stock is added only when the consumption reports success,
         // and the callback receives the outcome in either case.
-        ViewTools.DoConsumption(-costNum, SwitchCost(costType), succe =>
+        ViewTools.DoConsumption(-costNum, SwitchCost(costType), isPaid =>
         {
-            if (succe)
+            if (isPaid)
             {
                 SetPropCount(propType, count);
             }
-            callBack(succe);
+            callBack(isPaid);
         }, 0);
     }
 
