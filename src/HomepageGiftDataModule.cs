@@ -455,8 +455,8 @@ public class HomepageGiftDataModule :
                     nodeKey = 5;
                     SavePurchasedID(31);
                 } else {///插入随机A or B 礼包
-                    int ranCnt = UnityEngine.Random.Range(0, 2);
-                    if (ranCnt == 0) {
+                    int randomBranch = UnityEngine.Random.Range(0, 2);
+                    if (randomBranch == 0) {
                         nodeKey = 1;
                     } else {
                         nodeKey = 2;
