@@ -271,7 +271,7 @@ public class CrownView : MonoBehaviour
 
     private int lastAniState = 0;
 
-    private float value;
+    private float frameCount;
 
     private bool isInit;
 
@@ -294,13 +294,13 @@ public class CrownView : MonoBehaviour
 
         set
         {
-            float lastTime = 0;
+            float previousTime = 0;
             if (nowCrownCondition != null)
             {
-                lastTime = nowCrownCondition.time;
+                previousTime = nowCrownCondition.time;
             }
             nowCrownCondition = value;
-            GameTimer = nowCrownCondition.time - lastTime;
+            GameTimer = nowCrownCondition.time - previousTime;
         }
     }
 
@@ -461,15 +461,15 @@ public class CrownView : MonoBehaviour
         {
             if (isInit)
             {
-                // value is the number of frames in 0.3 seconds. At 60 fps it is about 18, so each
+                // frameCount is the number of frames in 0.3 seconds. At 60 fps it is about 18, so each
                 // frame adds 1/18.
-                value = 0.3f / Time.deltaTime;
+                frameCount = 0.3f / Time.deltaTime;
             }
             else
             {
-                value = 0.2f / Time.deltaTime;
+                frameCount = 0.2f / Time.deltaTime;
             }
-            picProgress.fillAmount = picProgress.fillAmount + 1f / value;
+            picProgress.fillAmount = picProgress.fillAmount + 1f / frameCount;
             // The fill is mapped to an angle: full gives -1 degree and empty gives -179 degrees.
             effect.localRotation = Quaternion.Euler(new Vector3(0f, 0f, (1f - picProgress.fillAmount) * -178 - 1f));
             if (picProgress.fillAmount >= 1f)
@@ -487,16 +487,16 @@ public class CrownView : MonoBehaviour
             if (NowCrownCondition.index == 0)
             {
                 // Drains over the goal duration in whole seconds, so 30.5 drains in 30.
-                value = (int)NowCrownCondition.time / Time.deltaTime;
+                frameCount = (int)NowCrownCondition.time / Time.deltaTime;
             }
             else
             {
                 // Times "30;75" drain the second goal over 45 seconds.
-                value = ((int)NowCrownCondition.time - (int)listGameCrownTime[NowCrownCondition.index - 1].time) / Time.deltaTime;
+                frameCount = ((int)NowCrownCondition.time - (int)listGameCrownTime[NowCrownCondition.index - 1].time) / Time.deltaTime;
             }
-            picTimeProgress.fillAmount = picTimeProgress.fillAmount - 1f / value;
-            float num = 1f - picTimeProgress.fillAmount;
-            effect.localRotation = Quaternion.Euler(new Vector3(0f, 0f, num * -178 - 1f));
+            picTimeProgress.fillAmount = picTimeProgress.fillAmount - 1f / frameCount;
+            float drainedFraction = 1f - picTimeProgress.fillAmount;
+            effect.localRotation = Quaternion.Euler(new Vector3(0f, 0f, drainedFraction * -178 - 1f));
             if (picTimeProgress.fillAmount <= 0f)
             {
                 aniState = 0;
@@ -523,9 +523,9 @@ public class CrownView : MonoBehaviour
     /// <summary>
     /// true shows the timer and its icon; false shows the failed label instead.
     /// </summary>
-    void LabelChange(bool isTrue)
+    void LabelChange(bool showTimer)
     {
-        if (isTrue)
+        if (showTimer)
         {
             lblCrownTimer.gameObject.SetActive(true);
             objTimeIcon.SetActive(true);
