@@ -84,12 +84,12 @@ public class LevelViewModule :
     }
 
     /// <summary>
-    /// ScrollGrid callback: t[i] must show page start + i. A page is redeployed only when its index
+    /// ScrollGrid callback: pages[i] must show page start + i. A page is redeployed only when its index
     /// changed. The end event fires on every call, even when nothing changed.
     /// </summary>
-    void setItem(Transform[] t, int start, int end) {
-        for (int i = 0; i < t.Length; i++) {
-            LevelItemModule item = t[i].GetComponent<LevelItemModule>();
+    void setItem(Transform[] pages, int start, int end) {
+        for (int i = 0; i < pages.Length; i++) {
+            LevelItemModule item = pages[i].GetComponent<LevelItemModule>();
             if (item.m_Index != (start + i))
             {
                 item.OnDeployMap(start + i);
@@ -105,15 +105,14 @@ public class LevelViewModule :
     /// <param name="mMapID">地图ID 第几行地图</param>
     private void OnDeployMap(GameObject mObj, int mMapID)
     {
-        Dictionary<string, GameObject> objDic = null;
-        objDic = ViewTools.collectAllGameObjects(mObj);
+        Dictionary<string, GameObject> objDic = ViewTools.collectAllGameObjects(mObj);
         int mapID = mMapID * 12;
 
         mObj.GetComponent<LevelItemModule>().SetIndex(mapID);
 
         for (int j = 1; j < m_posNum+1; j++)
         {
-            int _mapID = mapID + j;
+            int nodeMapID = mapID + j;
             GameObject picObj = objDic[string.Format("lvl_{0}_{1}", 1, j)];
             picObj.GetComponent<UISprite>().enabled = false;
             ChapterLVLItem item = picObj.transform.GetComponentInChildren<ChapterLVLItem>();
@@ -121,12 +120,12 @@ public class LevelViewModule :
             {
                 item = PoolManager.instance.poolUI.DoSpawn("UIPool_lvlItem", picObj.transform).GetComponent<ChapterLVLItem>();
             }
-            LevelDataElement levelData = ZModuleManager.GetLevelDataModule().GetChapterDataElement(1).GetLevelAsIndexNew(_mapID);
+            LevelDataElement levelData = ZModuleManager.GetLevelDataModule().GetChapterDataElement(1).GetLevelAsIndexNew(nodeMapID);
             item.gameObject.SetActive(levelData != null);
             if (levelData != null)
             {
                 item.DoInit(levelData, null);
-                ViewTools.SetBtnFun(item.btn.gameObject, OnClickLvl, string.Format("{0}|{1}", 1, _mapID));
+                ViewTools.SetBtnFun(item.btn.gameObject, OnClickLvl, string.Format("{0}|{1}", 1, nodeMapID));
             }
         }
 
@@ -173,52 +172,52 @@ public class LevelViewModule :
     /// <param name="isUp"></param>
     private bool LoadMap(bool isUp)
     {
-        GameObject mobj = PoolManager.instance.poolUI.DoSpawn("UIPool_chapterItem_1", scrollView_1.transform).gameObject;
-        mobj.transform.parent = scrollView_1.transform;
+        GameObject mapPage = PoolManager.instance.poolUI.DoSpawn("UIPool_chapterItem_1", scrollView_1.transform).gameObject;
+        mapPage.transform.parent = scrollView_1.transform;
 
         if (isUp)
         {
             // e.g. with m_count 3 and height 1453, an upward page goes to y 2906 and a downward
             // one to -1453.
-            mobj.transform.localPosition = new Vector3(0, ((m_count - 1) * m_mapHight), 0);
+            mapPage.transform.localPosition = new Vector3(0, ((m_count - 1) * m_mapHight), 0);
             m_count += 1;
-            listMaps.Add(mobj.transform);
+            listMaps.Add(mapPage.transform);
 
         }
         else
         {
-            mobj.transform.localPosition = new Vector3(0, ((m_count - 4) * m_mapHight), 0);
+            mapPage.transform.localPosition = new Vector3(0, ((m_count - 4) * m_mapHight), 0);
             m_count -= 1;
-            listMaps.Insert(0, mobj.transform);
+            listMaps.Insert(0, mapPage.transform);
         }
         // True only if at least one node on the page has level data.
-        return Doinstance(mobj, 0);
+        return Doinstance(mapPage, 0);
     }
 
-    private bool Doinstance(GameObject  _obj, int mTempValue=0) {
-        bool isref = false;
+    private bool Doinstance(GameObject  mapPage, int pageOffset=0) {
+        bool hasLevel = false;
         Dictionary<string, GameObject> objDic = null;
-        Dictionary<int, Level_PathItem> LevelPathDic = new Dictionary<int, Level_PathItem>();
-        objDic = ViewTools.collectAllGameObjects(_obj);
+        Dictionary<int, Level_PathItem> levelPathDic = new Dictionary<int, Level_PathItem>();
+        objDic = ViewTools.collectAllGameObjects(mapPage);
         // Uses m_count after the caller changed it; e.g. from LoadMap with page index 2, the first
         // page starts at 24 and the second at 36.
-        int mapID = (m_count + m_PosMapIndex + mTempValue) * 12;
-        _obj.GetComponent<LevelItemModule>().SetIndex(mapID);
+        int mapID = (m_count + m_PosMapIndex + pageOffset) * 12;
+        mapPage.GetComponent<LevelItemModule>().SetIndex(mapID);
         for (int j = 1; j < m_posNum + 1; j++)
         {
-            int _mapID = mapID + j;
+            int nodeMapID = mapID + j;
             GameObject picObj = objDic[string.Format("lvl_{0}_{1}", 1, j)];
-            Level_PathItem _PathItem = picObj.GetComponent<Level_PathItem>();
-            List<GameObject> _list = new List<GameObject>();
+            Level_PathItem pathItem = picObj.GetComponent<Level_PathItem>();
+            List<GameObject> pathObjs = new List<GameObject>();
             for (int i = 0; i < 3; i++)
             {
                 string pathName = string.Format("bg_lu_an_{0}_{1}", j, i + 1);
-                GameObject _pathObj = objDic[pathName];
-                _list.Add(_pathObj);
+                GameObject pathObj = objDic[pathName];
+                pathObjs.Add(pathObj);
             }
-            _PathItem.Init(_list, 1, _mapID);
+            pathItem.Init(pathObjs, 1, nodeMapID);
 
-            LevelPathDic.Add(_mapID, _PathItem);//加入地图格子列表
+            levelPathDic.Add(nodeMapID, pathItem);//加入地图格子列表
 
             picObj.GetComponent<UISprite>().enabled = false;
             ChapterLVLItem item = picObj.transform.GetComponentInChildren<ChapterLVLItem>();
@@ -226,26 +225,26 @@ public class LevelViewModule :
             {
                 item = PoolManager.instance.poolUI.DoSpawn("UIPool_lvlItem", picObj.transform).GetComponent<ChapterLVLItem>();
             }
-            LevelDataElement levelData = ZModuleManager.GetLevelDataModule().GetChapterDataElement(1).GetLevelAsIndexNew(_mapID);
+            LevelDataElement levelData = ZModuleManager.GetLevelDataModule().GetChapterDataElement(1).GetLevelAsIndexNew(nodeMapID);
             item.gameObject.SetActive(levelData != null);
             if (levelData != null)
             {
                 item.DoInit(levelData, refreshPath);
 
-                ViewTools.SetBtnFun(item.btn.gameObject, OnClickLvl, string.Format("{0}|{1}", 1, _mapID));
-                isref = true;
-                LevelDataElement levelDataElement = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).LevelDM.chapterDic[1].listLevel.Find((LevelDataElement vt) => vt.data.index == _mapID + 1);//levelId
-                // Passed means the following level (index _mapID + 1) has progress; that node's
+                ViewTools.SetBtnFun(item.btn.gameObject, OnClickLvl, string.Format("{0}|{1}", 1, nodeMapID));
+                hasLevel = true;
+                LevelDataElement levelDataElement = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).LevelDM.chapterDic[1].listLevel.Find((LevelDataElement vt) => vt.data.index == nodeMapID + 1);//levelId
+                // Passed means the following level (index nodeMapID + 1) has progress; that node's
                 // path becomes refreshPath.
                 bool isPass = levelDataElement != null && levelDataElement.GetLVL_Process() != 0;
                 if (isPass)
                 {
-                    refreshPath = _PathItem;
+                    refreshPath = pathItem;
                 }
             }
         }
 
-        return isref;
+        return hasLevel;
     }
 
     /// <summary>
@@ -288,23 +287,23 @@ public class LevelViewModule :
 
     private void LoadMap()
     {
-        GameObject mobj = PoolManager.instance.poolUI.DoSpawn("UIPool_chapterItem_1", scrollView_1.transform).gameObject;
-        mobj.transform.parent = scrollView_1.transform;
+        GameObject mapPage = PoolManager.instance.poolUI.DoSpawn("UIPool_chapterItem_1", scrollView_1.transform).gameObject;
+        mapPage.transform.parent = scrollView_1.transform;
 
 
         // The two pages sit at -2906 and -1453 with the default height.
-        mobj.transform.localPosition = new Vector3(0, -2 * m_mapHight, 0);
+        mapPage.transform.localPosition = new Vector3(0, -2 * m_mapHight, 0);
         m_count += 1;
-        listMaps.Add(mobj.transform);
+        listMaps.Add(mapPage.transform);
 
-        Doinstance(mobj, -1);
+        Doinstance(mapPage, -1);
 
-        mobj = PoolManager.instance.poolUI.DoSpawn("UIPool_chapterItem_1", scrollView_1.transform).gameObject;
-        mobj.transform.parent = scrollView_1.transform;
-        mobj.transform.localPosition = new Vector3(0, -1 * m_mapHight, 0);
+        mapPage = PoolManager.instance.poolUI.DoSpawn("UIPool_chapterItem_1", scrollView_1.transform).gameObject;
+        mapPage.transform.parent = scrollView_1.transform;
+        mapPage.transform.localPosition = new Vector3(0, -1 * m_mapHight, 0);
         m_count += 1;
-        listMaps.Add(mobj.transform);
-        Doinstance(mobj, -1);
+        listMaps.Add(mapPage.transform);
+        Doinstance(mapPage, -1);
     }
 
     public void SetLevelBg(Texture texture) {
@@ -356,9 +355,9 @@ public class LevelViewModule :
         // Runs one frame after ViewOpen; the depth is then set ten below the main scroll view's
         // panel so this view draws behind it.
         yield return null;
-        int p = ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).GetPanelDepath_m_MainScrollView();
-        UIPanel up = m_gameobject.GetComponent<UIPanel>();
-        up.depth = p - 10;
+        int mainScrollDepth = ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).GetPanelDepath_m_MainScrollView();
+        UIPanel panel = m_gameobject.GetComponent<UIPanel>();
+        panel.depth = mainScrollDepth - 10;
     }
 
 
@@ -396,26 +395,26 @@ public class LevelViewModule :
             int levelCount = item.Value.listLevel.Count;
             List<ChapterLVLItem> lstChildLvl = lvlDic[item.Key];
             int count = lstChildLvl.Count;
-            ChapterLVLItem tmpItem;
+            ChapterLVLItem lvlItem;
             for (int i = 0; i < count; i++)
             {
-                tmpItem = lstChildLvl[i];
+                lvlItem = lstChildLvl[i];
                 if (i >= levelCount)
                 {
-                    tmpItem.gameObject.SetActive(false);
+                    lvlItem.gameObject.SetActive(false);
                     continue;
                 }
-                tmpItem.gameObject.SetActive(true);
+                lvlItem.gameObject.SetActive(true);
                 // Level indexes are 1-based, so node i matches index i + 1.
                 LevelDataElement levelDataElement = item.Value.listLevel.Find((LevelDataElement vt) => vt.data.index == i + 1);
-                for (int j = 0; j < tmpItem.queIcons.Length; j++)
+                for (int j = 0; j < lvlItem.queIcons.Length; j++)
                 {
-                    tmpItem.queIcons[j].SetActive(j < levelDataElement.GetMaxStarIcon());
+                    lvlItem.queIcons[j].SetActive(j < levelDataElement.GetMaxStarIcon());
                 }
                 bool isPass = levelDataElement.GetLVL_Process() != 0;
                 // Only passed levels keep a clickable collider.
-                tmpItem.btn.GetComponent<BoxCollider>().enabled = isPass;
-                tmpItem.lvlNum.text = levelDataElement.data.name.ToString();
+                lvlItem.btn.GetComponent<BoxCollider>().enabled = isPass;
+                lvlItem.lvlNum.text = levelDataElement.data.name.ToString();
             }
         }
         RefreshChapterPssState();
@@ -444,8 +443,8 @@ public class LevelViewModule :
     /// <summary>
     /// 进入关卡
     /// </summary>
-    /// <param name="o"></param>
-    private void OnClickLvl(object o)
+    /// <param name="levelKey"></param>
+    private void OnClickLvl(object levelKey)
     {
         if (CommonDefine.isPlayerLevelPathTween)
         {
@@ -453,9 +452,9 @@ public class LevelViewModule :
         }
         ZModuleManager.GetLevelDataModule().SaveClickLevel();//点击了直接保存
         GetGameDataModule().LevelDM.isSelectingLVL = false;
-        string[] data = o.ToString().Split('|');
-        int chapterID = int.Parse(data[0]);
-        int levelID = int.Parse(data[1]);
+        string[] keyParts = levelKey.ToString().Split('|');
+        int chapterID = int.Parse(keyParts[0]);
+        int levelID = int.Parse(keyParts[1]);
         GetGameDataModule().LevelDM.curChapter = chapterID;
         GetGameDataModule().LevelDM.curLvl_Index = levelID;
         if (ZGameLauncher.instance.isOpenCustomspass)
@@ -465,14 +464,14 @@ public class LevelViewModule :
                 if (result)
                 {
                     ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
-                    EventDispatcher.Instance.InvokeTrigger(EventNameList.On_EnterChapterLvl, o.ToString());
+                    EventDispatcher.Instance.InvokeTrigger(EventNameList.On_EnterChapterLvl, levelKey.ToString());
                 }
             }, levelID);
         }
         else
         {
             ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
-            EventDispatcher.Instance.InvokeTrigger(EventNameList.On_EnterChapterLvl, o.ToString());
+            EventDispatcher.Instance.InvokeTrigger(EventNameList.On_EnterChapterLvl, levelKey.ToString());
         }
     }
 
@@ -503,16 +502,16 @@ public class LevelViewModule :
             return;
         // obj must be a boxed int whose sign gives the direction; e.g. -1 moves the grid right by
         // one cell width.
-        int index = (int)obj;
-        if (index == 0)
+        int direction = (int)obj;
+        if (direction == 0)
             return;
         isMoving = true;
-        int changeChapter = GetGameDataModule().LevelDM.curChapter + index;
+        int changeChapter = GetGameDataModule().LevelDM.curChapter + direction;
         if (GetGameDataModule().LevelDM.GetChapterDataElement(changeChapter) != null)
         {
             GetGameDataModule().LevelDM.curChapter = changeChapter;
 
-            iTween.MoveTo(grid.gameObject, iTween.Hash("position", grid.transform.localPosition + Vector3.left * Mathf.Sign(index) * grid.cellWidth, "islocal", true, "time", moveTime));
+            iTween.MoveTo(grid.gameObject, iTween.Hash("position", grid.transform.localPosition + Vector3.left * Mathf.Sign(direction) * grid.cellWidth, "islocal", true, "time", moveTime));
             ZCoroutineController.CoroutineInit(ZCoroutineType.Chapter_Change, DelayChangeChapter());
         }
         else {
