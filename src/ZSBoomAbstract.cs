@@ -109,10 +109,9 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
     /// </summary>
     public override int  GetSubType()
     {
-        int subtype = 0;
         SkinnedMeshRenderer meshBase = this.GetComponentInChildren<SkinnedMeshRenderer>();
         CannonDataType cType = ElementTools.CannonBaseType[meshBase.name];
-        subtype = (int)cType;
+        int subtype = (int)cType;
         TweenPosition mTweenPosition = this.GetComponentInChildren<TweenPosition>();
         TweenRotation mTweenRotation = this.GetComponentInChildren<TweenRotation>();
         switch (cType)
@@ -159,30 +158,30 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
         }
         else if (this is BoomRotation)
         {
-            BoomRotation mboom = this as BoomRotation;
-            if(mboom.m_automatically)
+            BoomRotation boomRotation = this as BoomRotation;
+            if(boomRotation.m_automatically)
             {
                 data = new ElementData();
                 // Angles are negated into z rotation. A start at or above 360 is stored as z 360.
-                if (mboom.m_startAngle < 360)
+                if (boomRotation.m_startAngle < 360)
                 {
-                    data.from = Vector3.forward * mboom.m_startAngle * -1;
+                    data.from = Vector3.forward * boomRotation.m_startAngle * -1;
                 }
                 else
                 {
-                    data.from = Vector3.forward * 360 * (mboom.m_startAngle > 0 ? 1 : -1);
+                    data.from = Vector3.forward * 360 * (boomRotation.m_startAngle > 0 ? 1 : -1);
                 }
                 // A span shorter than a full turn swings back and forth. A span of 360 or more
                 // either way becomes one full turn looping in the mirrored direction, e.g. start
                 // 0, end 720 gives from 0, to -360.
-                if(mboom.m_endAngle-mboom.m_startAngle<360&& mboom.m_endAngle - mboom.m_startAngle > -360)
+                if(boomRotation.m_endAngle-boomRotation.m_startAngle<360&& boomRotation.m_endAngle - boomRotation.m_startAngle > -360)
                 {
-                    data.to = Vector3.forward * mboom.m_endAngle * -1;
+                    data.to = Vector3.forward * boomRotation.m_endAngle * -1;
                     data.style = UITweener.Style.PingPong;
                 }
                 else
                 {
-                    if(mboom.m_endAngle - mboom.m_startAngle <= -360)
+                    if(boomRotation.m_endAngle - boomRotation.m_startAngle <= -360)
                     {
                         data.to = data.from + Vector3.forward * 360;
                     }
@@ -195,9 +194,9 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
                 // Rotation is made relative to the object's own z. E.g. start 30, end 90, z 10
                 // gives from -40 and to -100. With m_speed 20, time is 60 / 20 = 3 s, rounded to 2
                 // decimals.
-                data.from = data.from - Vector3.forward * mboom.transform.eulerAngles.z;
-                data.to = data.to - Vector3.forward * mboom.transform.eulerAngles.z;
-                data.time = (float)Math.Round(Mathf.Abs(data.to.z - data.from.z) / mboom.m_speed,2);
+                data.from = data.from - Vector3.forward * boomRotation.transform.eulerAngles.z;
+                data.to = data.to - Vector3.forward * boomRotation.transform.eulerAngles.z;
+                data.time = (float)Math.Round(Mathf.Abs(data.to.z - data.from.z) / boomRotation.m_speed,2);
                 data.curve = AnimationCurve.Linear(0, 0, 1, 1);
                 data.delay = 0;
             }
@@ -226,15 +225,15 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
         }
         else if (this is BoomMove)
         {
-            BoomMove mboom = this as BoomMove;
-            if(mboom.m_automatically)
+            BoomMove boomMove = this as BoomMove;
+            if(boomMove.m_automatically)
             {
                 data = new ElementData();
-                data.from = mboom.m_path[0].localPosition;
-                data.to = mboom.m_path[1].localPosition;
+                data.from = boomMove.m_path[0].localPosition;
+                data.to = boomMove.m_path[1].localPosition;
                 data.delay = 0;
                 // Time is distance / speed * 3, e.g. distance 6 and speed 2 give 9 s.
-                data.time = Vector3.Distance(mboom.m_path[0].localPosition, mboom.m_path[1].localPosition) / mboom.m_speed * 3;
+                data.time = Vector3.Distance(boomMove.m_path[0].localPosition, boomMove.m_path[1].localPosition) / boomMove.m_speed * 3;
                 data.curve = AnimationCurve.Linear(0, 0, 1, 1);
                 data.style = UITweener.Style.PingPong;
             }
@@ -300,17 +299,17 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
     {
         ZSBoomAbstract[] allBoom = FindObjectsOfType<ZSBoomAbstract>();
         ZSBoomAbstract nextBoom = null;
-        float temp = -5000;
+        float nearestDistanceY = -5000;
         for (int i = 0; i < allBoom.Length; i++)
         {
             if (allBoom[i] != this)
             {
-                float tempDistanceY = allBoom[i].transform.position.y - this.transform.position.y;
-                if (tempDistanceY > 0)
+                float distanceY = allBoom[i].transform.position.y - this.transform.position.y;
+                if (distanceY > 0)
                 {
-                    if (temp == -5000 || tempDistanceY < temp)
+                    if (nearestDistanceY == -5000 || distanceY < nearestDistanceY)
                     {
-                        temp = tempDistanceY;
+                        nearestDistanceY = distanceY;
                         nextBoom = allBoom[i];
                     }
                 }
@@ -571,11 +570,11 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
         if (ZModuleManager.GetGameDataModule().IsSpring && !isSprintCatchRole)
         {
             this.gameObject.SetActive(false);
-            GameObject h = PoolManager.instance.poolEffect.DoSpawnNew(this.GetBoxEffect(), null, 2f).gameObject;
+            GameObject boxEffect = PoolManager.instance.poolEffect.DoSpawnNew(this.GetBoxEffect(), null, 2f).gameObject;
             // The effect is placed 1 unit toward negative z from the cannon and parented to the
             // cannon's parent, so it survives the cannon being hidden.
-            h.transform.position = this.gameObject.transform.position + new Vector3(0, 0, -1);
-            h.transform.parent = this.gameObject.transform.parent;
+            boxEffect.transform.position = this.gameObject.transform.position + new Vector3(0, 0, -1);
+            boxEffect.transform.parent = this.gameObject.transform.parent;
             ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/muxiangsui2_sound", 0.3f);
             return;
         }
@@ -604,9 +603,9 @@ public abstract class ZSBoomAbstract : ElementObject,IEventObject
             if(isSprintCatchRole)
             {
                 this.gameObject.SetActive(false);
-                GameObject h = PoolManager.instance.poolEffect.DoSpawnNew(this.GetBoxEffect(), null, 2f).gameObject;
-                h.transform.position = this.gameObject.transform.position + new Vector3(0, 0, -1);
-                h.transform.parent = this.gameObject.transform.parent;
+                GameObject boxEffect = PoolManager.instance.poolEffect.DoSpawnNew(this.GetBoxEffect(), null, 2f).gameObject;
+                boxEffect.transform.position = this.gameObject.transform.position + new Vector3(0, 0, -1);
+                boxEffect.transform.parent = this.gameObject.transform.parent;
                 ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/muxiangsui2_sound", 0.3f);
             }
         }
