@@ -106,7 +106,7 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
     private static System.Action mr;
 
     #endregion
-    private UISprite role_icon;
+    private UISprite pic_PieceIcon;
     private UISprite[] stars = new UISprite[5];
     private TweenElement te_UpStar;
     private UnityEngine.GameObject starGroup;
@@ -153,9 +153,9 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
         group_attr_Star = m_gameobjectDic["attr_Star"];
 
         Group_details = m_gameobjectDic["Group_details"];
-        // role_icon is separate from Role_Icon. It shows the piece icon and is the start point of
+        // pic_PieceIcon is separate from Role_Icon. It shows the piece icon and is the start point of
         // the star-up effect.
-        role_icon = m_gameobjectDic["btn_NormalSkill_4 (1)"].GetComponent<UISprite>();
+        pic_PieceIcon = m_gameobjectDic["btn_NormalSkill_4 (1)"].GetComponent<UISprite>();
         m_gameobjectDic["fill_NormalSkill_4_BG"].GetComponent<UIButton>().onClick.Add(
             new EventDelegate(OnClick_NormalSkill_4_BG));
         // The five unlock-star icons are named with suffixes _1 to _5.
@@ -480,14 +480,14 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
         lbl_UpNormalSkill_Lvl.text = string.Format("Lv.{0} [00FF41FF]{1}[-]", upNormal_currSkill_Level,
             upNormal_currSkill_Level >= upNormal_Highest ? string.Empty : "+1");
         // "XXXX" in the localized description is replaced by the current value in green.
-        string one = ZLanguageManager.GetInfoByID(currNormalSkill.skillDescribe).Replace("XXXX",
+        string valueText = ZLanguageManager.GetInfoByID(currNormalSkill.skillDescribe).Replace("XXXX",
             "[00FF41FF]" + upNormal_currSkill_Value + "[-]");
         // A next value of 0 means there is no next level, so no increase is shown. Otherwise the
         // increase is rounded to two decimals, for example 1.5 to 1.75 shows "+0.25".
-        float next = currItem.myElement.GetNextSkillValue(upNormal_index);
-        string two = next == 0 ? string.Empty : string.Format("[00FF41FF]+{0}[-]",
-            Math.Round(next - upNormal_currSkill_Value, 2));
-        lbl_UpNormalSkill_Info.text = string.Format("{0} {1}", one, two);
+        float nextValue = currItem.myElement.GetNextSkillValue(upNormal_index);
+        string increaseText = nextValue == 0 ? string.Empty : string.Format("[00FF41FF]+{0}[-]",
+            Math.Round(nextValue - upNormal_currSkill_Value, 2));
+        lbl_UpNormalSkill_Info.text = string.Format("{0} {1}", valueText, increaseText);
         lbl_UpNormalSkill_Star.text = currItem.myElement.attr_Star.ToString();
         lbl_UpNormalSkill_StarNum.text = upNormal_Cost.ToString();
         // There are three states. Below the current cap, the button is enabled only if enough
@@ -537,9 +537,9 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
 
     private void OnClick_TurnChip()
     {
-        bool isDone =
+        bool isTurntableShown =
             ZModuleManager.GetTurntableDataModule().IsAlreadyShowTurnTable();
-        if (isDone)
+        if (isTurntableShown)
         {
             Group_Chip.SetActive(false);
             ZEntity<ZViewSystemManager>.GetEntity().OpenView("m_TurntableViewModule");
@@ -580,7 +580,7 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
         else
         {
             Group_Chip.SetActive(true);
-            bool isDone = ZModuleManager.GetTurntableDataModule().IsAlreadyShowTurnTable();
+            bool isTurntableShown = ZModuleManager.GetTurntableDataModule().IsAlreadyShowTurnTable();
             lbl_ChipName.text = ZLanguageManager.GetInfoByID(1246);
             lbl_ChipInfo.text = ZLanguageManager.GetInfoByID(1247);
             // Roles with an unlock level get one more line, with that level placed into the
@@ -593,7 +593,7 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
 
             // The turntable button is enabled only once the turntable has been shown.
             // OnClick_TurnChip checks this again before opening it.
-            btn_TurnChip.isEnabled = isDone;
+            btn_TurnChip.isEnabled = isTurntableShown;
             lbl_ChipNum.text = string.Format("{0}/{1}", currItem.myElement.PieceNum,
                 currItem.myElement.levelUpData.pieceNum);
             pic_Chip_Icon.spriteName =
@@ -634,29 +634,29 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
         btn_LevelUp.isEnabled = false;
         // attr_Star must already be the new star count, from 1 to 5. With 3 stars the effect
         // targets stars[2]. A value of 0 or above 5 is out of range.
-        Transform _parent = stars[currItem.myElement.attr_Star - 1].transform;
-        Transform _effect = PoolManager.instance.poolEffect.DoSpawnNew("UIEffect_RoleUpStars", null, 0.9f);
-        _effect.parent = _parent.parent.parent;
-        _effect.position = role_icon.transform.position;
+        Transform starTransform = stars[currItem.myElement.attr_Star - 1].transform;
+        Transform upStarEffect = PoolManager.instance.poolEffect.DoSpawnNew("UIEffect_RoleUpStars", null, 0.9f);
+        upStarEffect.parent = starTransform.parent.parent;
+        upStarEffect.position = pic_PieceIcon.transform.position;
         // The effect is staged over three ends of frame. First it is moved to layer 5 and hidden,
         // then it is shown, then its tween is set and played.
         KEngine.KAsync.Start().WaitForEndOfFrame().Then(() =>
             {
-                NGUITools.SetLayer(_effect.gameObject, 5);
-                _effect.gameObject.SetActive(false);
+                NGUITools.SetLayer(upStarEffect.gameObject, 5);
+                upStarEffect.gameObject.SetActive(false);
             }).WaitForEndOfFrame()
-            .Then(() => { _effect.gameObject.SetActive(true); })
+            .Then(() => { upStarEffect.gameObject.SetActive(true); })
             .WaitForEndOfFrame()
             .Then(() =>
             {
-                TweenPosition _tp = _effect.GetComponent<TweenPosition>();
-                // from is read back as localPosition under _parent.parent.parent. to is the
-                // localPosition of _parent.parent, a child of that same parent, so both use one
+                TweenPosition effectTween = upStarEffect.GetComponent<TweenPosition>();
+                // from is read back as localPosition under starTransform.parent.parent. to is the
+                // localPosition of starTransform.parent, a child of that same parent, so both use one
                 // space.
-                _effect.position = role_icon.transform.position;
-                _tp.from = _effect.localPosition;
-                _tp.to = _parent.parent.localPosition;
-                te_UpStar = ViewTools.PlayTweenElement(te_UpStar, _effect, TweentriggerType._onRefresh, 0);
+                upStarEffect.position = pic_PieceIcon.transform.position;
+                effectTween.from = upStarEffect.localPosition;
+                effectTween.to = starTransform.parent.localPosition;
+                te_UpStar = ViewTools.PlayTweenElement(te_UpStar, upStarEffect, TweentriggerType._onRefresh, 0);
             });
     }
 
@@ -759,7 +759,7 @@ public class RoleViewModule : IZViewInterface, ILanguage, ZEventExecute
                 // With attr_Star at 3, only the first three star sprites are active.
                 if (stars[i] != null) stars[i].gameObject.SetActive(currItem.myElement.attr_Star >= i + 1);
             }
-            role_icon.spriteName =
+            pic_PieceIcon.spriteName =
                 ZModuleManager.GetRoleDataModule().GetPieceIconAsRoleID(currItem.myElement.roleData.ID);
         }
 
