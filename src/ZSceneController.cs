@@ -95,12 +95,12 @@ public class ZSceneController : MonoBehaviour
         {
             // Copies the indexes, because insertMapIndexs is cleared right after and adding the
             // same list would leave an empty entry.
-            List<int> list = new List<int>();
+            List<int> lastLifeInserts = new List<int>();
             for (int i = 0; i < insertMapIndexs.Count; i++)
             {
-                list.Add(insertMapIndexs[i]);
+                lastLifeInserts.Add(insertMapIndexs[i]);
             }
-            insertMapsAll.Add(list);
+            insertMapsAll.Add(lastLifeInserts);
         }
         insertMapIndexs.Clear();
         ZSceneController sceneController = new GameObject("MapController").AddComponent<ZSceneController>();
@@ -159,8 +159,7 @@ public class ZSceneController : MonoBehaviour
 
     public GameDataModule GetGameDataModule()
     {
-        GameDataModule dataModule = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME);
-        return dataModule;
+        return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME);
     }
 
 
@@ -278,21 +277,21 @@ public class ZSceneController : MonoBehaviour
         // One less than the entry count, times 15: 10 entries give 135.
         levelMeters = (_levelMaps.Count - 1) * 15;
     }
-    private void LoadLevelMap(int m_count_s = -1, bool isRespawn = false)
+    private void LoadLevelMap(int mapIndex = -1, bool isRespawn = false)
     {
-        if (m_count_s == -1) { m_count_s = m_count; }
+        if (mapIndex == -1) { mapIndex = m_count; }
         // The last entry is never loaded by its own index; it is placed right after the
         // second-to-last one.
-        if (m_count_s < _levelMaps.Count - 1)
+        if (mapIndex < _levelMaps.Count - 1)
         {
-            string temp = _levelMaps[m_count_s];
-            LoadMap(int.Parse(temp), isRespawn);
+            string obstacleIdText = _levelMaps[mapIndex];
+            LoadMap(int.Parse(obstacleIdText), isRespawn);
 
-            // The last item of m_maps is the section just loaded for m_count_s. The end piece is
+            // The last item of m_maps is the section just loaded for mapIndex. The end piece is
             // added after it and gets no m_Index here.
-            m_maps[m_maps.Count - 1].GetComponent<MapElement>().m_Index = m_count_s;
+            m_maps[m_maps.Count - 1].GetComponent<MapElement>().m_Index = mapIndex;
             m_maps[m_maps.Count - 1].GetComponent<MapElement>().AddDecoration();
-            if (m_count_s == _levelMaps.Count - 2)
+            if (mapIndex == _levelMaps.Count - 2)
             {
                 LoadMap(int.Parse(_levelMaps[_levelMaps.Count - 1]), isRespawn);
             }
@@ -306,21 +305,21 @@ public class ZSceneController : MonoBehaviour
 
     public void LoadMap(MapData mSaveMapData = null)
     {
-        MapData mapId;
+        MapData mapData;
         if (mSaveMapData == null)
         {
-            mapId = GetObstacleId();
+            mapData = GetObstacleId();
         }
         else
         {
-            mapId = mSaveMapData;
+            mapData = mSaveMapData;
             // Restores the main wave state from the saved data, so the next GetObstacleId
             // continues from where that section was picked.
             curCannonWave = mSaveMapData.curCannonWave;
             waveIdList = mSaveMapData.waveIdList;
             createObstacleNum = mSaveMapData.createObstacleNum;
         }
-        var obstacleId = mapId.obstacleId;
+        var obstacleId = mapData.obstacleId;
         string obstacleName = $"{(int)curTheme}_map{obstacleId}";
         GameObject curMap = null;
 
@@ -340,7 +339,7 @@ public class ZSceneController : MonoBehaviour
         // afterwards, so the next section goes above.
         curMap.transform.position = new Vector3(0, m_count * m_mapHight);
         curMap.transform.parent = gameObject.transform;
-        mapDataDic[curMap] = mapId;
+        mapDataDic[curMap] = mapData;
 
         // Keeps one star effect per section, since a pooled section can already carry one. Point
         // uses the unsuffixed prefab; other themes append their number.
@@ -381,9 +380,9 @@ public class ZSceneController : MonoBehaviour
             if (createObstacle2Num == waveIdList2.Count)
             {
                 createObstacle2Num = 0;
-            int allcount2 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_wave2ModelInstance()
+            int wave2Count = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_wave2ModelInstance()
                             .GetAllElements().Count;
-                if (curCannonWave2.ID + 1 <= allcount2)
+                if (curCannonWave2.ID + 1 <= wave2Count)
                 {
                     curCannonWave2 = ZModuleManager.GetExcelDataModule().getWave2ById(curCannonWave2.ID + 1);
                     waveIdList2 = ZModuleManager.GetExcelDataModule().getGroupIdList(curCannonWave2);
@@ -425,8 +424,7 @@ public class ZSceneController : MonoBehaviour
             }
         }
         
-        MapData currentMap = new MapData(curCannonWave, waveIdList, createObstacleNum, obstacleId);
-        return currentMap;
+        return new MapData(curCannonWave, waveIdList, createObstacleNum, obstacleId);
     }
 
     /// <summary>
@@ -435,9 +433,9 @@ public class ZSceneController : MonoBehaviour
     public void RemoveMap()
     {
         MapElement element = m_maps[0].GetComponent<MapElement>();
-        string mName = element.name;
-        if (ZGameLauncher.instance.jsonMapTest && !mName.Contains("6001") && !mName.Contains("6002")
-                && !mName.Contains("106002") && !mName.Contains("106001"))
+        string mapName = element.name;
+        if (ZGameLauncher.instance.jsonMapTest && !mapName.Contains("6001") && !mapName.Contains("6002")
+                && !mapName.Contains("106002") && !mapName.Contains("106001"))
         {
             // JSON-built sections are not pooled themselves. Their children go back to the pool
             // and the container is destroyed.
@@ -456,9 +454,9 @@ public class ZSceneController : MonoBehaviour
         for (int i = 0; i < m_maps.Count; i++)
         {
             MapElement element = m_maps[i].GetComponent<MapElement>();
-            string mName = element.name;
-            if (ZGameLauncher.instance.jsonMapTest && !mName.Contains("6001") && !mName.Contains("6002")
-                && !mName.Contains("106002") && !mName.Contains("106001"))
+            string mapName = element.name;
+            if (ZGameLauncher.instance.jsonMapTest && !mapName.Contains("6001") && !mapName.Contains("6002")
+                && !mapName.Contains("106002") && !mapName.Contains("106001"))
             {
                 RecoverPoolMap(m_maps[i]);
             }
@@ -528,35 +526,35 @@ public class ZSceneController : MonoBehaviour
         return m_firestCannon;
     }
 
-    ZSBoomAbstract GetLastCannon(ZSBoomAbstract[] mCannon)
+    ZSBoomAbstract GetLastCannon(ZSBoomAbstract[] cannons)
     {
         ZSBoomAbstract lastCannon = null;
-        for (int i = 0; i < mCannon.Length; i++)
+        for (int i = 0; i < cannons.Length; i++)
         {
             // The i == 0 test sets the first cannon before any comparison dereferences lastCannon.
             // An empty array gives null.
-            if (i == 0 || mCannon[i].transform.position.y < lastCannon.transform.position.y)
+            if (i == 0 || cannons[i].transform.position.y < lastCannon.transform.position.y)
             {
-                lastCannon = mCannon[i];
+                lastCannon = cannons[i];
             }
         }
         return lastCannon;
     }
 
-    public ZSBoomAbstract GetCannonAsID(int mName, int mID)
+    public ZSBoomAbstract GetCannonAsID(int mapIndex, int cannonIndex)
     {
         // GetComponentsInChildren skips inactive objects by default, so sections of hidden themes
-        // are not searched. mName is compared with the section's level index, mID with the
+        // are not searched. mapIndex is compared with the section's level index, cannonIndex with the
         // cannon's index.
         MapElement[] mapArray = transform.GetComponentsInChildren<MapElement>();
         for (int j = 0; j < mapArray.Length; j++)
         {
-            if (mapArray[j].m_Index == mName)
+            if (mapArray[j].m_Index == mapIndex)
             {
                 ZSBoomAbstract[] cannons = mapArray[j].GetComponentsInChildren<ZSBoomAbstract>();
                 for (int i = 0; i < cannons.Length; i++)
                 {
-                    if (cannons[i].m_index == mID)
+                    if (cannons[i].m_index == cannonIndex)
                     {
                         return cannons[i];
                     }
@@ -592,19 +590,19 @@ public class ZSceneController : MonoBehaviour
     {
         for (int i = 0; i < m_maps.Count; i++)
         {
-            Collider[] cArray = m_maps[i].GetComponentsInChildren<Collider>();
-            for(int j = 0; j < cArray.Length; j++)
+            Collider[] colliders = m_maps[i].GetComponentsInChildren<Collider>();
+            for(int j = 0; j < colliders.Length; j++)
             {
-                var child = cArray[j].transform.parent.gameObject;
-                var _obj = PoolManager.instance.poolEffect.DoSpawnNew("Effect_Box01").gameObject;
+                var box = colliders[j].transform.parent.gameObject;
+                var boxEffect = PoolManager.instance.poolEffect.DoSpawnNew("Effect_Box01").gameObject;
                 // z -1 puts the effect in front of the box it replaces. Each effect is destroyed
                 // after one second.
-                _obj.transform.position = child.transform.position + new Vector3(0,0,-1);
+                boxEffect.transform.position = box.transform.position + new Vector3(0,0,-1);
                 KEngine.KAsync.Start()
                     .WaitForSeconds(1)
                     .Then(() =>
                     {
-                        Destroy(_obj);
+                        Destroy(boxEffect);
                     });
             }
         }
@@ -695,7 +693,7 @@ public class ZSceneController : MonoBehaviour
 
         Renderer[] rendererArr = curMap.GetComponentsInChildren<Renderer>();
         MapElement element = curMap.GetComponent<MapElement>();
-        for(int i = element.children.Count, j = 0; j < i; j++)
+        for(int childCount = element.children.Count, j = 0; j < childCount; j++)
         {
             if(element.children[j] is ObstacleTriggerLevelEnding)
             {
@@ -720,14 +718,14 @@ public class ZSceneController : MonoBehaviour
             // Searches from the parent of the sections, which is this controller, so every active
             // section is included. lowY starts at 0, but the null check makes the first cannon set
             // it.
-            Transform childsTrans = m_maps[0].transform.parent;
-            ZSBoomAbstract[] cs = childsTrans.GetComponentsInChildren<ZSBoomAbstract>();
+            Transform mapsParent = m_maps[0].transform.parent;
+            ZSBoomAbstract[] cannons = mapsParent.GetComponentsInChildren<ZSBoomAbstract>();
             float lowY = 0;
-            for (int i = 0; i < cs.Length; i++)
+            for (int i = 0; i < cannons.Length; i++)
             {
-                if (cannon == null || cs[i].transform.position.y < lowY)
+                if (cannon == null || cannons[i].transform.position.y < lowY)
                 {
-                    cannon = cs[i];
+                    cannon = cannons[i];
                     lowY = cannon.transform.position.y;
                 }
             }
@@ -811,12 +809,11 @@ public class ZSceneController : MonoBehaviour
 
     void DeployProgress(Transform mTarget, float mCount, float mPosPlayerY, float mProgress)
     {
-        float mYAdd = 0;
         float doubleScore = ZModuleManager.GetGameDataModule().IsDoubleScore ? 2 : 1;
         // Marker height above the player is (instantScore * progress - count) * 3 / doubleScore /
         // Dis_Rate. instantScore 1000, progress 0.5, count 300, no double score and Dis_Rate 1
         // give 600. Double score halves it.
-        mYAdd = (ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore * mProgress - mCount) * 3 / doubleScore / ZModuleManager.GetGameDataModule().Dis_Rate;
+        float mYAdd = (ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore * mProgress - mCount) * 3 / doubleScore / ZModuleManager.GetGameDataModule().Dis_Rate;
         Vector3 mAim = new Vector3(group_LadderProgress25.position.x, mPosPlayerY + mYAdd, group_LadderProgress25.position.z);
         // Eases towards the target by deltaTime * 8 each frame. x and z come from the 25% marker,
         // so all four share one column.
