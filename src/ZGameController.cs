@@ -9,8 +9,8 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
     /// Each call creates a new controller object.
     /// </summary>
     public static ZGameController Builder() {
-        GameObject obj = new GameObject("ZSController");
-        return obj.AddComponent<ZGameController>();
+        GameObject controllerObject = new GameObject("ZSController");
+        return controllerObject.AddComponent<ZGameController>();
     }
 
     private int m_loadSendScore = 0;
@@ -391,10 +391,10 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
     private MapData saveCurrMapData = null;
     IEnumerator YieldShowRespawn(PlayerType dieType) {
         ZAudioManager.Instantiate().PlayEffectAudio(string.Format("PackFolder/Sound/{0}", ZModuleManager.GetRoleDataModule().GetCurrRole().roleData.audio_Die), 2f);
-        MapElement _mapElement = (GetPlayerController.GetCurrentCannonBase() != null) ? GetPlayerController.GetCurrentCannonBase().transform.GetComponentInParent<MapElement>() : null;
-        if (_mapElement != null && GetPlayerController != null && GetPlayerController.GetCurrentCannonBase() != null && GetSceneController.mapDataDic.ContainsKey(_mapElement.gameObject)) {
+        MapElement deathMapElement = (GetPlayerController.GetCurrentCannonBase() != null) ? GetPlayerController.GetCurrentCannonBase().transform.GetComponentInParent<MapElement>() : null;
+        if (deathMapElement != null && GetPlayerController != null && GetPlayerController.GetCurrentCannonBase() != null && GetSceneController.mapDataDic.ContainsKey(deathMapElement.gameObject)) {
             UmengUtils.m_builder.SendMessageByID(GAEventType.DIEMAPID, GetPlayerController.GetCurrentCannonBase().transform.parent.name);
-            saveCurrMapData = GetSceneController.mapDataDic[_mapElement.gameObject];
+            saveCurrMapData = GetSceneController.mapDataDic[deathMapElement.gameObject];
         }
         m_cameraController.m_isListen = false;
         if (m_sceneController != null) m_sceneController.enabled = false;
@@ -413,33 +413,33 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
         ZEffectController.Builder().CloseAllEffect();
         yield return new WaitForSeconds(.8f);
         yield return new WaitForSeconds(0.1f);
-        bool _isSkillRespawn = false;
+        bool isSkillRespawn = false;
         if (skillRespawnTimes > 0 && saveCurrMapData != null) {
-            RoleDataElement r = ZModuleManager.GetRoleDataModule().GetCurrRole();
+            RoleDataElement currRole = ZModuleManager.GetRoleDataModule().GetCurrRole();
             // A skill respawn needs the current role's special skill ID 2 unlocked, and it uses up
             // the single charge set on LOAD.
-            if (r.skill_Special != null && r.skill_Special.ID == 2 && r.IsunLock_skillSpecial) {
+            if (currRole.skill_Special != null && currRole.skill_Special.ID == 2 && currRole.IsunLock_skillSpecial) {
                 skillRespawnTimes--;
                 ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.RESPAWN);
                 ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<RespawnViewModule>(ViewNames.RESPAWN).DeploySkill();
                 ZAudioManager.Instantiate().PlayNewBg("PackFolder/Sound/Dush_Respawn_sound");
-                _isSkillRespawn = true;
+                isSkillRespawn = true;
             }
         }
 
 
-        if (!_isSkillRespawn && saveCurrMapData != null) {
+        if (!isSkillRespawn && saveCurrMapData != null) {
             RespawnFlag++;
             // The score is truncated to int before it is compared.
-            int removeScore = (int)ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).AllCount;
+            int allScore = (int)ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).AllCount;
             // Respawn offer rules. A score of 20 or more always gets an offer. A score of 10 to 19
             // gets one only on every second death, when RespawnFlag reaches 2. Level mode
             // otherwise needs more than 0.15 distance, and Infinite mode always gets an offer. Any
             // branch that offers resets the flag to 0.
-            if (removeScore >= 20) {
+            if (allScore >= 20) {
                 RespawnFlag = 0;
                 DoShowRespawn();
-            } else if (RespawnFlag == 2 && removeScore >= 10) {
+            } else if (RespawnFlag == 2 && allScore >= 10) {
                 RespawnFlag = 0;
                 DoShowRespawn();
             } else if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level) {
@@ -460,8 +460,7 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
         }
     }
     private void DoShowRespawn() {
-        bool isVideo = false;
-        isVideo = IronSourceEvents.Instance.isReadyVideoAd();
+        bool isVideoReady = IronSourceEvents.Instance.isReadyVideoAd();
         ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.RESPAWN);
         // Passes the count of earlier offers, then increments it, so the first offer sees 0.
         ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<RespawnViewModule>(ViewNames.RESPAWN).DeployVideoAndGold(RespawnTimes);
@@ -637,9 +636,8 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
         }
     }
     private bool CheckViewVideo() {
-        bool isVideo = false;
-        isVideo = IronSourceEvents.Instance.isReadyVideoAd();
-        return isVideo;
+        bool isVideoReady = IronSourceEvents.Instance.isReadyVideoAd();
+        return isVideoReady;
     }
     public void e_ArriveLadderTarget(object mValue) {
         // The player is paused and both ladder flags are set. LOAD clears these flags.
@@ -679,10 +677,10 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
         if (GetPlayerController != null && GetPlayerController.PlayerCurrDistance() < 1.1f && GetPlayerController.PlayerCurrDistance() > levelProgress + 0.05f) {
             levelProgress += 0.05f;
             levelProgress = (float)Math.Round(levelProgress, 2);
-            string fristMsg = ZModuleManager.GetLevelDataModule().CurrChapter_LevelID + "_" + levelProgress;
-            string secondMsg = ZModuleManager.GetLevelDataModule().CurrChapter_LevelID + "_" + levelProgress + "_" + ((int)(Time.time - levelTime));
-            UmengUtils.m_builder.SendFirstMessageByID(GAEventType.guanqia_jindu, fristMsg);
-            UmengUtils.m_builder.SendFirstMessageByID(GAEventType.guanqia_jindu_shijian, secondMsg);
+            string progressMsg = ZModuleManager.GetLevelDataModule().CurrChapter_LevelID + "_" + levelProgress;
+            string progressTimeMsg = ZModuleManager.GetLevelDataModule().CurrChapter_LevelID + "_" + levelProgress + "_" + ((int)(Time.time - levelTime));
+            UmengUtils.m_builder.SendFirstMessageByID(GAEventType.guanqia_jindu, progressMsg);
+            UmengUtils.m_builder.SendFirstMessageByID(GAEventType.guanqia_jindu_shijian, progressTimeMsg);
         }
     }
 
@@ -706,21 +704,21 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
 
     public void OnRoleDeathByWall(ObstacleWall wall) {
         roleDepthMap = wall.GetComponentInParent<MapElement>();
-        System.Collections.Generic.List<Vector3> list = new System.Collections.Generic.List<Vector3>();
+        System.Collections.Generic.List<Vector3> respawnPoints = new System.Collections.Generic.List<Vector3>();
         // Points are sorted from high to low, so the first one below the wall is the highest such
         // point. If none is below, roleRespawnPoint keeps its previous value.
         System.Collections.Generic.List<Transform> respawnPointListOrderByDescending = roleDepthMap.respawnPointList.OrderByDescending(s => s.position.y).ToList();
         for (int i = 0; i < respawnPointListOrderByDescending.Count; i++) {
-            var tempVector3 = new Vector3();
-            tempVector3.x = respawnPointListOrderByDescending[i].position.x;
-            tempVector3.y = respawnPointListOrderByDescending[i].position.y;
-            tempVector3.z = respawnPointListOrderByDescending[i].position.z;
-            list.Add(tempVector3);
+            var respawnPoint = new Vector3();
+            respawnPoint.x = respawnPointListOrderByDescending[i].position.x;
+            respawnPoint.y = respawnPointListOrderByDescending[i].position.y;
+            respawnPoint.z = respawnPointListOrderByDescending[i].position.z;
+            respawnPoints.Add(respawnPoint);
         }
 
-        for (int i = 0; i < list.Count; i++) {
-            if (list[i].y < wall.transform.position.y) {
-                roleRespawnPoint = list[i];
+        for (int i = 0; i < respawnPoints.Count; i++) {
+            if (respawnPoints[i].y < wall.transform.position.y) {
+                roleRespawnPoint = respawnPoints[i];
                 break;
             }
         }
@@ -740,15 +738,15 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
         var cannons = rocketEndMap.GetComponentsInChildren<ZSBoomAbstract>();
 
         nextCannon = null;
-        float disY = -5000;
+        float nearestDisY = -5000;
         // This picks the cannon closest above the player in the given map. -5000 means none found
         // yet, and nextCannon stays null if no cannon is above.
         for (int i = 0; i < cannons.Length; i++) {
-            float _disY = cannons[i].transform.position.y -
+            float disY = cannons[i].transform.position.y -
                           GetPlayerController.transform.position.y;
-            if (_disY > 0) {
-                if (disY == -5000 || _disY < disY) {
-                    disY = _disY;
+            if (disY > 0) {
+                if (nearestDisY == -5000 || disY < nearestDisY) {
+                    nearestDisY = disY;
                     nextCannon = cannons[i];
                 }
             }
