@@ -159,7 +159,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 
 	private TweenElement te_Ladder_Info;
 
-	private Transform something;
+	private Transform unlockedBtnParent;
 
 	private GameObject group_Turntable;
 
@@ -419,7 +419,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		EventDispatcher.Instance.AddListenerTrigger(EventNameList.RemoveADSucess, OnRemoveADSucess);
 		EventDispatcher.Instance.AddListenerTrigger(EventNameList.e_ShareSucc, e_ShareSucc);
 		EventDispatcher.Instance.AddListenerTrigger(EventNameList.e_ShareSucc_Effect, e_ShareSucc_Effect);
-		IList<Z_ADBoard_sheet> all = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_ADBoard_sheetModelInstance().GetAllElements();
+		IList<Z_ADBoard_sheet> adBoards = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_ADBoard_sheetModelInstance().GetAllElements();
 		// Exactly seven ad-board slots, named group_Empty_1 to group_Empty_7. Slot i is bound to
 		// sheet row i for its price label and its click, so the sheet must have a row for every
 		// slot that has a price label.
@@ -439,7 +439,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 				groupPoint.pointLabel = m_gameobjectDic["group_Empty_" + (i + 1) + "_Btn_1_Price"].GetComponent<UILabel>();
 				if (groupPoint.pointLabel != null)
 				{
-					Z_Shop_Config shopConfigByID = ShopDM.GetShopConfigByID(all[i].shopConfigID);
+					Z_Shop_Config shopConfigByID = ShopDM.GetShopConfigByID(adBoards[i].shopConfigID);
 					if (shopConfigByID != null)
 					{
 						Z_Shop_Point shopPointByID = ShopDataModule.GetShopPointByID(shopConfigByID.pointID);
@@ -460,7 +460,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			}
 			group_emptys[i] = groupPoint;
 		}
-		something = m_gameobjectDic["something"].transform;
+		unlockedBtnParent = m_gameobjectDic["something"].transform;
 		group_Turntable = m_gameobjectDic["group_Turntable"];
 		group_Turntable_Btn = m_gameobjectDic["group_Turntable_Btn"].GetComponent<UIButton>();
 		UIEventListener.Get(group_Turntable_Btn.gameObject).onClick = OnClickgroup_Turntable_Btn;
@@ -494,17 +494,17 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			// Progress is the player height over the level length, capped at 1. Reaching the
 			// ending forces 100%. Example: 30 / 120 = 0.25, shown as 25%. A level length of 0
 			// gives infinity, which the cap turns into 100%.
-			float num = (float)ZModuleManager.GetGameDataModule().playerPosition_Y / (float)ZSceneController.instance.levelMeters;
+			float progress = ZModuleManager.GetGameDataModule().playerPosition_Y / ZSceneController.instance.levelMeters;
 			if (GetGameState.GetGameController.m_gameType == GameType.ENDING)
 			{
-				num = 1f;
+				progress = 1f;
 				Umeng.GA.FinishLevel("level" + ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data.index);
 			}
-			if (num > 1f)
+			if (progress > 1f)
 			{
-				num = 1f;
+				progress = 1f;
 			}
-			lbl_ProssText_Pross.text = $"{(float)(Math.Round(num, 2) * 100.0)}%";
+			lbl_ProssText_Pross.text = $"{(float)(Math.Round(progress, 2) * 100.0)}%";
 		}
 		GetGameDataModule().tempBoardCount++;
 		group_ShareDiamond.SetActive(ZModuleManager.GetGameDataModule().CanShareReward());
@@ -565,13 +565,13 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		GetGameDataModule().BoardCount++;
 		// Only tweeners in trigger group 0 are replayed on every open. Other groups are left to
 		// their own triggers.
-		UITweener[] componentsInChildren = m_gameobject.GetComponentsInChildren<UITweener>();
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		UITweener[] tweeners = m_gameobject.GetComponentsInChildren<UITweener>();
+		for (int i = 0; i < tweeners.Length; i++)
 		{
-			if (componentsInChildren[i].triggerGroup == 0)
+			if (tweeners[i].triggerGroup == 0)
 			{
-				componentsInChildren[i].ResetToBeginning();
-				componentsInChildren[i].PlayForward();
+				tweeners[i].ResetToBeginning();
+				tweeners[i].PlayForward();
 			}
 		}
 		m_effectStarUI.SetActive(value: false);
@@ -587,8 +587,8 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 				ZModuleManager.GetExcelDataModule().GetLastLoginTime();
 				ZModuleManager.GetExcelDataModule().IsOpenTimePackage = true;
 			}
-			bool flag = GetGameDataModule().IsHaveUnlocked();
-			if (!flag)
+			bool hasUnlocked = GetGameDataModule().IsHaveUnlocked();
+			if (!hasUnlocked)
 			{
 				if (ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).IsCanPackage())
 				{
@@ -640,8 +640,8 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			// ModulePrefs flags.
 			if (ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data.index.Equals(2))
 			{
-				bool @bool = ModulePrefs.GetBool("Prefs_ExperiencePreLevel", defaultValue: false);
-				if (!@bool)
+				bool videoUnlockShown = ModulePrefs.GetBool("Prefs_ExperiencePreLevel", defaultValue: false);
+				if (!videoUnlockShown)
 				{
 					ModulePrefs.SetBool("Prefs_ExperiencePreLevel", value: true);
 					ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.UIRoleUnlockViewVideoModule);
@@ -649,8 +649,8 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			}
 			if (ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data.index.Equals(3))
 			{
-				bool bool2 = ModulePrefs.GetBool("Prefs_ExperienceLevel", defaultValue: false);
-				if (!bool2)
+				bool limitUnlockShown = ModulePrefs.GetBool("Prefs_ExperienceLevel", defaultValue: false);
+				if (!limitUnlockShown)
 				{
 					ModulePrefs.SetBool("Prefs_ExperienceLevel", value: true);
 					ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.UIRoleUnlockViewLimitModule);
@@ -689,10 +689,10 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 	{
 		gameObj.SetActive(value: true);
 		// Activates the object first, then starts particles in inactive children as well.
-		ParticleSystem[] componentsInChildren = gameObj.GetComponentsInChildren<ParticleSystem>(includeInactive: true);
-		for (int i = 0; i < componentsInChildren.Length; i++)
+		ParticleSystem[] particleSystems = gameObj.GetComponentsInChildren<ParticleSystem>(includeInactive: true);
+		for (int i = 0; i < particleSystems.Length; i++)
 		{
-			componentsInChildren[i].Play();
+			particleSystems[i].Play();
 		}
 	}
 
@@ -821,51 +821,51 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		bool result = false;
 		openViewFun = GameStartViewModule.ViewState.Null;
 		int gameTimes = GameDataModule.GetGameTimes();
-		int type = 0;
+		int rowIndex = 0;
 		IList<Z_FunOpen_Sheet1> allElements = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_FunOpen_Sheet1ModelInstance().GetAllElements();
 		GameStartViewModule viewModule = ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW);
 		// Only the first of rows 0, 1 and 2 that has reached its play count and is not yet
-		// unlocked is chosen. Row 3 is never read here, and allElements[type].name supplies the
+		// unlocked is chosen. Row 3 is never read here, and allElements[rowIndex].name supplies the
 		// text.
 		if (allElements.Count > 0 && gameTimes >= allElements[0].num && !GameDataModule.IsUnlockMainBtn(GameStartViewModule.ViewState.RoleView))
 		{
 			openViewFun = GameStartViewModule.ViewState.RoleView;
-			type = 0;
+			rowIndex = 0;
 		}
 		else if (allElements.Count > 1 && gameTimes >= allElements[1].num && !GameDataModule.IsUnlockMainBtn(GameStartViewModule.ViewState.StoreView))
 		{
 			openViewFun = GameStartViewModule.ViewState.StoreView;
-			type = 1;
+			rowIndex = 1;
 		}
 		else if (allElements.Count > 2 && gameTimes >= allElements[2].num && !GameDataModule.IsUnlockMainBtn(GameStartViewModule.ViewState.ThemeView))
 		{
 			openViewFun = GameStartViewModule.ViewState.ThemeView;
-			type = 2;
+			rowIndex = 2;
 		}
 		// Ladder unlock (row 4) is considered only when no main button was chosen. It also needs a
 		// best score or this round's score of at least 30.
 		if (openViewFun == GameStartViewModule.ViewState.Null && allElements.Count > 4 && gameTimes >= allElements[4].num && !GameDataModule.IsUnlockGameLadder() && (GetGameDataModule().GetMaxScore() >= 30 || GetGameDataModule().AllCount >= 30f))
 		{
 			isOpenGameLadder = true;
-			// The ladder button is moved under `something` so it appears on this screen, starting
+			// The ladder button is moved under `unlockedBtnParent` so it appears on this screen, starting
 			// at its tween's from position with its collider off. The start view flies it back
 			// later.
 			viewModule.GetMain_Ladder().GetComponent<BoxCollider>().enabled = false;
 			viewModule.GetMain_Ladder().transform.localPosition = viewModule.GetMain_Ladder().GetComponent<TweenPosition>().from;
-			viewModule.GetMain_Ladder().transform.SetParent(something);
+			viewModule.GetMain_Ladder().transform.SetParent(unlockedBtnParent);
 			result = true;
 			GameDataModule.UnlockGameLadder();
-			type = 4;
+			rowIndex = 4;
 		}
 		if (openViewFun != GameStartViewModule.ViewState.Null)
 		{
-			viewModule.GetFlyMainBtnObj(openViewFun).transform.SetParent(something);
+			viewModule.GetFlyMainBtnObj(openViewFun).transform.SetParent(unlockedBtnParent);
 			result = true;
 		}
 		group_FunctionUnlock.SetActive(result);
 		if (result)
 		{
-			group_FunctionUnlock_Text.text = ZLanguageManager.GetInfoByID(allElements[type].name);
+			group_FunctionUnlock_Text.text = ZLanguageManager.GetInfoByID(allElements[rowIndex].name);
 		}
 		return result;
 	}
@@ -886,8 +886,8 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		// Random.Range(0, 100) returns 0 to 99, so the value is a percentage chance. With 35 the
 		// turntable shows in 35 rolls out of 100. With 100 it always shows, and 0 already returned
 		// above.
-		int num = UnityEngine.Random.Range(0, 100);
-		if (num < showTurntableP)
+		int randomPercent = UnityEngine.Random.Range(0, 100);
+		if (randomPercent < showTurntableP)
 		{
 			// Showing the turntable resets its probability and restarts both countdowns and their
 			// saved start times. The order of InitData, ClearTurntableP and the timer saves
@@ -915,42 +915,42 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 
 	private bool DeployGroupEmpty()
 	{
-		IList<Z_ADBoard_sheet> list = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_ADBoard_sheetModelInstance().GetAllElements();
-		List<Z_ADBoard_sheet> list2 = new List<Z_ADBoard_sheet>();
-		for (int i = 0; i < list.Count; i++)
+		IList<Z_ADBoard_sheet> allBoards = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_ADBoard_sheetModelInstance().GetAllElements();
+		List<Z_ADBoard_sheet> showableBoards = new List<Z_ADBoard_sheet>();
+		for (int i = 0; i < allBoards.Count; i++)
 		{
-			if (ShopDM.IsShowADBoard(list[i].ID))
+			if (ShopDM.IsShowADBoard(allBoards[i].ID))
 			{
-				list2.Add(list[i]);
+				showableBoards.Add(allBoards[i]);
 			}
 		}
-		int num = -1;
-		if (list2.Count > 0)
+		int pickedIndex = -1;
+		if (showableBoards.Count > 0)
 		{
 			// Weighted pick over the boards that may still be shown. Example: weights 10, 30 and
 			// 60 sum to 100; a roll of 25 passes 10, then falls under 40, so index 1 wins. If
 			// every weight is 0, Random.Range(0, 0) returns 0, nothing is picked and the method
 			// returns false.
-			int num2 = list2.Sum((Z_ADBoard_sheet it) => it.p);
-			int num3 = UnityEngine.Random.Range(0, num2);
-			int num4 = 0;
-			for (int j = 0; j < list2.Count; j++)
+			int totalWeight = showableBoards.Sum((Z_ADBoard_sheet it) => it.p);
+			int roll = UnityEngine.Random.Range(0, totalWeight);
+			int weightSum = 0;
+			for (int j = 0; j < showableBoards.Count; j++)
 			{
-				num4 += list2[j].p;
-				if (num3 < num4)
+				weightSum += showableBoards[j].p;
+				if (roll < weightSum)
 				{
-					num = j;
+					pickedIndex = j;
 					break;
 				}
 			}
 		}
-		if (num != -1)
+		if (pickedIndex != -1)
 		{
-			Z_ADBoard_sheet it2 = list2[num];
+			Z_ADBoard_sheet pickedBoard = showableBoards[pickedIndex];
 			// The index must be converted back to the full sheet list. RefreshGroupEmpty,
 			// OnClickShopItem and OnRechargeSucess all index list_ADBoard_sheet, not the filtered
 			// list.
-			int index = list.IndexOf(it2);
+			int index = allBoards.IndexOf(pickedBoard);
 			RefreshGroupEmpty(index);
 			return true;
 		}
@@ -1106,7 +1106,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 	private void SwitchTips(bool checkBox = false)
 	{
 		int respawnTimes = GetGameState.GetGameController.RespawnTimes1;
-		bool isFun = false;
+		bool isOfferPicked = false;
 		Btn_RewarGold.gameObject.SetActive(value: false);
 		group_Christmas.SetActive(value: false);
 		group_Daily.SetActive(value: false);
@@ -1120,27 +1120,27 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		{
 			UIEffect_jieshuan.SetActive(value: false);
 		}
-		if (!isFun)
+		if (!isOfferPicked)
 		{
-			isFun = DeployMainBtnFun();
-			tipsType = (isFun ? ReportShowType.MainBtnFun : tipsType);
+			isOfferPicked = DeployMainBtnFun();
+			tipsType = (isOfferPicked ? ReportShowType.MainBtnFun : tipsType);
 		}
 		// Box and turntable are considered only when checkBox is true, as on open and after a
 		// closed video. Reward and purchase refreshes pass false, so neither is re-offered
 		// mid-screen.
-		if (!isFun && checkBox)
+		if (!isOfferPicked && checkBox)
 		{
-			isFun = DeployBox();
-			tipsType = (isFun ? ReportShowType.Box : tipsType);
+			isOfferPicked = DeployBox();
+			tipsType = (isOfferPicked ? ReportShowType.Box : tipsType);
 		}
 		else
 		{
 			groupBox.tips.SetActive(value: false);
 		}
-		if (!isFun && checkBox)
+		if (!isOfferPicked && checkBox)
 		{
-			isFun = DeployTurntable();
-			tipsType = (isFun ? ReportShowType.Turntable : tipsType);
+			isOfferPicked = DeployTurntable();
+			tipsType = (isOfferPicked ? ReportShowType.Turntable : tipsType);
 		}
 		else
 		{
@@ -1148,34 +1148,34 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		}
 		// Needs the controller's isShowViewGold flag and no open turntable view. It is also
 		// skipped when the previous pick was a video, like the step below.
-		if (!isFun && !ZEntity<ZViewSystemManager>.GetEntity().IsOpened("m_TurntableViewModule") && GetGameState.GetGameController.isShowViewGold && tipsType != ReportShowType.GoldViewVideo)
+		if (!isOfferPicked && !ZEntity<ZViewSystemManager>.GetEntity().IsOpened("m_TurntableViewModule") && GetGameState.GetGameController.isShowViewGold && tipsType != ReportShowType.GoldViewVideo)
 		{
-			isFun = DeployGoldViewVideo();
-			tipsType = (isFun ? ReportShowType.GoldViewVideo : tipsType);
+			isOfferPicked = DeployGoldViewVideo();
+			tipsType = (isOfferPicked ? ReportShowType.GoldViewVideo : tipsType);
 		}
 		// Skipped while the last pick was GoldViewVideo, so right after a video reward the ad
 		// board gets a turn before another video is offered. A video comes back only through the
 		// final fallback.
-		if (!isFun && tipsType != ReportShowType.GoldViewVideo && !ZEntity<ZViewSystemManager>.GetEntity().IsOpened("m_TurntableViewModule"))
+		if (!isOfferPicked && tipsType != ReportShowType.GoldViewVideo && !ZEntity<ZViewSystemManager>.GetEntity().IsOpened("m_TurntableViewModule"))
 		{
-			isFun = DeployGoldViewVideo();
-			tipsType = (isFun ? ReportShowType.GoldViewVideo : tipsType);
+			isOfferPicked = DeployGoldViewVideo();
+			tipsType = (isOfferPicked ? ReportShowType.GoldViewVideo : tipsType);
 		}
-		if (!isFun)
+		if (!isOfferPicked)
 		{
-			isFun = DeployGroupEmpty();
-			tipsType = (isFun ? ReportShowType.empty : tipsType);
+			isOfferPicked = DeployGroupEmpty();
+			tipsType = (isOfferPicked ? ReportShowType.empty : tipsType);
 		}
 		else
 		{
 			SetGroupEmptyState(state: false);
 		}
-		if (!isFun && !ZEntity<ZViewSystemManager>.GetEntity().IsOpened("m_TurntableViewModule"))
+		if (!isOfferPicked && !ZEntity<ZViewSystemManager>.GetEntity().IsOpened("m_TurntableViewModule"))
 		{
-			isFun = DeployGoldViewVideo();
-			tipsType = (isFun ? ReportShowType.GoldViewVideo : tipsType);
+			isOfferPicked = DeployGoldViewVideo();
+			tipsType = (isOfferPicked ? ReportShowType.GoldViewVideo : tipsType);
 		}
-		if (isFun && (tipsType == ReportShowType.Box || tipsType == ReportShowType.GoldViewVideo) && UIEffect_jieshuan != null)
+		if (isOfferPicked && (tipsType == ReportShowType.Box || tipsType == ReportShowType.GoldViewVideo) && UIEffect_jieshuan != null)
 		{
 			UIEffect_jieshuan.SetActive(value: true);
 		}
@@ -1200,18 +1200,16 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		// Clearing the flag re-arms OnClick_RewarGold. It is cleared only when an offer is
 		// rebuilt.
 		alreadyViewVideo = false;
-		bool flag = false;
-		flag = IronSourceEvents.Instance.isReadyVideoAd();
-		bool flag2 = flag;
-		Btn_RewarGold.gameObject.SetActive(flag2);
-		if (flag2)
+		bool isVideoReady = IronSourceEvents.Instance.isReadyVideoAd();
+		Btn_RewarGold.gameObject.SetActive(isVideoReady);
+		if (isVideoReady)
 		{
 			UmengUtils.m_builder.SendMessageByID(GAEventType.zhanshijiesuanshipin);
 			// 30% chance of the diamond reward, 70% of the star reward: rolls 0–29 give 5
 			// diamonds, 30–99 give 200 stars. If no ad is ready, vedioType keeps its previous
 			// value and only the labels of the hidden button are refreshed.
-			int num = UnityEngine.Random.Range(0, 100);
-			vedioType = ((num < 30) ? VedioRewardType.Diamond : VedioRewardType.Gold);
+			int randomPercent = UnityEngine.Random.Range(0, 100);
+			vedioType = ((randomPercent < 30) ? VedioRewardType.Diamond : VedioRewardType.Gold);
 		}
 		switch (vedioType)
 		{
@@ -1224,21 +1222,19 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			pic_RewarGold.spriteName = ViewTools.currencyIcon(AwardType.Diamonds);
 			break;
 		}
-		return flag2;
+		return isVideoReady;
 	}
 
 	private bool DeployShieldViewVideo()
 	{
 		alreadyViewVideo = false;
-		bool flag = false;
-		flag = IronSourceEvents.Instance.isReadyVideoAd();
-		bool flag2 = flag;
-		group_ShieldViewVideo.SetActive(flag2);
-		if (flag2)
+		bool isVideoReady = IronSourceEvents.Instance.isReadyVideoAd();
+		group_ShieldViewVideo.SetActive(isVideoReady);
+		if (isVideoReady)
 		{
 			UmengUtils.m_builder.SendMessageByID(GAEventType.xianshidaojushipin);
 		}
-		return flag2;
+		return isVideoReady;
 	}
 
 	public void ViewClose()
@@ -1704,7 +1700,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 	{
 	}
 
-	private void SetBtnFun(GameObject go, Action<object> ac, object obj)
+	private void SetBtnFun(GameObject go, Action<object> action, object argument)
 	{
 		// The connection check runs first. Then the start position and this view's type are
 		// recorded before the action runs. OnGetStar, OnGetDiamon and OnRechargeSucess depend on
@@ -1715,7 +1711,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			{
 				effStartPos = go.transform.position;
 				ViewTools.SetFlyForType(GetType());
-				ac?.Invoke(obj);
+				action?.Invoke(argument);
 			}
 		};
 	}
