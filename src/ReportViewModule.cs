@@ -1257,7 +1257,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 
 	public void RegisterEvents(ZEventManager eventSystem)
 	{
-		eventSystem.EventRegister(24, this);
+		eventSystem.EventRegister(ZEventTypeList.LanguageChange, this);
 	}
 
 	public void OperateEvent(ZEventData eventObject)
@@ -1268,7 +1268,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		{
 			switch (eventObject.m_eventId)
 			{
-			case 24:
+			case ZEventTypeList.LanguageChange:
 			{
 				LanguageType languageType = (LanguageType)eventObject.m_eventObject;
 				OnLanguageChange(languageType);
@@ -1373,7 +1373,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			GetGameDataModule().CurrentPackageID++;
 			// Event 21 carries the star total after the gift is added, StarCount + needStar. Event
 			// 20 carries no payload.
-			ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(21, GetGameDataModule().StarCount + needStar));
+			ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.GAME_STAR_COUNT, GetGameDataModule().StarCount + needStar));
 			ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(20, null));
 			Play(m_effectStarUI);
 			break;
@@ -1558,7 +1558,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			// The match type is set to Infinite before the LOAD event, then the next level is
 			// started.
 			ZModuleManager.GetGameController.m_mathchType = MatchType.Infinite;
-			ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(1, GameType.LOAD));
+			ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_GAMETYPE, GameType.LOAD));
 			ZModuleManager.GetLevelDataModule().StartNextLvl();
 		}
 		UmengUtils.m_builder.SendMessageByID(GAEventType.UI_Tap_ScoreRestart);
@@ -1586,12 +1586,12 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 			{
 				ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(23, null));
 				ZModuleManager.GetGameController.m_mathchType = MatchType.Infinite;
-				ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(1, GameType.LOAD));
+				ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_GAMETYPE, GameType.LOAD));
 				ZModuleManager.GetLevelDataModule().RestartCurLvl();
 			}
 			else if (ZModuleManager.GetGameController.m_mathchType == MatchType.Infinite)
 			{
-				ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(1, GameType.LOAD));
+				ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_GAMETYPE, GameType.LOAD));
 				ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(23, null));
 			}
 		}
@@ -1650,7 +1650,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 				return;
 			}
 			ZModuleManager.GetGameController.m_mathchType = MatchType.Infinite;
-			ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(1, GameType.LOAD));
+			ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_GAMETYPE, GameType.LOAD));
 		}
 		UmengUtils.m_builder.SendMessageByID(GAEventType.UI_Tap_ScoreHome);
 	}
@@ -1667,7 +1667,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 		}
 		ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).SetActiveLogo(active: false);
 		ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).CanNextChapter();
-		ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(13, CameraSizeType.START));
+		ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_CAMERASIZE, CameraSizeType.START));
 		ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/anniu");
 		if (isOpenTurntable)
 		{
