@@ -67,7 +67,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
     private UILabel lblPromptUp;
     private UILabel lblPromotDown;
 
-    private float tempProcess = 0;//用于记录当前的位置
+    private float levelProgress = 0;//用于记录当前的位置
 
     private TweenElement te_LevelTile;
     private UIGrid Buff_Grid;
@@ -187,14 +187,14 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         groupCannonRotateGuide.SetActive(false);
 
         //旋转露头
-        TweenPosition[] temp = group_Main_Ladder_Target.GetComponents<TweenPosition>();
+        TweenPosition[] ladderTargetTweens = group_Main_Ladder_Target.GetComponents<TweenPosition>();
         // If several TweenPositions use _unSelect, the last one wins. If none does, the field
         // stays null.
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < ladderTargetTweens.Length; i++)
         {
-            if (temp[i].triggerType == TweentriggerType._unSelect)
+            if (ladderTargetTweens[i].triggerType == TweentriggerType._unSelect)
             {
-                tweenPos_Unselt_gp0 = temp[i];
+                tweenPos_Unselt_gp0 = ladderTargetTweens[i];
             }
         }
 
@@ -242,7 +242,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         // The top-right group stays invisible until e_PlayerEMISSION plays its fade.
         AnchorTopRight.GetComponent<UIWidget>().alpha = 0;
 
-        tempProcess = 0;
+        levelProgress = 0;
 
         effectParticle.SetActive(false);
 
@@ -282,7 +282,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
                 _effect_NormalTxt = null;
                 _effect_NormalTxt = ViewTools.Tips_NormalTxt(ZLanguageManager.GetInfoByID(1159).Replace("XXXX", ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore.ToString()), false);
                 Transform group_Current = _effect_NormalTxt.Find("group_Current");
-                Transform _group_Next = _effect_NormalTxt.Find("group_Next");
+                Transform group_Next = _effect_NormalTxt.Find("group_Next");
                 ViewTools.Tips_StarLadder(ZModuleManager.GetLadderDataModule().LadderElement.LadderData, ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<GameStartViewModule>(ViewNames.GAME_START_VIEW).GetLadderGroupPosition(), group_Current.transform.position);
                 ViewTools.Tips_StarLadder2(ZModuleManager.GetLadderDataModule().LadderElement.LadderData, group_Current.transform.position, group_Main_Ladder_Current.transform.position);
                 // The next-tier effect starts 0.5 seconds after the current-tier one.
@@ -290,7 +290,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
                 .WaitForSeconds(0.5f)
                 .Then(() =>
                 {
-                    ViewTools.Tips_StarLadder2(ZModuleManager.GetLadderDataModule().GetLadderDataAsID(ZModuleManager.GetLadderDataModule().LadderElement.LadderData.ID + 1), _group_Next.transform.position, group_Main_Ladder_Target.transform.position);
+                    ViewTools.Tips_StarLadder2(ZModuleManager.GetLadderDataModule().GetLadderDataAsID(ZModuleManager.GetLadderDataModule().LadderElement.LadderData.ID + 1), group_Next.transform.position, group_Main_Ladder_Target.transform.position);
                 });
 
                 isShowLadderStartEffect = true;
@@ -328,8 +328,8 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         {
             // Both bars are scores divided by the tier's target score. For example, a best of 600
             // and a current 250 against 1000 give 0.6 and 0.25.
-            slider_Bar_Target.value = (float)ZModuleManager.GetGameDataModule().HistoryScore() / (float)ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
-            slider_Bar_Current.value = (float)ZModuleManager.GetGameDataModule().AllCount / (float)ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
+            slider_Bar_Target.value = (float)ZModuleManager.GetGameDataModule().HistoryScore() / ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
+            slider_Bar_Current.value = ZModuleManager.GetGameDataModule().AllCount / (float)ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
 
             pic_Main_Ladder_IconBG_Current.spriteName = ZModuleManager.GetLadderDataModule().LadderElement.LadderData.icon;//奖杯
             pic_Main_Ladder_Icon_Current.text = ZModuleManager.GetLadderDataModule().LadderElement.LadderData.icon_lv;//数字Lv
@@ -485,10 +485,10 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
 
         // Formats the remaining seconds as mm:ss and drops whole hours. For example, 3725 seconds
         // gives 3725 % 3600 = 125, so 125 / 60 = 02 and 125 % 60 = 05, shown as "02:05".
-        var str = $"{(leftSeconds % (60 * 60)) / 60:d2}:{leftSeconds % 60:d2}";
+        var timeText = $"{(leftSeconds % (60 * 60)) / 60:d2}:{leftSeconds % 60:d2}";
         // The timer text is blanked once fatigue is at its maximum, because nothing is recovering
         // then.
-        lbl_FatigueTime.text = ZModuleManager.GetGameDataModule().FatiguePoint < GameDefine.MaxFatiguePoint ? str : string.Empty;
+        lbl_FatigueTime.text = ZModuleManager.GetGameDataModule().FatiguePoint < GameDefine.MaxFatiguePoint ? timeText : string.Empty;
     }
 
     private void OnRefresh_fatiguePoint(object mData)
@@ -684,7 +684,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
                     }
                 }
 
-                slider_Bar_Current.value = (float)ZModuleManager.GetGameDataModule().AllCount / (float)ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
+                slider_Bar_Current.value = ZModuleManager.GetGameDataModule().AllCount / (float)ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
                 effect_jieshuan.SetActive((ZModuleManager.GetGameDataModule().AllCount >= ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore));
 
                 // The player's icon on the bar is hidden once the tier score is reached, and shown
@@ -702,12 +702,12 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
                 // The percentage is capped at 1 so the label never goes past 100%. For example,
                 // 1300 points against a 1000 target gives 1.3, which shows "100%". 250 against
                 // 1000 shows "25%".
-                float tempValue = (float)ZModuleManager.GetGameDataModule().AllCount / (float)ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
-                if (tempValue > 1f)
+                float progress = ZModuleManager.GetGameDataModule().AllCount / (float)ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore;
+                if (progress > 1f)
                 {
-                    tempValue = 1f;
+                    progress = 1f;
                 }
-                lbl_Icon_Current_Progress.text = string.Format("{0}%", (float)(System.Math.Round(tempValue, 2) * 100));
+                lbl_Icon_Current_Progress.text = string.Format("{0}%", (float)(System.Math.Round(progress, 2) * 100));
             }
         }
         else if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level)
@@ -716,24 +716,24 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
             {
                 // Level progress is the player's height as a fraction of the level length. For
                 // example, y = 45 with levelMeters = 180 gives 0.25, shown as "25%".
-                float tempValue = (float)ZPlayerController.instance.transform.position.y / ZSceneController.instance.levelMeters;
+                float progress = ZPlayerController.instance.transform.position.y / ZSceneController.instance.levelMeters;
 
-                // tempProcess only ever grows, so falling back down never shrinks the bar.
+                // levelProgress only ever grows, so falling back down never shrinks the bar.
                 // ViewOpen resets it to 0 for each run.
-                if (tempValue >= tempProcess)
+                if (progress >= levelProgress)
                 {
-                    tempProcess = tempValue;
+                    levelProgress = progress;
                 }
 
-                LevelInfo_Bar_Current.value = tempProcess;
+                LevelInfo_Bar_Current.value = levelProgress;
 
                 // The clamp runs after the slider has been set, so it only limits the percentage
                 // label.
-                if (tempProcess > 1f)
+                if (levelProgress > 1f)
                 {
-                    tempProcess = 1f;
+                    levelProgress = 1f;
                 }
-                lbl_Icon_Current_Progress_LevelInfo.text = string.Format("{0}%", (float)(System.Math.Round(tempProcess, 2) * 100));
+                lbl_Icon_Current_Progress_LevelInfo.text = string.Format("{0}%", (float)(System.Math.Round(levelProgress, 2) * 100));
             }
             else
             {
@@ -754,10 +754,10 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         effectParticle.SetActive(false);
         ExtendTools.TweenClose(pic_Icon_Current_ProgressBG);
 
-        foreach (var v in PropList)
+        foreach (var propItem in PropList)
         {
             // A respawn reinitialises each prop with true, while InitProps uses false.
-            v.Init(true);
+            propItem.Init(true);
         }
     }
 
@@ -773,10 +773,10 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         _effect_NormalTxt = ViewTools.Tips_NormalTxt_Effect1(ZLanguageManager.GetInfoByID(1159).Replace("XXXX", ZModuleManager.GetLadderDataModule().LadderElement.LadderData.instantScore.ToString()));
 
         // The task step is shown only while ladder task 3 is still not done.
-        bool temp = ZModuleManager.GetLadderDataModule().GetLadderTask_isDone(3);
+        bool isTask3Done = ZModuleManager.GetLadderDataModule().GetLadderTask_isDone(3);
 
 
-        if (!temp)
+        if (!isTask3Done)
         {
             KEngine.KAsync.Start()
            .WaitForSeconds(1.5f)
@@ -884,12 +884,12 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
             if (PropList[j].transform.parent.name == ZTutorialManager.instance.GetTutorialItem.stepList[0].PointToObjName)
             {
                 pointToItem = PropList[j];
-                int itemValue = ZModuleManager.GetPropsDataModule().GetPropCount(pointToItem.PType);
+                int heldCount = ZModuleManager.GetPropsDataModule().GetPropCount(pointToItem.PType);
                 // This tops up the prop so the tutorial has enough to use. The shortfall is
                 // passed, so with itemCount 3 and 1 held, 2 is passed.
-                if (itemValue < ZTutorialManager.instance.GetTutorialItem.itemCount)
+                if (heldCount < ZTutorialManager.instance.GetTutorialItem.itemCount)
                 {
-                    ZModuleManager.GetPropsDataModule().SetPropCount(pointToItem.PType, ZTutorialManager.instance.GetTutorialItem.itemCount - itemValue);
+                    ZModuleManager.GetPropsDataModule().SetPropCount(pointToItem.PType, ZTutorialManager.instance.GetTutorialItem.itemCount - heldCount);
                 }
                 OnRefreshCount(null);
 
@@ -940,9 +940,9 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         // The payload type picks the handling. A bool is the cannon flag and goes to every item.
         if (mData is bool)
         {//大炮标记
-            foreach (Play_PropItem v in PropList)
+            foreach (Play_PropItem propItem in PropList)
             {
-                v.OnPropEvent((bool)mData);
+                propItem.OnPropEvent((bool)mData);
             }
         }
 
@@ -951,11 +951,11 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         {//点击道具
             var buffKV = (KeyValuePair<BuffBase, bool>)mData;
             PropsDataModule.PropType ptype = PropsDataModule.GetInstance.SwitchProp(buffKV.Key.buffType);
-            foreach (Play_PropItem v in PropList)
+            foreach (Play_PropItem propItem in PropList)
             {
-                if (v.PType == ptype)
+                if (propItem.PType == ptype)
                 {
-                    v.OnUsingEvent(buffKV.Value);
+                    propItem.OnUsingEvent(buffKV.Value);
                 }
             }
         }
@@ -970,11 +970,11 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         if (mData is PropsDataModule.PropType)
         {//点击道具
                 var ptype = (PropsDataModule.PropType)mData;
-            foreach (Play_PropItem v in PropList)
+            foreach (Play_PropItem propItem in PropList)
             {
-                if (v.PType == ptype)
+                if (propItem.PType == ptype)
                 {
-                    v.OnLockedEvent(false);
+                    propItem.OnLockedEvent(false);
                 }
             }
         }
@@ -986,9 +986,9 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
     /// <param name="mData"></param>
     private void OnPlayerDeath(object mData)
     {
-        foreach (Play_PropItem v in PropList)
+        foreach (Play_PropItem propItem in PropList)
         {
-            v.OnLockedEvent(true);
+            propItem.OnLockedEvent(true);
         }
     }
 
@@ -998,9 +998,9 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
     /// <param name="mData"></param>
     private void OnRefreshCount(object mData)
     {
-        foreach (Play_PropItem v in PropList)
+        foreach (Play_PropItem propItem in PropList)
         {
-            v.OnRefreshCount();
+            propItem.OnRefreshCount();
         }
     }
 
@@ -1010,9 +1010,9 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
     /// <param name="mData"></param>
     private void OnRefreshStartIcon(object mData)
     {
-        foreach (Play_PropItem v in PropList)
+        foreach (Play_PropItem propItem in PropList)
         {
-            v.OnRefreshStartIcon((bool)mData);
+            propItem.OnRefreshStartIcon((bool)mData);
         }
     }
     #endregion
