@@ -401,7 +401,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         // The short wait sends the emission event after ViewOpen has returned, rather than during
         // it.
         yield return new WaitForSeconds(0.01f);
-        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData(3, PlayerType.EMISSION));
+        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventID.UPDATE_PLAYERTYPE, PlayerType.EMISSION));
     }
 
     /// <summary>
@@ -432,9 +432,9 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
     public void RegisterEvents(ZEventManager eventSystem)
     {
         // These ids must match the cases handled in OperateEvent.
-        eventSystem.EventRegister(5, this);
-        eventSystem.EventRegister(9, this);
-        eventSystem.EventRegister(21, this);
+        eventSystem.EventRegister((int)EventID.UPDATE_LABLESCORE, this);
+        eventSystem.EventRegister((int)EventID.WAFTING_SCORE_ADD, this);
+        eventSystem.EventRegister((int)EventID.GAME_STAR_COUNT, this);
         eventSystem.EventRegister(31, this);
     }
 
@@ -455,11 +455,11 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
         // directly, so a payload of the wrong type throws InvalidCastException.
         switch (eventObject.m_eventId)
         {
-            case 21:
+            case (int)EventID.GAME_STAR_COUNT:
                 int starNum = (int)eventObject.m_eventObject;
                 SetStarNumber(starNum);
                 break;
-            case 9:
+            case (int)EventID.WAFTING_SCORE_ADD:
                 WaftingScoreData data = (WaftingScoreData)eventObject.m_eventObject;
                 CreateWafting(data);
                 break;
@@ -467,7 +467,7 @@ public class PlayViewModule : IZViewInterface, ITutorialView, ZEventExecute
                 int diamondsNum = (int)eventObject.m_eventObject;
                 SetDiamondCount(diamondsNum);
                 break;
-            case 5:
+            case (int)EventID.UPDATE_LABLESCORE:
                 if (ScoreLabel != null)
                 {
                     ScoreLabel.text = (int)GetGameDataModule.AllCount + string.Empty;
