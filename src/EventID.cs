@@ -2,7 +2,7 @@
 /// ZEventManager ids of the game run. ZEventManager ids are one numbering shared by EventID and the
 /// other id lists (EventList, EventsType, EventKeys, EventLocalID, EventTypes, ZEventTypeList,
 /// ZEventId, EventDefine, EventNumList, EventCodeName): a name in any of them means the same event as
-/// the literal number some modules register (PlayViewModule 5, 9, 21, 31; ReportViewModule 24).
+/// that number in the others.
 /// PlayViewModule's 31 is a diamond total, which no run event carries.
 /// GAME_SPEED_CHANGED is the EventDispatcher trigger that ObstacleGold registers through
 /// EventRegistrar, so it carries that trigger's id.
