@@ -1105,7 +1105,7 @@ public class ReportViewModule : IZViewInterface, ILanguage, ZEventExecute
 	/// </summary>
 	private void SwitchTips(bool checkBox = false)
 	{
-		int respawnTimes = GetGameState.GetGameController.RespawnTimes1;
+		int respawnTimes = GetGameState.GetGameController.RespawnTimes;
 		bool isOfferPicked = false;
 		Btn_RewarGold.gameObject.SetActive(value: false);
 		group_Christmas.SetActive(value: false);

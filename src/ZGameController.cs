@@ -23,12 +23,12 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
 
     #region
     private int RespawnFlag = 0;
-    private int RespawnTimes = 0;
+    private int respawnTimes = 0;
     private int skillRespawnTimes = 0;
     public int ad_RespawnTimes = 0;
-    public int RespawnTimes1 {
+    public int RespawnTimes {
         get {
-            return RespawnTimes;
+            return respawnTimes;
         }
     }
 
@@ -160,7 +160,7 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
             ArriveCannon = 0;
             saveDistance = 0f;
             saveScore = 0f;
-            RespawnTimes = 0;
+            respawnTimes = 0;
             m_loadSendScore = 0;
             ad_RespawnTimes = 0;
             isArriveLadder = false;
@@ -168,7 +168,7 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
             isPlaySafeCannon = false;
             // Each run starts with exactly one skill respawn charge.
             skillRespawnTimes = 1;
-            RespawnTimes = 0;
+            respawnTimes = 0;
             GetGameDataModule.InitDoubleCount();
             // WaitInstantiate recreates the scene and, through InitController, m_opController.
             // That must happen before the next line, because DestroyController sets m_opController
@@ -463,9 +463,9 @@ public class ZGameController : MonoBehaviour, ZEventExecute {
         bool isVideoReady = IronSourceEvents.Instance.isReadyVideoAd();
         ZEntity<ZViewSystemManager>.GetEntity().OpenView(ViewNames.RESPAWN);
         // Passes the count of earlier offers, then increments it, so the first offer sees 0.
-        ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<RespawnViewModule>(ViewNames.RESPAWN).DeployVideoAndGold(RespawnTimes);
+        ZEntity<ZViewSystemManager>.GetEntity().GetViewModule<RespawnViewModule>(ViewNames.RESPAWN).DeployVideoAndGold(respawnTimes);
         ZAudioManager.Instantiate().PlayNewBg("PackFolder/Sound/Dush_Respawn_sound");
-        RespawnTimes++;
+        respawnTimes++;
     }
 
     public void DoLoadSaveMap() {
