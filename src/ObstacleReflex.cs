@@ -28,10 +28,10 @@ public class ObstacleReflex : ObstacleBase
     }
     protected string GetModelNameUnity()
     {
-        SkinnedMeshRenderer _spriteRenderer = GetComponentInChildren<SkinnedMeshRenderer>();
+        SkinnedMeshRenderer skinnedMeshRenderer = GetComponentInChildren<SkinnedMeshRenderer>();
         // Only a skinned mesh named "zhuan01" maps to a model name. Any other mesh, or no
         // SkinnedMeshRenderer at all, returns an empty string.
-        if (_spriteRenderer != null && _spriteRenderer.sharedMesh.name.Equals("zhuan01"))
+        if (skinnedMeshRenderer != null && skinnedMeshRenderer.sharedMesh.name.Equals("zhuan01"))
         {
             return "ObstacleReflex";
         }

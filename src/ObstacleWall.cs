@@ -131,11 +131,11 @@ public class ObstacleWall : ObstacleBase
         {
             gameObject.SetActive(false);
 
-            GameObject go= PoolManager.instance.poolEffect.DoSpawnNew(GetBoxEffect()).gameObject;
-            go.transform.position = gameObject.transform.position + new Vector3(0, 0, -1);
+            GameObject effectObj= PoolManager.instance.poolEffect.DoSpawnNew(GetBoxEffect()).gameObject;
+            effectObj.transform.position = gameObject.transform.position + new Vector3(0, 0, -1);
             // Parented to the wall's parent, not to the wall, because children of a deactivated
             // object are inactive too.
-            go.transform.parent = gameObject.transform.parent;
+            effectObj.transform.parent = gameObject.transform.parent;
             ZAudioManager.Instantiate().PlayEffectAudio("PackFolder/Sound/muxiangsui2_sound", 0.3f);
             return;
         }
