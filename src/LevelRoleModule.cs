@@ -88,16 +88,16 @@ public class LevelRoleModule : MonoBehaviour
     {
         get
         {
-            long data = Convert.ToInt64(ModulePrefs.GetString("role_end_time", "0"));
-            if (data == 0)
+            long endFileTime = Convert.ToInt64(ModulePrefs.GetString("role_end_time", "0"));
+            if (endFileTime == 0)
             {
-                DateTime d = DateTime.Now;
+                DateTime now = DateTime.Now;
                 // End of the current local day as a file time; e.g. read at 10:00:00, about 50399
                 // seconds remain.
-                data = new DateTime(d.Year, d.Month, d.Day, 23, 59, 59).ToFileTime();
-                ModulePrefs.SetString("role_end_time", data.ToString());
+                endFileTime = new DateTime(now.Year, now.Month, now.Day, 23, 59, 59).ToFileTime();
+                ModulePrefs.SetString("role_end_time", endFileTime.ToString());
             }
-            DateTime endTime = DateTime.FromFileTime(data);
+            DateTime endTime = DateTime.FromFileTime(endFileTime);
             // The cast drops fractional seconds.
             return (int)(endTime - DateTime.Now).TotalSeconds;
         }
@@ -204,15 +204,15 @@ public class LevelRoleModule : MonoBehaviour
 
         ViewTools.DoConsumption(-1, CurrencyType.Role, null, roleData.roleData.ID);
         ZModuleManager.GetRoleDataModule().SetRoleSelectedID(roleData.roleData.ID);
-        LocalModels.Bean.Z_Turntable_table Turntable_data = ZModuleManager.GetTurntableDataModule().GetReward(1);
-        TurnReward data = new TurnReward();
-        data.num = 1;
-        data.spriteName = "roleUI_touxiang" + roleData.roleData.ID;
-        data.type = 12;
-        TurntableTipsViewModule._reward = Turntable_data;
-        TurntableTipsViewModule.Reward = data;
+        LocalModels.Bean.Z_Turntable_table turntableReward = ZModuleManager.GetTurntableDataModule().GetReward(1);
+        TurnReward reward = new TurnReward();
+        reward.num = 1;
+        reward.spriteName = "roleUI_touxiang" + roleData.roleData.ID;
+        reward.type = 12;
+        TurntableTipsViewModule._reward = turntableReward;
+        TurntableTipsViewModule.Reward = reward;
         // An entry was just added, so the Count check below always passes here.
-        TurntableTipsViewModule.listReward.Add(data);
+        TurntableTipsViewModule.listReward.Add(reward);
         TurntableTipsViewModule.IsInGame = true;
 
         if (TurntableTipsViewModule.listReward.Count > 0)
