@@ -41,7 +41,7 @@ public class BoxColumnItem : MonoBehaviour
             if (_effOpening == null)
             {
                 var effPrefab = Resources.Load<GameObject>("Prefabs/GameEffect/box_column_opening");
-                _effOpening = Instantiate(effPrefab) as GameObject;
+                _effOpening = Instantiate(effPrefab);
                 _effOpening.transform.SetParent(openingState.transform);
                 _effOpening.transform.localPosition = Vector3.zero;
                 _effOpening.transform.localScale = Vector3.one;

@@ -146,7 +146,7 @@ public class ObstaclePoisonGas : ObstacleBase
             UmengUtils.m_builder.SendMessageByID(GAEventType.Level_XXX_Dead.Replace("XXX", ZPlayerController.instance.currLevel.name), "1");
             if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level)
             {
-                UmengUtils.m_builder.SendMessageByID(GAEventType.Chapter_XXX_Dead.Replace("XXX", ((ZLevelDataModule)(ZModuleManager.GetLevelDataModule())).GetCurrentLevelElement().data.ID.ToString()), "1");
+                UmengUtils.m_builder.SendMessageByID(GAEventType.Chapter_XXX_Dead.Replace("XXX", ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data.ID.ToString()), "1");
                 // Values have the form "<chapter level ID>_1_<player distance>". Chapter events
                 // are sent only in Level matches.
                 UmengUtils.m_builder.SendMessageByID(GAEventType.guanqia_siwang_cishu, ZModuleManager.GetLevelDataModule().CurrChapter_LevelID + "_" + 1 + "_" + ZPlayerController.instance.PlayerDistance());

@@ -125,7 +125,7 @@ public class ObstaclePuffer : ObstacleBase
             UmengUtils.m_builder.SendMessageByID(GAEventType.Level_XXX_Dead.Replace("XXX", ZPlayerController.instance.currLevel.name), "1");
             if (ZModuleManager.GetGameController.m_mathchType == MatchType.Level)
             {
-                UmengUtils.m_builder.SendMessageByID(GAEventType.Chapter_XXX_Dead.Replace("XXX", ((ZLevelDataModule)(ZModuleManager.GetLevelDataModule())).GetCurrentLevelElement().data.ID.ToString()), "1");
+                UmengUtils.m_builder.SendMessageByID(GAEventType.Chapter_XXX_Dead.Replace("XXX", ZModuleManager.GetLevelDataModule().GetCurrentLevelElement().data.ID.ToString()), "1");
                 UmengUtils.m_builder.SendMessageByID(GAEventType.guanqia_siwang_cishu, ZModuleManager.GetLevelDataModule().CurrChapter_LevelID + "_" + 1 + "_" + ZPlayerController.instance.PlayerDistance());
                 UmengUtils.m_builder.SendFirstMessageByID(GAEventType.guanqia_siwang_renshu, ZModuleManager.GetLevelDataModule().CurrChapter_LevelID + "_" + 1 + "_" + ZPlayerController.instance.PlayerDistance());
 

@@ -45,7 +45,7 @@ public class RoleLockViewModule : IZViewInterface, ILanguage, ZEventExecute
     public GameObject ViewInit()
     {
         // Each name looked up below must exist in the prefab or the lookup throws.
-        m_gameObject = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UIRoleLockUIView")) as GameObject;
+        m_gameObject = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UIRoleLockUIView"));
         Dictionary<string, GameObject> dic_Name_Obj = ViewTools.collectAllGameObjects(m_gameObject);
         m_roleView = dic_Name_Obj["RoleView"];
         m_role = dic_Name_Obj["target"];

@@ -11,7 +11,7 @@ public class UIRoleUnlockViewModule : IZViewInterface, ZEventExecute
 
     public GameObject ViewInit()
     {
-        view = (UIRoleUnlockView)MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockView>("Prefabs/UIWindow/UIRoleUnlockView"));
+        view = MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockView>("Prefabs/UIWindow/UIRoleUnlockView"));
         return view.gameObject;
     }
     public void ViewOpen()
@@ -53,7 +53,7 @@ public class UIRoleUnlockViewStarModule : IZViewInterface, ZEventExecute
 
     public GameObject ViewInit()
     {
-        view = (UIRoleUnlockStarView)MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockStarView>("Prefabs/UIWindow/UIRoleUnlockStarView"));
+        view = MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockStarView>("Prefabs/UIWindow/UIRoleUnlockStarView"));
         return view.gameObject;
     }
     public void ViewOpen()
@@ -94,7 +94,7 @@ public class UIRoleUnlockViewVideoModule : IZViewInterface, ZEventExecute
 
     public GameObject ViewInit()
     {
-        view = (UIRoleUnlockVideoView)MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockVideoView>("Prefabs/UIWindow/UIRoleUnlockVideoView"));
+        view = MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockVideoView>("Prefabs/UIWindow/UIRoleUnlockVideoView"));
         return view.gameObject;
     }
     public void ViewOpen()
@@ -137,7 +137,7 @@ public class UIRoleUnlockViewLimitModule : IZViewInterface, ZEventExecute
 
     public GameObject ViewInit()
     {
-        view = (UIRoleUnlockLimitView)MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockLimitView>("Prefabs/UIWindow/UIRoleUnlockLimitView"));
+        view = MonoBehaviour.Instantiate(ZLoadManager.Load<UIRoleUnlockLimitView>("Prefabs/UIWindow/UIRoleUnlockLimitView"));
         return view.gameObject;
     }
     public void ViewOpen()
@@ -200,11 +200,11 @@ public class UITest : MonoBehaviour
     /// Names each transform by its offset from start, so start 3 gives "item 3", "item 4" and so
     /// on. end is not read.
     /// </summary>
-    private void setItem(Transform[] t, int start, int end)
+    private void setItem(Transform[] items, int start, int end)
     {
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < items.Length; i++)
         {
-            t[i].name = "item " + (start + i);
+            items[i].name = "item " + (start + i);
         }
     }
 }
