@@ -104,12 +104,12 @@ public class TutorialViewModule : IZViewInterface, ILanguage, ZEventExecute
 			return;
 		}
 	
-		UnityEngine.GameObject obj = ZTutorialManager.GetViewByType(tutorialItem.view).ViewRootObj;
+		UnityEngine.GameObject viewRoot = ZTutorialManager.GetViewByType(tutorialItem.view).ViewRootObj;
 		
 		if (tutorialItem.isPauseGame) UnityEngine.Time.timeScale = 0f;
 		
 		// The step's object name must exist under the view root, or the dictionary indexer throws.
-		pointToTarget = ViewTools.collectAllGameObjects(obj)[tutorialItem.stepList[tutorialIndex].PointToObjName];
+		pointToTarget = ViewTools.collectAllGameObjects(viewRoot)[tutorialItem.stepList[tutorialIndex].PointToObjName];
 		
 		isAddPanel = null == pointToTarget.GetComponent<UIPanel>();
 		if (isAddPanel)
@@ -213,8 +213,8 @@ public class TutorialViewModule : IZViewInterface, ILanguage, ZEventExecute
 		if (null == mGameObject)return;
 		int nEventId = eventObject.m_eventId;
 
-		// Event 24 carries a LanguageType.
-		if (24 == nEventId)
+		// The language change event carries a LanguageType.
+		if (ZEventTypeList.LanguageChange == nEventId)
 		{
 			LanguageType type = (LanguageType)eventObject.m_eventObject;
 			OnLanguageChange(type);
