@@ -31,11 +31,11 @@ public class LevelDataModule : IZDataInterface, ZEventExecute
     }
     public LevelDataModule()
     {
-        IList<Z_Cannon_chapter> lt = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_chapterModelInstance().GetAllElements();
-        for (int i = 0; i < lt.Count; i++)
+        IList<Z_Cannon_chapter> chapterConfigs = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_chapterModelInstance().GetAllElements();
+        for (int i = 0; i < chapterConfigs.Count; i++)
         {
             // Chapters are keyed by ID, so a duplicate ID replaces the earlier entry.
-            chapterDic[lt[i].ID] = new ChapterDataElement(lt[i]);
+            chapterDic[chapterConfigs[i].ID] = new ChapterDataElement(chapterConfigs[i]);
         }
 
         ltl = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_levelModelInstance().GetAllElements();
@@ -136,22 +136,21 @@ public class LevelDataModule : IZDataInterface, ZEventExecute
         // Picks the highest index rather than the last list position. Max throws
         // InvalidOperationException on a chapter with no levels.
         int lastLvl = chapterDic[chapterID].listLevel.Max(it => it.data.index);
-        LevelDataElement data = GetLevelDataElement(chapterID, lastLvl);
-        return IsUnLockLevel(data.data.ID);
+        LevelDataElement lastLevel = GetLevelDataElement(chapterID, lastLvl);
+        return IsUnLockLevel(lastLevel.data.ID);
     }
 
     public bool IsHasNextLvl()
     {
-        int index = curLvl_Index + 1;
-        LevelDataElement data = GetLevelDataElement(curChapter, index);
-        return data != null;
+        LevelDataElement nextLevel = GetLevelDataElement(curChapter, curLvl_Index + 1);
+        return nextLevel != null;
     }
 
     public void StartNextLvl()
     {
         int index = curLvl_Index + 1;
-        LevelDataElement data = GetLevelDataElement(curChapter, index);
-        if (data != null)
+        LevelDataElement nextLevel = GetLevelDataElement(curChapter, index);
+        if (nextLevel != null)
         {
             curLvl_Index = index;
             ModulePrefs.SetInt("curLvl_Index", curLvl_Index);
