@@ -94,9 +94,9 @@ public class LevelItemModule : MonoBehaviour {
                 }));
                 // Looks up the following level (index _mapID + 1); if it has progress, this node's
                 // path becomes the remembered path.
-                LevelDataElement levelDataElement = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).LevelDM.chapterDic[1].listLevel.Find((LevelDataElement vt) => vt.data.index == _mapID + 1);
-                if (levelDataElement != null) {
-                    bool isPass = levelDataElement.GetLVL_Process() != 0;
+                LevelDataElement nextLevelData = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).LevelDM.chapterDic[1].listLevel.Find((LevelDataElement vt) => vt.data.index == _mapID + 1);
+                if (nextLevelData != null) {
+                    bool isPass = nextLevelData.GetLVL_Process() != (int)LevelDataElement.Level_State.Lock;
                     if (isPass) {
                         refreshPath = _PathItem;
                     }
@@ -119,9 +119,9 @@ public class LevelItemModule : MonoBehaviour {
             Debug.LogWarning("onclicklvl"); return;
         }
         // Expects "chapter|level", e.g. "1|25".
-        string[] data = o.ToString().Split('|');
-        int chapterID = int.Parse(data[0]);
-        int levelID = int.Parse(data[1]);
+        string[] parts = o.ToString().Split('|');
+        int chapterID = int.Parse(parts[0]);
+        int levelID = int.Parse(parts[1]);
         // levelID is the node's index in the chapter; the unlock checks take the level's config ID.
         int configID = ZModuleManager.GetLevelDataModule().GetChapterDataElement(chapterID).GetLevelAsIndexNew(levelID).data.ID;
         //是否解锁该地图
