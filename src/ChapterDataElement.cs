@@ -13,9 +13,9 @@ public class ChapterDataElement
         data = mData;
     }
 
-    public void AddLvl(LevelDataElement l)
+    public void AddLvl(LevelDataElement level)
     {
-        listLevel.Add(l);
+        listLevel.Add(level);
     }
 
     public LevelDataElement GetLevelAsIndex(int mIndex)

@@ -84,15 +84,15 @@ public class LevelDataElement
         return string.Format("{0}|{1}", data.ID, score);
     }
 
-    private void SetData(string data)
+    private void SetData(string savedData)
     {
-        if (string.IsNullOrEmpty(data))
+        if (string.IsNullOrEmpty(savedData))
         {
             return;
         }
 
-        string[] setData = data.Split('|');
-        score = int.Parse(setData[1]);
+        string[] savedFields = savedData.Split('|');
+        score = int.Parse(savedFields[1]);
     }
 
     public int GetMaxStarIcon()
@@ -128,10 +128,10 @@ public class LevelDataElement
 
         // preposeID is a comma list of level IDs, and every one of them must be cleared; "0"
         // always counts as cleared.
-        string[] ID = data.preposeID.Split(',');
-        for (int i = 0; i < ID.Length; i++)
+        string[] preposeIDs = data.preposeID.Split(',');
+        for (int i = 0; i < preposeIDs.Length; i++)
         {
-            int lvlID = int.Parse(ID[i]);
+            int lvlID = int.Parse(preposeIDs[i]);
             bool isUnLock = GetGameDataModule().LevelDM.IsUnLockLevel(lvlID);
             if (!isUnLock)
             {
