@@ -48,7 +48,7 @@ public class LevelBoxDataModule : IZDataInterface, ZEventExecute
     #endregion
     public static LevelBoxDataModule GetInstance
     {
-        get { return (LevelBoxDataModule)ZEntity<ZDataSystemController>.GetEntity().GetDataModule<LevelBoxDataModule>(DataNames.LevelBox); }
+        get { return ZEntity<ZDataSystemController>.GetEntity().GetDataModule<LevelBoxDataModule>(DataNames.LevelBox); }
     }
 
     /// <summary>
@@ -124,13 +124,13 @@ public class LevelBoxDataModule : IZDataInterface, ZEventExecute
     public List<BoxReward> GetRewardList(string rewardString)
     {
         List<BoxReward> rewards = new List<BoxReward>();
-        string[] rewardList = rewardString.Split(';');
-        for (int i = 0; i < rewardList.Length; i++)
+        string[] rewardEntries = rewardString.Split(';');
+        for (int i = 0; i < rewardEntries.Length; i++)
         {
-            string[] reward = rewardList[i].Split('|');
+            string[] idAndNum = rewardEntries[i].Split('|');
             BoxReward rewardData = new BoxReward();
-            rewardData.itemID = int.Parse(reward[0]);
-            rewardData.num = int.Parse(reward[1]);
+            rewardData.itemID = int.Parse(idAndNum[0]);
+            rewardData.num = int.Parse(idAndNum[1]);
             rewards.Add(rewardData);
         }
         return rewards;
