@@ -50,11 +50,11 @@ public class BoxColumnDetail : MonoBehaviour
         {
             if (i >= boxFixedItems.Count)
             {
-                BoxCommonItem obj = Instantiate<BoxCommonItem>(fixedItem);
-                obj.transform.SetParent(fixedItemGrid.transform);
-                obj.transform.localScale = Vector3.one;
-                obj.transform.localPosition = Vector3.zero;
-                boxFixedItems.Add(obj);
+                BoxCommonItem row = Instantiate<BoxCommonItem>(fixedItem);
+                row.transform.SetParent(fixedItemGrid.transform);
+                row.transform.localScale = Vector3.one;
+                row.transform.localPosition = Vector3.zero;
+                boxFixedItems.Add(row);
             }
             // Every row gets the same box-level explanation, not a per-reward one.
             boxFixedItems[i].explainLabel.text = GetExplain(boxID);

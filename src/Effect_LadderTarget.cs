@@ -8,7 +8,7 @@ public class Effect_LadderTarget : MonoBehaviour
 {
     private GameObject Group_Info;
     public string effect_Name = "lizi";
-    private Transform mObj;
+    private Transform effectTrans;
 
     private bool isActive;
 
@@ -16,7 +16,7 @@ public class Effect_LadderTarget : MonoBehaviour
 
     private void Start()
     {
-        mObj = transform.Find(effect_Name);
+        effectTrans = transform.Find(effect_Name);
         Group_Info = transform.Find("Group_Info").gameObject;
         boxCollider = this.gameObject.GetComponent<BoxCollider>();
     }
@@ -27,8 +27,8 @@ public class Effect_LadderTarget : MonoBehaviour
 
     public void DoInit()
     {
-        if (mObj != null)
-            mObj.gameObject.SetActive(false);
+        if (effectTrans != null)
+            effectTrans.gameObject.SetActive(false);
         isActive = true;
         if (Group_Info != null)
             Group_Info.SetActive(true);
@@ -41,8 +41,8 @@ public class Effect_LadderTarget : MonoBehaviour
         if (boxCollider)
             boxCollider.enabled = false;
 
-        if (mObj != null)
-            mObj.gameObject.SetActive(true);
+        if (effectTrans != null)
+            effectTrans.gameObject.SetActive(true);
         isActive = false;
 
         // 接受到说明达到终点

@@ -100,18 +100,18 @@ public class TipsUIViewModule : IZViewInterface, ILanguage, ZEventExecute
         }
     }
 
-    void OnVideoBack(object v)
+    void OnVideoBack(object result)
     {
         // Null and non-Reward results are ignored and leave isVideo set.
-        if (v == null)
+        if (result == null)
             return;
 
         if (!isVideo)
         {
             return;
         }
-        VideoCallBack callback = (VideoCallBack)v;
-        if (callback == VideoCallBack.Reward)
+        VideoCallBack videoResult = (VideoCallBack)result;
+        if (videoResult == VideoCallBack.Reward)
         {
             isVideo = false;
             DoVideoReward();
@@ -131,8 +131,8 @@ public class TipsUIViewModule : IZViewInterface, ILanguage, ZEventExecute
 
         // Player_AddStar is sent the new total, not the increase. A player with 250 stars sends
         // 350.
-        int _starCount = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).StarCount + 100;
-        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventTypes.Player_AddStar, _starCount));
+        int newStarCount = ZEntity<ZDataSystemController>.GetEntity().GetDataModule<GameDataModule>(DataNames.GAME).StarCount + 100;
+        ZEntity<ZEventManager>.GetEntity().EventDistribute(new ZEventData((int)EventTypes.Player_AddStar, newStarCount));
         ZEntity<ZViewSystemManager>.GetEntity().CloseView(GetName());
     }
 

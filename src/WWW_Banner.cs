@@ -26,15 +26,15 @@ public class WWW_Banner : MonoBehaviour
         //先暂停 否则Ios会出问题
         yield return new WaitForSeconds(0.01f);
         //连接服务器
-        UnityWebRequest w = UnityWebRequest.Get("https://config.example/app/master/Banner");
+        UnityWebRequest request = UnityWebRequest.Get("https://config.example/app/master/Banner");
         // Only an error-free response is checked for the character 1.
-        yield return w.Send();
+        yield return request.Send();
 
         //如果链接无错误
-        if (string.IsNullOrEmpty(w.error))
+        if (string.IsNullOrEmpty(request.error))
         {
             //如果文件里出现 1
-            if (w.downloadHandler.text.Contains("1"))
+            if (request.downloadHandler.text.Contains("1"))
             {
             }
         }

@@ -12,16 +12,16 @@ public class WaftingScoreScript : MonoBehaviour
 
     public static WaftingScoreScript Builder(Transform parent, WaftingScoreData data)
     {
-        GameObject prefab = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UIWaftingScoreLabel"));
-        WaftingScoreScript w = prefab.AddComponent<WaftingScoreScript>();
-        w.m_parent = parent;
-        w.m_data = data;
-        w.GetComponent<UILabel>().text = "+" + data.m_text;
-        w.transform.parent = parent;
-        w.transform.localScale = Vector3.one;
+        GameObject labelObj = GameObject.Instantiate(ZLoadManager.Load<GameObject>("Prefabs/UIWindow/UIWaftingScoreLabel"));
+        WaftingScoreScript waftingScore = labelObj.AddComponent<WaftingScoreScript>();
+        waftingScore.m_parent = parent;
+        waftingScore.m_data = data;
+        waftingScore.GetComponent<UILabel>().text = "+" + data.m_text;
+        waftingScore.transform.parent = parent;
+        waftingScore.transform.localScale = Vector3.one;
         // Placed at once so the first frame does not show the label at the prefab's position.
-        w.RefreshPosition();
-        return w;
+        waftingScore.RefreshPosition();
+        return waftingScore;
     }
     void Start()
     {
@@ -39,9 +39,9 @@ public class WaftingScoreScript : MonoBehaviour
     /// </summary>
     public static Vector3 PositionBy3DWorldPosition(Camera mainCamera, Camera camera2D, Vector3 position)
     {
-        Vector3 vector3_1 = mainCamera.WorldToScreenPoint(position);
-        Vector3 vector3_2 = camera2D.ScreenToWorldPoint(vector3_1);
-        return new Vector3(vector3_2.x, vector3_2.y, 0f);
+        Vector3 screenPoint = mainCamera.WorldToScreenPoint(position);
+        Vector3 uiWorldPoint = camera2D.ScreenToWorldPoint(screenPoint);
+        return new Vector3(uiWorldPoint.x, uiWorldPoint.y, 0f);
     }
 
     void RefreshPosition()
