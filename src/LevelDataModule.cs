@@ -16,7 +16,7 @@ public class LevelDataModule : IZDataInterface, ZEventExecute
     public bool isSelectingLVL = false;
 
     public Dictionary<int, ChapterDataElement> chapterDic = new Dictionary<int, ChapterDataElement>();
-    public IList<Z_Cannon_level> ltl;
+    public IList<Z_Cannon_level> levelConfigs;
 
     /// <summary>
     /// For example, chapter 2 with level index 5 gives "2_5". This is the label sent with the level
@@ -38,20 +38,20 @@ public class LevelDataModule : IZDataInterface, ZEventExecute
             chapterDic[chapterConfigs[i].ID] = new ChapterDataElement(chapterConfigs[i]);
         }
 
-        ltl = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_levelModelInstance().GetAllElements();
-        for (int i = 0; i < ltl.Count; i++)
+        levelConfigs = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Cannon_levelModelInstance().GetAllElements();
+        for (int i = 0; i < levelConfigs.Count; i++)
         {
             // A level's shopID is its chapter ID. A level whose chapter is missing joins no
             // chapter, but it still gets an unlock entry below.
-            if (chapterDic.ContainsKey(ltl[i].shopID))
+            if (chapterDic.ContainsKey(levelConfigs[i].shopID))
             {
-                chapterDic[ltl[i].shopID].AddLvl(new LevelDataElement(ltl[i]));
+                chapterDic[levelConfigs[i].shopID].AddLvl(new LevelDataElement(levelConfigs[i]));
             }
 
-            string key = string.Format("Chapter_ID_{0}", ltl[i].ID);
+            string key = string.Format("Chapter_ID_{0}", levelConfigs[i].ID);
             // Unlock state is the key's presence, not its value. Only configured level IDs get an
             // entry, so IsUnLockLevel throws on any other nonzero ID.
-            dicUnLockLevel[ltl[i].ID] = ModulePrefs.HasKey(key);
+            dicUnLockLevel[levelConfigs[i].ID] = ModulePrefs.HasKey(key);
         }
 
         // Only the level index is restored here; curChapter starts at 1 every session.

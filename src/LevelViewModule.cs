@@ -334,7 +334,7 @@ public class LevelViewModule :
             panelChapter_2.depth = 0;
         }
         // Integer division plus three rows; e.g. 100 levels gives 8 + 3 = 11.
-        m_sg.SetGrid(ZModuleManager.GetLevelDataModule().ltl.Count / 12+3, setItem); //先把当前关卡列表加载出来
+        m_sg.SetGrid(ZModuleManager.GetLevelDataModule().levelConfigs.Count / 12+3, setItem); //先把当前关卡列表加载出来
 
         m_PosMapIndex = ZModuleManager.GetLevelDataModule().curLvl_Index / 12;
 
@@ -481,7 +481,7 @@ public class LevelViewModule :
 
         m_sg.ClearChild();
         // Rebuilt with the same rows as ViewOpen: the level count / 12 plus three.
-        m_sg.SetGrid(ZModuleManager.GetLevelDataModule().ltl.Count / 12+3, setItem);
+        m_sg.SetGrid(ZModuleManager.GetLevelDataModule().levelConfigs.Count / 12+3, setItem);
 
         ///检测是否需要滚动
 
