@@ -117,26 +117,26 @@ public class LadderInstantViewModule : IZViewInterface, ILanguage, ZEventExecute
 
 		foreach(var kvp in ZModuleManager.GetLadderDataModule ().dicLadderResult)
 		{
-			var eg = PoolManager.instance.poolEffect.DoSpawn ("UIItemEffect_Ladder_Instan", UIGrid_Main.transform);
+			var item = PoolManager.instance.poolEffect.DoSpawn ("UIItemEffect_Ladder_Instan", UIGrid_Main.transform);
 			dicInstantItem [kvp.Value.LadderData.ID] = new LadderInstantItem ()
 			{
-				transform = eg,
-				Ladder_IP_Icon_Img_icon = eg.Find ("group_huizhang/Ladder_IP_Icon_Img_icon").GetComponent<UISprite> (),
-				Ladder_IP_Icon_Img_iconlv = eg.Find ("group_huizhang/Ladder_IP_Icon_Img_iconlv").GetComponent<UILabel> (),
-				lbl_saveUpdate = eg.Find ("group_duanwei/lbl_saveUpdate").GetComponent<UILabel> (),
-				pic_LadderResult_Icon = eg.Find ("group_duanwei/pic_LadderResult_Icon").GetComponent<UISprite> (),
-				pic_Locked = eg.Find ("group_huizhang/pic_Locked").GetComponent<UISprite> (),
-				pic_bg = eg.Find ("group_duanwei/pic_bg").GetComponent<UISprite> (),
-				group_EffectPos = eg.Find ("group_EffectPos").transform,
-				UIEffect_jieshuan = eg.Find ("group_EffectPos/UIEffect_jieshuan").gameObject,
-				tweenSclgroup_huizhang = eg.Find ("group_huizhang").GetComponent<TweenScale> (),
-				group_BG_On = eg.Find ("group_BG/group_BG_On").GetComponent<UISprite> (),
-				group_BG_Off = eg.Find ("group_BG/group_BG_Off").GetComponent<UISprite> (),
-				lbl_saveUpdate_Off = eg.Find ("group_duanwei/lbl_saveUpdate_Off").GetComponent<UILabel> (),
-				pic_bg_Off = eg.Find ("group_duanwei/pic_bg_Off").GetComponent<UISprite> (),
-				group_BG_1 = eg.Find ("group_BG/group_BG_1").GetComponent<UISprite> (),
-				group_BG_2 = eg.Find ("group_BG/group_BG_2").GetComponent<UISprite> (),
-				lbl_RankName = eg.Find ("group_duanwei/lbl_RankName").GetComponent<UILabel>()
+				transform = item,
+				Ladder_IP_Icon_Img_icon = item.Find ("group_huizhang/Ladder_IP_Icon_Img_icon").GetComponent<UISprite> (),
+				Ladder_IP_Icon_Img_iconlv = item.Find ("group_huizhang/Ladder_IP_Icon_Img_iconlv").GetComponent<UILabel> (),
+				lbl_saveUpdate = item.Find ("group_duanwei/lbl_saveUpdate").GetComponent<UILabel> (),
+				pic_LadderResult_Icon = item.Find ("group_duanwei/pic_LadderResult_Icon").GetComponent<UISprite> (),
+				pic_Locked = item.Find ("group_huizhang/pic_Locked").GetComponent<UISprite> (),
+				pic_bg = item.Find ("group_duanwei/pic_bg").GetComponent<UISprite> (),
+				group_EffectPos = item.Find ("group_EffectPos").transform,
+				UIEffect_jieshuan = item.Find ("group_EffectPos/UIEffect_jieshuan").gameObject,
+				tweenSclgroup_huizhang = item.Find ("group_huizhang").GetComponent<TweenScale> (),
+				group_BG_On = item.Find ("group_BG/group_BG_On").GetComponent<UISprite> (),
+				group_BG_Off = item.Find ("group_BG/group_BG_Off").GetComponent<UISprite> (),
+				lbl_saveUpdate_Off = item.Find ("group_duanwei/lbl_saveUpdate_Off").GetComponent<UILabel> (),
+				pic_bg_Off = item.Find ("group_duanwei/pic_bg_Off").GetComponent<UISprite> (),
+				group_BG_1 = item.Find ("group_BG/group_BG_1").GetComponent<UISprite> (),
+				group_BG_2 = item.Find ("group_BG/group_BG_2").GetComponent<UISprite> (),
+				lbl_RankName = item.Find ("group_duanwei/lbl_RankName").GetComponent<UILabel>()
 			};
 		}
 		// The grid lays out the newly spawned items on its next update.

@@ -57,18 +57,18 @@ public class RoleDataElement
         DeployStar();
 
         // Four ';'-separated numeric IDs are expected. int.Parse throws on a non-numeric entry.
-        string[] s = roleData.skillNormal_ID.Split(';');
-        skill_n1 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(s[0]));
-        skill_n2 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(s[1]));
-        skill_n3 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(s[2]));
-        skill_n4 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(s[3]));
+        string[] skillIds = roleData.skillNormal_ID.Split(';');
+        skill_n1 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(skillIds[0]));
+        skill_n2 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(skillIds[1]));
+        skill_n3 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(skillIds[2]));
+        skill_n4 = ZEntity<LocalModels.LocalModelManager>.GetEntity().GetZ_Role_skill_NormalModelInstance().GetElementById(int.Parse(skillIds[3]));
 
         // The default levels only apply when no saved key exists.
-        string[] ss = roleData.skillNormal_DefLevel.Split(';');
-        attr_SkillNormal_1 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 1), int.Parse(ss[0]));
-        attr_SkillNormal_2 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 2), int.Parse(ss[1]));
-        attr_SkillNormal_3 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 3), int.Parse(ss[2]));
-        attr_SkillNormal_4 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 4), int.Parse(ss[3]));
+        string[] defLevels = roleData.skillNormal_DefLevel.Split(';');
+        attr_SkillNormal_1 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 1), int.Parse(defLevels[0]));
+        attr_SkillNormal_2 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 2), int.Parse(defLevels[1]));
+        attr_SkillNormal_3 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 3), int.Parse(defLevels[2]));
+        attr_SkillNormal_4 = PlayerPrefs.GetInt(string.Format("{0}_{1}_{2}", "Prefs_RoleAttr_SkillNormal", roleData.ID, 4), int.Parse(defLevels[3]));
         // Must run after the skill rows and levels are loaded, since it reads both.
         DeploySkillAttrValue();
 
@@ -199,17 +199,17 @@ public class RoleDataElement
         // and skill_Highest the overall caps. Each needs four ';'-separated integers.
         levelUpData = GetLevelUpData();
 
-        string[] s = levelUpData.skill_CurrHighest.Split(';');
-        attr_CurrHighest_1 = int.Parse(s[0]);
-        attr_CurrHighest_2 = int.Parse(s[1]);
-        attr_CurrHighest_3 = int.Parse(s[2]);
-        attr_CurrHighest_4 = int.Parse(s[3]);
+        string[] currHighest = levelUpData.skill_CurrHighest.Split(';');
+        attr_CurrHighest_1 = int.Parse(currHighest[0]);
+        attr_CurrHighest_2 = int.Parse(currHighest[1]);
+        attr_CurrHighest_3 = int.Parse(currHighest[2]);
+        attr_CurrHighest_4 = int.Parse(currHighest[3]);
 
-        string[] ss = levelUpData.skill_Highest.Split(';');
-        attr_Highest_1 = int.Parse(ss[0]);
-        attr_Highest_2 = int.Parse(ss[1]);
-        attr_Highest_3 = int.Parse(ss[2]);
-        attr_Highest_4 = int.Parse(ss[3]);
+        string[] highest = levelUpData.skill_Highest.Split(';');
+        attr_Highest_1 = int.Parse(highest[0]);
+        attr_Highest_2 = int.Parse(highest[1]);
+        attr_Highest_3 = int.Parse(highest[2]);
+        attr_Highest_4 = int.Parse(highest[3]);
     }
 
     /// <summary>
