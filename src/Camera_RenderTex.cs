@@ -206,12 +206,12 @@ public class Camera_RenderTex : MonoBehaviour
         if (parent != null)
         {
             c_RenderTex.transform.SetParent(parent);
-            Vector3 zhutuScale = ZGameLauncher.instance.m_uiRoot.transform.localScale;
+            Vector3 uiRootScale = ZGameLauncher.instance.m_uiRoot.transform.localScale;
             // Cancels the UI root scale so the camera keeps its world size. This is skipped when
             // any axis is zero, to avoid dividing by zero.
-            if (zhutuScale.x != 0 && zhutuScale.y != 0 && zhutuScale.z != 0)
+            if (uiRootScale.x != 0 && uiRootScale.y != 0 && uiRootScale.z != 0)
             {
-                c_RenderTex.transform.localScale = new Vector3(1 / zhutuScale.x, 1 / zhutuScale.y, 1 / zhutuScale.z);
+                c_RenderTex.transform.localScale = new Vector3(1 / uiRootScale.x, 1 / uiRootScale.y, 1 / uiRootScale.z);
             }
         }
         ++counter;
